@@ -95,7 +95,7 @@ public class NPCclass
             
     }
 
-    public topic(string tag_with_one_followon, int its_category, bool just_add_JOB, string text, string follow_tag, int follow_cat)
+    public topic(string tag_with_one_followon, int its_category, bool just_add_JOB, string text, string follow_tag, int follow_cat = 0)
     {
       topictag = string.Empty + tag_with_one_followon;
       category = its_category; 
@@ -258,7 +258,7 @@ public class NPCclass
     public string monstergroup;
 
 
-    public quest_impact(string trigger, bool tilechanges_recompute_needed)
+    public quest_impact(string trigger, bool tilechanges_recompute_needed = false)
     {
       triggerquestion = string.Empty + trigger;
       gives_a_key = false;

@@ -8,7 +8,7 @@ using SpriteTile;
 public partial class FightCalculationsClass : MonoBehaviour {
 
 	//which path should monster move to approach current enemy
-	public Int2 how_to_approach (int startx,int starty, int targetx, int targety, bool am_I_player){
+	public Int2 how_to_approach (int startx,int starty, int targetx, int targety, bool am_I_player = false){
 
 		bool yes =true;
 		if (f_scene.deebug_movedecisions){Debug.Log("pointing from "+startx+","+starty+" to "+targetx+","+targety);}

@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.Analytics;
-using MoreMountains.NiceVibrations;
-using DarkTonic.MasterAudio;
 
 
 public class ManagersThatResizeStuff:MonoBehaviour{

@@ -3,10 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using SpriteTile;
 public partial class MapAddonData {  
-	MapClass thismap;
-	MapClass.loot_specs newrdmfind;
-	MapClass.loot_specs newchest;
-	MapClass.mapentry_impact oneimpact;
 
 	
 	public MapClass set_map78_data() {//78

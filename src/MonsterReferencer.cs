@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class MonsterReferencer : MonoBehaviour {
+public partial class MonsterReferencer : MonoBehaviour {
 
 	public List<mgroupclass>monstergroups = new List<mgroupclass>();
 	public List<monsterclass>monstertypes = new List<monsterclass>();

@@ -267,7 +267,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return resultdgn;
 	}
-	public Dictionary<int, created_rdm_mapClass> check_tag_and_read_randommaps(string thetag, bool progress_file_tag_counter_twice){
+	public Dictionary<int, created_rdm_mapClass> check_tag_and_read_randommaps(string thetag, bool progress_file_tag_counter_twice = true){
 		therdmdungeons_ctarr = new Dictionary<int, created_rdm_mapClass>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -319,7 +319,7 @@ public class XML_Parser : MonoBehaviour {
 	}
 
 
-	public Dictionary<string, List<Itemclass>> check_tag_and_read_shopdata(string thetag, bool progress_file_tag_counter_twice){
+	public Dictionary<string, List<Itemclass>> check_tag_and_read_shopdata(string thetag, bool progress_file_tag_counter_twice = true){
 		theitems_by_shop_ctrs = new Dictionary<string, List<Itemclass>>();
 		helper_shoplastvisit = new Dictionary<string, int>();
 		if (static_stringparts.Length > this.file_tag_counter) {
@@ -372,7 +372,7 @@ public class XML_Parser : MonoBehaviour {
 		return theitems_by_shop_ctrs;
 	}
 
-	public List<Itemclass> check_tag_and_read_itemclasslist(string thetag, bool progress_file_tag_counter_twice){
+	public List<Itemclass> check_tag_and_read_itemclasslist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctaricl = new List<Itemclass> ();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -405,7 +405,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_ctaricl;
 	}
-	public List<quickaction> check_tag_and_read_quickactionlist(string thetag, bool progress_file_tag_counter_twice){
+	public List<quickaction> check_tag_and_read_quickactionlist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctarqal = new List<quickaction> ();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -455,7 +455,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_ctarqal;
 	}
-	public int check_tag_and_read_int(string thetag, bool progress_file_tag_counter_twice){
+	public int check_tag_and_read_int(string thetag, bool progress_file_tag_counter_twice = true){
 		int resultintvalue = 0;
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -493,7 +493,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return resultbool;
 	}
-	public bool check_tag_and_read_bool(string thetag, bool progress_file_tag_counter_twice){
+	public bool check_tag_and_read_bool(string thetag, bool progress_file_tag_counter_twice = true){
 		bool resultboolvalue = false;
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -536,7 +536,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return resultbool;
 	}
-	public string check_tag_and_return_string(string thetag, bool progress_file_tag_counter_twice){
+	public string check_tag_and_return_string(string thetag, bool progress_file_tag_counter_twice = true){
 		string resultvalue = "invalid";
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -559,7 +559,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return resultvalue;
 	}
-	public List<string> check_tag_and_read_stringlist(string thetag, bool progress_file_tag_counter_twice){
+	public List<string> check_tag_and_read_stringlist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctarstl = new List<string> ();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -591,7 +591,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_ctarstl;
 	}
-	public List<List<string>> check_tag_and_read_2dim_stringlist(string thetag, bool progress_file_tag_counter_twice){
+	public List<List<string>> check_tag_and_read_2dim_stringlist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctar2dstl = new List<List<string>>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -630,7 +630,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_ctar2dstl;
 	}
-	public List<List<int>> check_tag_and_read_2dim_intlist(string thetag, bool progress_file_tag_counter_twice){
+	public List<List<int>> check_tag_and_read_2dim_intlist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctar2dil = new List<List<int>>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -675,7 +675,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_ctar2dil;
 	}
-	public List<int> check_tag_and_read_intlist(string thetag, bool progress_file_tag_counter_twice){
+	public List<int> check_tag_and_read_intlist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctaril = new List<int>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -731,7 +731,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return run_out_of_tags;
 	}
-	public List<List<List<bool>>> check_tag_and_read_3dim_boollist(string thetag, bool progress_file_tag_counter_twice){
+	public List<List<List<bool>>> check_tag_and_read_3dim_boollist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_map_ctbl = new List<List<List<bool>>>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {
@@ -813,7 +813,7 @@ public class XML_Parser : MonoBehaviour {
 		}
 		return theresult_map_ctbl;
 	}
-	public List<bool> check_tag_and_read_boollist(string thetag, bool progress_file_tag_counter_twice){
+	public List<bool> check_tag_and_read_boollist(string thetag, bool progress_file_tag_counter_twice = true){
 		theresult_ctarbl = new List<bool>();
 		if (static_stringparts.Length > this.file_tag_counter) {
 			if (static_stringparts[this.file_tag_counter].Equals(thetag)) {

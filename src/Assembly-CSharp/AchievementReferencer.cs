@@ -211,6 +211,15 @@ public class AchievementReferencer{
 
 	private void set_data(){
 		ach_masterdata = new Dictionary<string,Ach_details> ();
+		//the achievements the game names: the end boss, the species counts, and one for each reward set the game reads
+		register_monster_killcount_ach ("defeat chaos lord", "ACCESS TO SPECIAL PARTY CHALLENGES", 1, 136, 1, "CHAOS LORD DEFEATED", "You defeated the Chaos Demon Lord.");
+		register_species_ach ("defeat 66 species", "nothing", 2, 66, "66 SPECIES DEFEATED", "You defeated 66 different kinds of monsters.");
+		register_species_ach ("defeat 82 species", "nothing", 2, 82, "82 SPECIES DEFEATED", "You defeated 82 different kinds of monsters.");
+		register_species_ach ("defeat 100 species", "nothing", 2, 100, "100 SPECIES DEFEATED", "You defeated 100 different kinds of monsters.");
+		register_species_ach ("defeat 125 species", "nothing", 2, 125, "125 SPECIES DEFEATED", "You defeated 125 different kinds of monsters.");
+		register_monster_killcount_ach ("defeat xerxe", "BIRTH FEAT CATEGORY SELECTOR", 3, 23, 1, "XERXE DEFEATED", "You defeated Xerxe the lich.");
+		register_monster_killcount_ach ("defeat orc warlord", "ALL LOOT VALUE +10%", 4, 21, 1, "ORC WARLORD DEFEATED", "You defeated an orc warlord.");
+		register_monster_killcount_ach ("defeat golden dragon", "ALL LOOT VALUE +25%", 5, 88, 1, "GOLDEN DRAGON DEFEATED", "You defeated the golden dragon.");
 	}
 
 	public int how_many_achievements(){

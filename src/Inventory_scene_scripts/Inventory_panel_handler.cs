@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ExtensionMethods;
 using System;
 using Random = UnityEngine.Random;
 using SpriteTile;//it's needed to avoid confusion with struct "Direction" !! Gah !

@@ -7,11 +7,6 @@ using SpriteTile;
 
 public partial class FightSceneManagement : ManagersThatResizeStuff {
 
-    int first_crl;
-    List<string> result_cl;
-    List<Int2> result_crl;
-    bool doing_first_crl;
-    List<int> result_cil;
 
     List<Int2> create_Int2list(params int[] intlist) {
         result_crl = new List<Int2>();

@@ -87,7 +87,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 	}
 
 
-	public void add_monster(int monsterclassID, bool is_this_a_real_boss, bool is_immune_to_bossdeath_as_if_a_boss, int spawncentre_x, int spawncentre_y, int groupsize_to_be_considered_for_spawndeviation, bool precisespot, bool as_minion, bool was_ally_so_no_xp) {
+	public void add_monster(int monsterclassID, bool is_this_a_real_boss, bool is_immune_to_bossdeath_as_if_a_boss, int spawncentre_x, int spawncentre_y, int groupsize_to_be_considered_for_spawndeviation, bool precisespot, bool as_minion = true, bool was_ally_so_no_xp = false) {
 		if (is_this_a_real_boss) {
 			bossmonsters_spawned = bossmonsters_spawned + 1;
 		}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using SpriteTile;
-using SpriteTile.Tools;
 
 public partial class WorldInput : MonoBehaviour
 {

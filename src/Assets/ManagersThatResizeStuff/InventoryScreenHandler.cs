@@ -453,7 +453,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
     }
 
 
-    private void set_itemnarrative_big(string newtext, int enhancecount)
+    private void set_itemnarrative_big(string newtext, int enhancecount = 0)
     {
         ItemNarrativePanel.SetActive(true);
 

@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public class Gamedata : MonoBehaviour {
 
+    //the 12 equipment slots, in the order of playerequipment
+    public enum Equipslots_Enum { neck, head, cape, main, chest, off, insignia, belt, hands, ring1, feet, ring2 }
+
     //fields in a gamedata object
 
     //the party (no party possible if currently no player in the party is alive

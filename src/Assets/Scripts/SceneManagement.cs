@@ -231,6 +231,9 @@ public class SceneManagement : MonoBehaviour
 		keybindings.Add (new KeyBindingClass ("t","go main menu twitter","www: twitter", true, new string[] { "main menu"}));
 		keybindings.Add (new KeyBindingClass ("w","go main menu wordpress","www: w/blog", true, new string[] { "main menu"}));
 		keybindings.Add (new KeyBindingClass ("f","go main menu facebook","www: facebook", true, new string[] { "main menu"}));
+		keybindings.Add (new KeyBindingClass ("h","show main menu help","help", true, new string[] { "main menu"}));
+		keybindings.Add (new KeyBindingClass ("a","show main menu achievements","achievements", true, new string[] { "main menu"}));
+		keybindings.Add (new KeyBindingClass ("v","go main menu videos","www: videos", true, new string[] { "main menu"}));
 
 		//main menu options
 		keybindings.Add(new KeyBindingClass("escape", "exit main menu options","Exit", true, new string[] { "main menu options"}));
@@ -1390,7 +1393,7 @@ public class SceneManagement : MonoBehaviour
 	}
 
 
-	public void go_to_inventory_from_fightview(int pl, bool shophere, bool loothere)
+	public void go_to_inventory_from_fightview(int pl, bool shophere = false, bool loothere = false)
 	{
 		change_key_state ("no longer keys accepted");
 		where_did_inventory_get_called_from = "fight";

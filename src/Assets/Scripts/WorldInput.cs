@@ -80,7 +80,7 @@ public partial class WorldInput: MonoBehaviour {
 						else {Debug.LogWarning("unknown outcome for non-trigger USE effect: "+specs.effect);}
 				}
 				
-				} else {trigger_item triggerspecs=map_ref.map_data[party.currentmap].trigger_specs[specs.leverid];
+				} else {MapClass.trigger_impact triggerspecs=map_ref.map_data[party.currentmap].trigger_specs[specs.leverid];
 										bool benneeded=true;
 										to_be_unkown=triggerspecs.quests_that_are_requirements_to_be_ungiven;
 										for (int i=0;i<to_be_unkown.Count;i++) {if (!party.what_is_queststatus(to_be_unkown[i]).Equals("unknown")) {benneeded=false;}}
@@ -168,7 +168,7 @@ public partial class WorldInput: MonoBehaviour {
 												else {execute_USE_effect(specs, usable_tiles_pos[0], true, true);}											//AVAILABLE ALWAYS yes, success.
 												
 											} else if (map_ref.map_data[party.currentmap].trigger_specs.ContainsKey(specs.leverid)) {
-												trigger_item triggerspecs=map_ref.map_data[party.currentmap].trigger_specs[specs.leverid];
+												MapClass.trigger_impact triggerspecs=map_ref.map_data[party.currentmap].trigger_specs[specs.leverid];
 												if (!triggerspecs.reversable && when_last_used_ubc!=-1) {Debug.LogWarning("i thought this was never possible, non-reversable trigger that was already on, clicked ...");
 																								if (!DM.GetComponent<SaveLoadScript>().hide_all_popups) {SceneMgr.GetComponent<PopupManager>().popup_MapMood(""+triggerspecs.already_used_text,false,string.Empty);}
 																								Music_mgr.play_fail_sound();

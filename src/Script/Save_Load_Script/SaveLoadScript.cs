@@ -6,14 +6,10 @@ using System.IO;
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
 
-public class SaveLoadScript : XML_Parser {
-
-	private int savegameslot;
-	private int backupslot;
-	private string backup_description_string;
+public partial class SaveLoadScript : XML_Parser {
 
 
-	private Partyclass theparty;
+
 	
 
 	

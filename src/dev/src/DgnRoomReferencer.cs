@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using SpriteTile;
-using static DataSupervisor;
 
 public class DgnRoomReferencer : MonoBehaviour {
     public List<Dgn_room_Class> dgn_rooms = new List<Dgn_room_Class>();

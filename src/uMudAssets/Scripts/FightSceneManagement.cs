@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-public class FightSceneManagement : ManagersThatResizeStuff {
+public partial class FightSceneManagement : ManagersThatResizeStuff {
     
     public void damagetoplayer (damageparametersClass damp) {
         // this is for monster attacks!

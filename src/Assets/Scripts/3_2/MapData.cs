@@ -343,15 +343,15 @@ public partial class MapData : MonoBehaviour {
 
 
 		map.rdmfind_specifics [1] = set_SIMPLE_lootspec ( // chance to find something at all, chance to find gold, chance to find minor spellbook
-			chancetofindsomething:0,
-			chancetorandomtier1item:1,
-			chancetorandomtier2item:2,
-			chancetosearch:230,
-			tier1individualdropchance: 1140,
-			tier2categorydropchance: 112,
-			tier3categorydropchance: 310,
-			mingoldfind: 10,
-			maxgoldfind: 25
+			0,
+			1,
+			2,
+			230,
+			1140,
+			112,
+			310,
+			10,
+			25
 		);
 		commonspecifics = new MapClass.loot_specs();
 		commonspecifics.difficulty_to_get = 18;

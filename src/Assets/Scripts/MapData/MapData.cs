@@ -455,7 +455,7 @@ public partial class MapData : MonoBehaviour {
         return gen;
     }
 
-    private System.Collections.Generic.List<int> create_intlist(params int[] intlist)
+    private static System.Collections.Generic.List<int> create_intlist(params int[] intlist)
     {
         System.Collections.Generic.List<int> gen = new System.Collections.Generic.List<int>();
         foreach (int ti in intlist)

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using SpriteTile;
-using Enumerators;
 using System.Linq;
 
 

@@ -381,7 +381,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
         for (int i = 0; i < encounter_monstergroupIDs.Count; i++)
         {
-            monstergroup mgr = mon_ref.monstergroups[encounter_monstergroupIDs[i]];
+            mgroupclass mgr = mon_ref.monstergroups[encounter_monstergroupIDs[i]];
 
             prim_roll = calculator.roll_result_tilted_by_difficulty(mgr.main_mon_count_min, mgr.main_mon_count_max);
             sec_roll = calculator.roll_result_tilted_by_difficulty(mgr.support_mon_count_min, mgr.support_mon_count_max);
@@ -874,7 +874,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 
 
-    protected Dictionary<int, List<Int2>> distance_coords;
 
 
     private void initiate_distances_array()
@@ -1113,7 +1112,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 
 
-    bool fight_arena_setup;
 
     void Start()
     {

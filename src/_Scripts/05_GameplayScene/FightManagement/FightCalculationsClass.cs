@@ -316,24 +316,20 @@ public partial class FightCalculationsClass
     private int sp_pkb;
     private int spmax_pkb;
 
-    private List<int> result_rhsfp;
     private int precursor_diff_factor_rhsfp;
     private int diff_factor_rhsfp;
     private int hpgain_rhsfp;
     private int spgain_rhsfp;
     private bool is_ok_rhsfp;
-    private List<int> result_rhsfa;
     private int aid_rhsfa;
     private int impact_rhsfa;
     private int hpgain_rhsfa;
     private int spgain_rhsfa;
-    private List<int> result_rhsfm;
     private int mid_rhsfm;
     private int impact_rhsfm;
     private int hpgain_rhsfm;
     private int spgain_rhsfm;
 
-    private List<string> result_ssgpt;
     private string[] resultarray_ssgt;
     private int raisesshown_ssgt;
     private string textleft_ssgt = string.Empty;

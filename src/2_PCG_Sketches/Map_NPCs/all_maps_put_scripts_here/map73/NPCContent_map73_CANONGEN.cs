@@ -1,4 +1,3 @@
-using Assets.Scripts.Tilemap;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;

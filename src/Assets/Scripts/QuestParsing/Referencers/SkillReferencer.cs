@@ -126,7 +126,7 @@ public partial class SkillReferencer : MonoBehaviour {
 			}
 			else {
 				int back = 1;
-				for (int i=2, loopTo=skills_data[skillid].skilllevel_data.Count-1; i<loopTo; i++) {
+				for (int i=2, loopTo=skills_data[skillid].skilllevel_data.Count-1; i<=loopTo; i++) {
 					if (skills_data[skillid].skilllevel_data[i].prof_needed_to_reach_this_level>proficiency) {
 						continue;
 					}

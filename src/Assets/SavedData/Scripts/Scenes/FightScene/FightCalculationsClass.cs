@@ -3,11 +3,6 @@ using UnityEngine;
 using System;
 using System.Linq;
 using SpriteTile;
-using DBManagementScripts;
-using DatabaseScripts;
-using GlobalDataScripts;
-using GlobalMethods;
-using Variables;
 
 public partial class FightCalculationsClass {
 
@@ -344,7 +339,7 @@ public partial class FightCalculationsClass {
 	}
 
 	//this function is used for retreating monsters. it picks a location that is far enough away from the closest threat
-	public Int2 where_to_retreat(int startx, int starty, int rangemin, int rangemax, int mindist_achieved, bool for_ally, bool needs_one_adjacent_tile_free_as_well)
+	public Int2 where_to_retreat(int startx, int starty, int rangemin, int rangemax, int mindist_achieved, bool for_ally = false, bool needs_one_adjacent_tile_free_as_well = false)
 	{
 		bool ret = true;
 		result_wtr = new Int2 (0, 0);

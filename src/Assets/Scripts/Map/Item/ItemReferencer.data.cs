@@ -1,0 +1,257 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class ItemReferencer : MonoBehaviour {
+
+	List<string> all_playerclasses;
+
+	void initiate_itemtype_data() {
+		//short names of the playerclasses, as in Gamedata
+		all_playerclasses = create_list ("fi", "ba", "ra", "ar", "ro", "mo", "cl", "ma", "dr", "wa", "kn", "sa", "be", "mm", "as", "pr", "ex", "ge", "wi", "wl", "bd", "am");
+		itemtypes = new List<Itemtypeclass> ();
+
+		//the item ids run in blocks by item class; within a block the items get better and pricier
+		add_itemtype_block ("1h blade", 0, "dagger", "knife", "stiletto", "dirk", "short sword", "gladius", "sword", "arming sword", "broad sword", "cutlass", "sabre", "scimitar", "rapier", "falchion", "long sword", "war sword", "bastard sword", "katana", "wakizashi", "tulwar", "runesword");
+		add_itemtype_block ("2h blade", 21, "two-handed sword", "great sword", "claymore", "flamberge", "zweihander", "executioner's sword", "nodachi", "greatblade", "espadon", "montante", "war blade", "estoc", "bidenhander", "slasher", "doom blade", "giant's sword", "dragon blade", "titan blade", "moon blade");
+		add_itemtype_block ("1h blunt", 40, "club", "cudgel", "sap", "baton", "mace", "hammer", "morning star", "flail", "spiked club", "war club", "flanged mace", "war hammer", "war pick", "horseman's pick", "knobbed mace", "battle hammer", "chain flail", "bone crusher", "skull smasher", "holy mace");
+		add_itemtype_block ("staff", 60, "walking stick", "quarterstaff", "oak staff", "long staff", "gnarled staff", "iron staff", "battle staff", "war staff", "rune staff", "mage staff", "elder staff", "crystal staff", "storm staff", "arch staff", "staff of ages");
+		add_itemtype_block ("2h blunt", 75, "great club", "maul", "great hammer", "war maul", "great mace", "sledge hammer", "great flail", "bone club", "stone maul", "tree trunk", "iron maul", "battle maul", "crusher", "great morning star", "pounder", "war sledge", "earth hammer", "ogre club", "giant club", "doom hammer", "thunder maul", "mountain hammer", "titan maul", "world breaker", "star hammer", "trollolol hammer");
+		add_itemtype_block ("2h axe", 101, "wood axe", "broad axe", "battle axe", "great axe", "double axe", "war axe", "bearded axe", "dane axe", "halberd", "poleaxe", "bardiche", "lochaber axe", "executioner's axe", "berserker axe", "moon axe", "giant axe", "dwarven axe", "doom axe", "titan axe");
+		add_itemtype_block ("ranged", 120, "sling", "short bow", "hunting bow", "long bow", "composite bow", "recurve bow", "horse bow", "war bow", "elven bow", "great bow", "light crossbow", "crossbow", "heavy crossbow", "arbalest", "yew bow", "battle bow", "ranger's bow", "repeating crossbow", "hunter's bow", "strike bow", "marksman's bow", "storm bow", "dragon bow", "siege crossbow", "shadow bow", "sun bow", "moon bow", "star bow", "god bow");
+		add_itemtype_block ("shield", 149, "buckler", "small shield", "wooden shield", "round shield", "targe", "leather shield", "heater shield", "kite shield", "large shield", "iron shield", "spiked shield", "oval shield", "tower shield", "pavise", "war shield", "knight's shield", "bronze shield", "lion shield", "eagle shield", "elven shield", "dwarven shield", "crested shield", "rune shield", "guardian shield", "aegis", "bulwark", "dragon shield", "demon shield", "holy shield", "titan shield", "god shield");
+		add_itemtype_block ("armor", 180, "robe", "padded armor", "leather armor", "hide armor", "studded leather", "ring mail", "scale mail", "chain shirt", "chain mail", "breast plate", "banded mail", "splint mail", "half plate", "plate mail", "field plate", "full plate", "gothic plate", "elven mail", "dwarven plate", "mage robe", "dragon hide", "mithril shirt", "knight's plate", "war plate", "shadow armor", "templar plate", "dragon scale", "demon plate", "titan plate", "god armor");
+		add_itemtype_block ("cape", 210, "cloak", "cape", "travel cloak", "hooded cloak", "wool cloak", "fur cape", "silk cape", "ranger's cloak", "elven cloak", "mantle", "shadow cloak", "mage cloak", "royal cape", "dragon cloak", "phoenix cloak", "cloak of ages");
+		add_itemtype_block ("helm", 226, "cap", "leather cap", "hood", "coif", "skull cap", "iron helm", "helmet", "kettle hat", "nasal helm", "spangenhelm", "bascinet", "sallet", "barbute", "great helm", "horned helm", "winged helm", "crown", "circlet", "visored helm", "armet", "war helm", "dragon helm", "demon helm", "titan helm", "god helm");
+		add_itemtype_block ("gloves", 251, "gloves", "leather gloves", "wraps", "bracers", "studded gloves", "chain gloves", "gauntlets", "iron gauntlets", "plated gauntlets", "war gauntlets", "elven gloves", "mage gloves", "spiked gauntlets", "knight's gauntlets", "dragon gloves", "demon gauntlets", "titan gauntlets", "shadow gloves", "holy gauntlets", "god gauntlets");
+		add_itemtype_block ("belt", 271, "sash", "rope belt", "leather belt", "studded belt", "wide belt", "chain belt", "plated belt", "war belt", "dragon belt", "titan belt");
+		add_itemtype_block ("boots", 281, "sandals", "shoes", "leather boots", "soft boots", "high boots", "riding boots", "studded boots", "chain boots", "iron boots", "greaves", "plated boots", "war boots", "elven boots", "ranger's boots", "knight's greaves", "dragon boots", "demon boots", "shadow boots", "titan greaves", "god boots");
+		//jewelry types carry the plain names the item pricing looks for
+		add_itemtype_block ("amulet", 301, repeated_name ("amulet", 30));
+		add_itemtype_block ("ring", 331, repeated_name ("ring", 29));
+
+		//insignia: the instruments of the bard, one insignia for each other playerclass, and some trinkets any class may carry
+		add_insignia (360, "lute", "bd");
+		add_insignia (361, "fighter's insignia", "fi");
+		add_insignia (362, "barbarian's insignia", "ba");
+		add_insignia (363, "ranger's insignia", "ra");
+		add_insignia (364, "archer's insignia", "ar");
+		add_insignia (365, "rogue's insignia", "ro");
+		add_insignia (366, "monk's insignia", "mo");
+		add_insignia (367, "harp", "bd");
+		add_insignia (368, "war drum", "bd");
+		add_insignia (369, "horn", "bd");
+		add_insignia (370, "cleric's insignia", "cl");
+		add_insignia (371, "mage's insignia", "ma");
+		add_insignia (372, "druid's insignia", "dr");
+		add_insignia (373, "warrior's insignia", "wa");
+		add_insignia (374, "knight's insignia", "kn");
+		add_insignia (375, "samurai's insignia", "sa");
+		add_insignia (376, "square crystals", "any");
+		add_insignia (377, "berserker's insignia", "be");
+		add_insignia (378, "marksman's insignia", "mm");
+		add_insignia (379, "silver carving", "any");
+		add_insignia (380, "flute", "bd");
+		add_insignia (381, "lyre", "bd");
+		add_insignia (382, "assassin's insignia", "as");
+		add_insignia (383, "priest's insignia", "pr");
+		add_insignia (384, "exorcist's insignia", "ex");
+		add_insignia (385, "geomancer's stones", "ge");
+		add_insignia (386, "wizard's insignia", "wi");
+		add_insignia (387, "warlock's insignia", "wl");
+		add_insignia (388, "archmage's insignia", "am");
+		add_insignia (389, "elemental crown", "any");
+		add_insignia (390, "sigil", "any");
+		add_insignia (391, "rune", "any");
+		add_insignia (392, "runestone", "any");
+		add_insignia (393, "charm", "any");
+
+		add_itemtype_block ("offhand", 394, "parrying dagger", "main gauche", "sai", "trident dagger");
+		add_itemtype_block ("unarmed", 398, "claws", "cestus");
+
+		//rarity lists, in item id order, and their totals for the three price levels of a roll
+		rarities_low = new List<int> ();
+		rarities_mid = new List<int> ();
+		rarities_high = new List<int> ();
+		cum_rarity_low = 0;
+		cum_rarity_med = 0;
+		cum_rarity_high = 0;
+		for (int i = 0; i < itemtypes.Count; i++) {
+			rarities_low.Add (itemtypes[i].raritylow);
+			rarities_mid.Add (itemtypes[i].raritymid);
+			rarities_high.Add (itemtypes[i].rarityhigh);
+			cum_rarity_low += itemtypes[i].raritylow;
+			cum_rarity_med += itemtypes[i].raritymid;
+			cum_rarity_high += itemtypes[i].rarityhigh;
+		}
+	}
+
+	string[] repeated_name(string name, int count) {
+		string[] names = new string[count];
+		for (int i = 0; i < count; i++) {
+			names[i] = name;
+		}
+		return names;
+	}
+
+	void add_itemtype_block(string itemclass, int firstid, params string[] names) {
+		if (itemtypes.Count != firstid) {
+			Debug.LogError ("item block " + itemclass + " should start at id " + firstid + " but starts at " + itemtypes.Count);
+		}
+		for (int i = 0; i < names.Length; i++) {
+			float t = 1f * i / Mathf.Max (1, names.Length - 1); //0 for the plainest, 1 for the best of the block
+			Itemtypeclass it = new_itemtype (names[i], itemclass);
+			it.set_rarities ((int)(100f * (1f - t) * (1f - t)) + 1, (int)(100f * (1f - Mathf.Abs (t - 0.5f) * 2f)) + 1, (int)(100f * t * t) + 1);
+			int baseprice = (int)(10f * Mathf.Pow (800f, t));
+			it.set_base_and_max_price (baseprice, baseprice * 20 + 5000);
+			it.set_mana (0, (int)(10f + 90f * t));
+			int d = (int)(3f + 37f * t); //damage scale
+			switch (itemclass) {
+			case "1h blade":
+				it.set_str_dex_req ((int)(6f + 8f * t), (int)(8f + 8f * t));
+				it.set_attack_range_and_speed (1, 100);
+				it.set_damages_slice_pierce_bludg (d * 6 / 10, d * 12 / 10, 0, 0, 0, 0);
+				it.set_cut_and_stun_chance (5, 0);
+				set_weaponactions (it, "ATTACK", "JAB", "SLICE", "STACCATO", "PINPOINT");
+				break;
+			case "2h blade":
+				it.set_str_dex_req ((int)(10f + 10f * t), (int)(8f + 6f * t));
+				it.set_attack_range_and_speed (1, 135);
+				it.set_damages_slice_pierce_bludg (d * 9 / 10, d * 18 / 10, 0, 0, 0, 0);
+				it.set_cut_and_stun_chance (8, 0);
+				set_weaponactions (it, "ATTACK", "SWING", "SLASH", "THRUST", "LUNGE");
+				break;
+			case "1h blunt":
+				it.set_str_dex_req ((int)(8f + 8f * t), (int)(6f + 6f * t));
+				it.set_attack_range_and_speed (1, 110);
+				it.set_damages_slice_pierce_bludg (0, 0, 0, 0, d * 6 / 10, d * 13 / 10);
+				it.set_cut_and_stun_chance (0, 5);
+				set_weaponactions (it, "ATTACK", "SMASH", "CRUSH", "MAUL");
+				break;
+			case "2h blunt":
+				it.set_str_dex_req ((int)(12f + 10f * t), (int)(6f + 4f * t));
+				it.set_attack_range_and_speed (1, 145);
+				it.set_damages_slice_pierce_bludg (0, 0, 0, 0, d, d * 2);
+				it.set_cut_and_stun_chance (0, 10);
+				set_weaponactions (it, "ATTACK", "SMASH", "CRUSH", "MAUL", "OVERHEAD");
+				break;
+			case "2h axe":
+				it.set_str_dex_req ((int)(11f + 10f * t), (int)(7f + 5f * t));
+				it.set_attack_range_and_speed (1, 140);
+				it.set_damages_slice_pierce_bludg (d, d * 2, 0, 0, 0, 0);
+				it.set_cut_and_stun_chance (10, 0);
+				set_weaponactions (it, "ATTACK", "CHOP", "STRIKE", "CLEAVE", "CROSS CHOP", "SPIN");
+				break;
+			case "staff":
+				it.set_str_dex_req ((int)(6f + 6f * t), (int)(6f + 4f * t));
+				it.set_attack_range_and_speed (1, 115);
+				it.set_damages_slice_pierce_bludg (0, 0, 0, 0, d * 5 / 10, d);
+				it.set_cut_and_stun_chance (0, 3);
+				it.set_mana (0, (int)(40f + 200f * t));
+				set_weaponactions (it, "ATTACK", "MELEE", "SMASH");
+				break;
+			case "ranged":
+				it.set_str_dex_req ((int)(6f + 8f * t), (int)(10f + 10f * t));
+				it.set_attack_range_and_speed (5 + (int)(3f * t), 120);
+				it.set_damages_slice_pierce_bludg (0, 0, d * 6 / 10, d * 13 / 10, 0, 0);
+				it.set_cut_and_stun_chance (3, 0);
+				set_weaponactions (it, "SHOOT", "AIMED SHOT", "STRONG SHOT", "QUICK SHOT", "TRI-SHOT", "BULLSEYE");
+				break;
+			case "offhand":
+				it.set_str_dex_req ((int)(6f + 4f * t), (int)(10f + 6f * t));
+				it.set_attack_range_and_speed (1, 90);
+				it.set_damages_slice_pierce_bludg (0, 0, d * 3 / 10, d * 7 / 10, 0, 0);
+				it.evadeplus = 3 + (int)(7f * t);
+				set_weaponactions (it, "ATTACK", "JAB");
+				break;
+			case "unarmed":
+				it.set_str_dex_req ((int)(6f + 6f * t), (int)(8f + 6f * t));
+				it.set_attack_range_and_speed (1, 85);
+				it.set_damages_slice_pierce_bludg (d * 4 / 10, d * 9 / 10, 0, 0, 0, 0);
+				it.set_cut_and_stun_chance (5, 0);
+				set_weaponactions (it, "PUNCH", "KICK", "POWERPUNCH", "FOCUS STRIKE");
+				break;
+			case "shield":
+				it.set_str_dex_req ((int)(6f + 12f * t), 0);
+				int sac = 2 + (int)(18f * t);
+				it.set_AC_slice_pierce_bludgeon (sac, sac, sac);
+				it.speedmalus = (int)(3f * t);
+				break;
+			case "armor":
+				it.set_str_dex_req ((int)(4f + 14f * t), 0);
+				int aac = 3 + (int)(40f * t);
+				it.set_AC_slice_pierce_bludgeon (aac, aac, aac);
+				it.speedmalus = (int)(8f * t);
+				break;
+			case "cape":
+				int cac = 1 + (int)(6f * t);
+				it.set_AC_slice_pierce_bludgeon (cac, cac, cac);
+				it.set_mana (0, (int)(20f + 120f * t));
+				break;
+			case "helm":
+				it.set_str_dex_req ((int)(4f + 8f * t), 0);
+				int hac = 1 + (int)(12f * t);
+				it.set_AC_slice_pierce_bludgeon (hac, hac, hac);
+				break;
+			case "gloves":
+				int gac = 1 + (int)(8f * t);
+				it.set_AC_slice_pierce_bludgeon (gac, gac, gac);
+				break;
+			case "belt":
+				int bac = 1 + (int)(5f * t);
+				it.set_AC_slice_pierce_bludgeon (bac, bac, bac);
+				break;
+			case "boots":
+				int boac = 1 + (int)(8f * t);
+				it.set_AC_slice_pierce_bludgeon (boac, boac, boac);
+				break;
+			case "amulet":
+			case "ring":
+				baseprice = (int)(100f * Mathf.Pow (60f, t));
+				it.set_base_and_max_price (baseprice, baseprice * 20 + 5000);
+				it.set_mana (0, (int)(20f + 200f * t));
+				break;
+			}
+			itemtypes.Add (it);
+		}
+	}
+
+	//insignia never come from a random item roll, the InsigniaCreator makes them
+	void add_insignia(int id, string name, string playerclass) {
+		if (itemtypes.Count != id) {
+			Debug.LogError ("insignia " + name + " should have id " + id + " but has " + itemtypes.Count);
+		}
+		Itemtypeclass it = new_itemtype (name, "insignia");
+		if (!playerclass.Equals ("any")) {
+			it.itemclassesallowed = create_list (playerclass);
+		}
+		it.set_base_and_max_price (250, 100000);
+		it.set_rarities (0, 0, 0);
+		itemtypes.Add (it);
+	}
+
+	Itemtypeclass new_itemtype(string name, string itemclass) {
+		Itemtypeclass it = new Itemtypeclass (true);
+		it.itemname = name;
+		it.itemclass = itemclass;
+		it.alignment = "all";
+		it.forbidcond = new List<string> ();
+		it.forbidpre = new List<string> ();
+		it.forbidsuf = new List<string> ();
+		it.itemclassesallowed = new List<string> (all_playerclasses);
+		it.weaponactions = new List<string> ();
+		it.weaponactions_prof_req = new List<int> ();
+		it.set_mana (0, 0);
+		it.set_str_dex_req (0, 0);
+		it.set_attack_range_and_speed (1, 0);
+		return it;
+	}
+
+	//the actions a weapon offers, unlocked at rising proficiency of its weapon skill
+	void set_weaponactions(Itemtypeclass it, params string[] actions) {
+		int[] profs = new int[] { 0, 10, 25, 45, 65, 80 };
+		for (int i = 0; i < actions.Length; i++) {
+			it.weaponactions.Add (actions[i]);
+			it.weaponactions_prof_req.Add (profs[i]);
+		}
+	}
+}

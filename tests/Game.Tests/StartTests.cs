@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using Host;
+using Xunit;
+
+public class StartTests
+{
+	static GameScene start()
+	{
+		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "start_tests_" + Guid.NewGuid().ToString("N")));
+		scene.RunFrames(100);
+		return scene;
+	}
+
+	[Fact]
+	public void game_starts_up_to_the_main_menu()
+	{
+		GameScene scene = start();
+		Assert.Equal("main menu", scene.Get<SceneManagement>().key_state);
+		Assert.Empty(UnityEngine.Engine.errors);
+	}
+
+	[Fact]
+	public void main_menu_keys_show_key_hints_credits_and_back()
+	{
+		GameScene scene = start();
+		string hints = scene.Send("tab");
+		Assert.Contains("[KeyFunctionsText]", hints);
+		Assert.Contains("CREDITS", hints);
+		string credits = scene.Send("c");
+		Assert.Contains("key_state: credits", credits);
+		Assert.Contains("CREDITS PAGE 1 OF", credits);
+		Assert.Contains("key_state: main menu", scene.Send("escape"));
+	}
+}
