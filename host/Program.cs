@@ -135,7 +135,7 @@ namespace Host
 
 		static bool serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.GetCustomAttribute<NonSerializedAttribute>() != null) return false;
 			return f.IsPublic;
 		}
 
@@ -191,12 +191,12 @@ namespace Host
 			return v;
 		}
 
-		// Elements for an empty serialized list/array; null: the list stays as it is.
+		// Elements for an empty serialized list/array; null: not serialized, the list stays as it is.
 		List<object> list_items(Type et, string name, string owner)
 		{
 			List<object> items = new List<object>();
+			if (typeof(Component).IsAssignableFrom(et) && et.Assembly == game) return items;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)) {
-				if (typeof(Component).IsAssignableFrom(et) && et.Assembly != typeof(GameObject).Assembly) return null;
 				int n = list_sizes.TryGetValue(name, out int size) ? size : default_list_size;
 				GameObject parent = parent_for(name, owner);
 				for (int i = 0; i < n; i++) {
@@ -210,7 +210,7 @@ namespace Host
 				for (int i = 0; File.Exists(Path.Combine(data_dir, "levels", name + "_" + i + ".txt")); i++) items.Add(level_file(name + "_" + i));
 				if (items.Count == 0) warnings.Add("no data/levels/" + name + "_0.txt for " + owner + "." + name);
 			}
-			else return null;
+			else if (!(et.IsPrimitive || et.IsEnum || et == typeof(string) || et.GetCustomAttribute<SerializableAttribute>() != null)) return null;
 			return items;
 		}
 

@@ -223,7 +223,7 @@ public partial class MonsterReferencer : MonoBehaviour {
 			mon.hp_max *= 2;
 			mon.flee_chance = 0;
 		}
-		mon.hp_read_difficulty = 2 + level / 3;
+		mon.hp_read_difficulty = 10 + 3 * level;
 		mon.str = 8 + level;
 		mon.speed = 90 + level;
 		mon.evade = 60 + 6 * level;

@@ -7,7 +7,7 @@ using SpriteTile;
 //monster groups, what the party can act on next to it, visibility and lighting.
 public partial class WorldInput : MonoBehaviour {
 
-	public enum PlayerSkillCat { PICK = 8 }
+	public enum PlayerSkillCat { PICK = 11 } //lock picking (SkillReferencer data)
 
 	//scene
 	public GameObject DM;
@@ -242,8 +242,6 @@ public partial class WorldInput : MonoBehaviour {
 				LoadingPopupPanel.SetActive(false);
 				DM.GetComponent<SaveLoadScript>().loadallpartydata();
 				SceneMgr.GetComponent<SceneManagement>().start_worldscene(false, false);
-			} else {
-				Debug.LogError("unknown timed sequence in map view: " + sequence_instructions);
 			}
 		}
 	}
@@ -501,15 +499,10 @@ public partial class WorldInput : MonoBehaviour {
 		update_lighting();
 	}
 
+	//night on the same clock as resting until sunrise and the monsters' despawning; the option can turn the night off
 	private bool is_it_daytime() {
-		string cycle = DM.GetComponent<SaveLoadScript>().daynightcycle;
 		int dayclock = party.totalgametime % 280;
-		if (cycle.Equals("off")) {
-			return true;
-		} else if (cycle.Equals("long")) {
-			dayclock = (party.totalgametime / 2) % 280;
-		}
-		return !(dayclock > 135 & dayclock < 265);
+		return DM.GetComponent<SaveLoadScript>().daynightcycle.Equals("off") || !(dayclock > 135 & dayclock < 265);
 	}
 
 	public bool movementpossible(Int2 pos) {

@@ -1,0 +1,301 @@
+using System;
+using System.IO;
+using Host;
+using SpriteTile;
+using UnityEngine.UI;
+using Xunit;
+
+// The world map, played from a new game: the party starts in Bracya at 137,73 (data/levels/maplevels_0.txt:
+// the shelter's teleport point at 135,73, a wall at x 140 with a locked door at 140,73, chests at 136,71 and 138,71,
+// a sign at 134,75, a find at 139,75, a mana pool at 131,73 and an altar at 131,71).
+public class WorldTests
+{
+	static GameScene new_game()
+	{
+		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "world_tests_" + Guid.NewGuid().ToString("N")));
+		scene.RunFrames(100);
+		foreach (string key in new[] { "n", "1", "d", "n", "" }) scene.Send(key);
+		UnityEngine.Random.InitState(7);
+		return scene;
+	}
+
+	static WorldInput world(GameScene s) { return s.Get<WorldInput>(); }
+	static string key_state(GameScene s) { return s.Get<SceneManagement>().key_state; }
+	static string message(GameScene s) { return world(s).MessageText.GetComponent<Text>().text; }
+	static float camsize(GameScene s) { return world(s).TheCamera.GetComponent<UnityEngine.Camera>().orthographicSize; }
+
+	static void send(GameScene s, params string[] keys)
+	{
+		foreach (string key in keys) s.Send(key);
+	}
+
+	static void add_monstergroup(WorldInput w, string name, int x, int y)
+	{
+		Partyclass p = w.party;
+		p.mgrTypename.Add(name); p.mgrposx.Add(x); p.mgrposy.Add(y); p.mgrspottedparty.Add(false); p.mgrspotted_by_party.Add(false);
+		p.mgrspawneroriginID.Add(0); p.mgrspawnermapID.Add(p.currentmap);
+		w.draw_monstergroup(p.mgrposx.Count - 1);
+	}
+
+	[Fact]
+	public void walking_running_and_waiting()
+	{
+		GameScene s = new_game();
+		Partyclass p = world(s).party;
+		Assert.Equal("walk view", key_state(s));
+		send(s, "right");
+		Assert.Equal(138, p.posx);
+		send(s, "d", "right");
+		Assert.Equal(139, p.posx);   // the door in the wall stops the party
+		send(s, "shift+left");
+		s.RunFrames(10);
+		Assert.Equal(135, p.posx);   // running stops on the teleport point
+		int time = p.totalgametime;
+		send(s, "space");
+		Assert.Equal(time + 1, p.totalgametime);
+	}
+
+	[Fact]
+	public void zoom_and_whole_map_view()
+	{
+		GameScene s = new_game();
+		send(s, "z");
+		Assert.Equal(5f, camsize(s));
+		send(s, "m");
+		s.RunFrames(20);
+		Assert.Equal("map view", key_state(s));
+		send(s, "escape");
+		s.RunFrames(20);
+		Assert.Equal("walk view", key_state(s));
+		Assert.Equal(5f, camsize(s));
+	}
+
+	[Fact]
+	public void look_mode_reads_a_sign_and_search_takes_a_find()
+	{
+		GameScene s = new_game();
+		send(s, "left", "left", "left", "up");
+		Assert.Contains("YOU SEE A SIGN", s.Send("l"));
+		Assert.Contains("THIEVES WILL BE HANGED!", s.Send("l"));
+		send(s, "right", "right", "right");
+		Assert.Contains("You notice something", s.Send("right"));   // next to the find
+		send(s, "l", "l");
+		Assert.Equal("inv loot overlay view", key_state(s));
+		Assert.True(world(s).party.have_I_looted_a_rdmfind_here(0, 139, 75));
+	}
+
+	[Fact]
+	public void teleport_point_leads_to_the_shelter_and_back()
+	{
+		GameScene s = new_game();
+		Partyclass p = world(s).party;
+		send(s, "left", "left", "e", "");
+		Assert.Equal(2, p.currentmap);
+		Assert.Equal(100, p.posx);
+		Assert.Equal("walk view", key_state(s));
+		send(s, "e", "");
+		Assert.Equal(0, p.currentmap);
+		Assert.Equal(135, p.posx);
+	}
+
+	[Fact]
+	public void locked_door_refuses_and_chest_gives_loot()
+	{
+		GameScene s = new_game();
+		send(s, "right", "right", "o");
+		Assert.Contains("You failed to pick the lock", message(s));
+		send(s, "left", "left", "down", "o");
+		Assert.Equal("multichoice view", key_state(s));
+		s.Send("click WorldInput.multichoiceBtn_clicked 5");   // south-west: the chest at 136,71
+		Assert.Equal("inv loot overlay view", key_state(s));
+		Assert.True(world(s).party.have_I_looted_a_chest_here(0, 136, 71));
+	}
+
+	[Fact]
+	public void using_a_mana_pool_and_a_lever()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		send(s, "left", "left", "left", "left", "left");
+		w.players[5].plsp = 0;
+		Assert.Contains("MANA POOL", s.Send("u"));
+		Assert.Equal(w.players[5].plspmax, w.players[5].plsp);
+
+		w.enter_tilemap_as_load(72, 190, 59, true, false);   // next to the skull lever 1 of the ruined tower
+		s.RunFrames(3);
+		send(s, "u");
+		Assert.Equal("open", w.party.what_is_queststatus(66));
+	}
+
+	[Fact]
+	public void resting_heals_the_party()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		w.players[0].plhp = 10;
+		w.players[5].plsp = 0;
+		send(s, "r");
+		Assert.Equal("rest options", key_state(s));
+		send(s, "click WorldInput.RestChoice_clicked 3", "r");
+		s.RunFrames(600);
+		Assert.Equal("walk view", key_state(s));
+		Assert.Equal(w.players[0].plhpmax, w.players[0].plhp);
+		Assert.Equal(w.players[5].plspmax, w.players[5].plsp);
+	}
+
+	[Fact]
+	public void casting_heal_and_light_on_the_map()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		w.players[0].plhp = 20;
+		send(s, "c", "click WorldInput.MapSpellClicked 500");   // player 6's minor healing
+		Assert.Equal("map cast target", key_state(s));
+		send(s, "1");
+		Assert.True(w.players[0].plhp > 20);
+		Assert.Equal("walk view", key_state(s));
+
+		w.players[5].increase_spelllevel(13, 5);
+		send(s, "c", "click WorldInput.MapSpellClicked 500");   // light, now first in the list
+		Assert.True(w.party.lightspellduration > 0);
+		w.players[5].plsp = 0;
+		Assert.Contains("Not enough mana", s.Send("c") + s.Send("click WorldInput.MapSpellClicked 501"));
+	}
+
+	[Fact]
+	public void quest_log_tabs_and_back()
+	{
+		GameScene s = new_game();
+		send(s, "q");
+		Assert.Equal("log quests view", key_state(s));
+		send(s, "m");
+		Assert.Equal("log maps view", key_state(s));
+		send(s, "escape");
+		Assert.Equal("walk view", key_state(s));
+	}
+
+	[Fact]
+	public void world_options_save_warp_and_a_random_dungeon()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		Partyclass p = w.party;
+		send(s, "right", "escape");
+		Assert.Equal("map options cover", key_state(s));
+		File.Delete(Path.Combine(UnityEngine.Application.persistentDataPath, "savegame_slot_0.xml"));
+		send(s, "click WorldInput.save_Btn_clicked");
+		Assert.True(File.Exists(Path.Combine(UnityEngine.Application.persistentDataPath, "savegame_slot_0.xml")));
+
+		p.update_quest_as_fulfilled(32, true);
+		p.update_quest_as_fulfilled(36, true);   // the druids' power: warp to invoked monuments
+		p.update_quest_as_fulfilled(45, true);   // monument 6, in Bracya's snowy mountains
+		send(s, "escape", "escape", "click WorldInput.warpBtn_clicked", "click WorldInput.WarpPowerC_warpnow");
+		Assert.Equal(48, p.posx);
+		Assert.Equal(41, p.posy);
+
+		w.enter_tilemap_as_load(0, 56, 131, true, false);   // the orc hideout's entrance
+		send(s, "", "e", "", "");
+		Assert.Equal(8, p.currentmap);
+		Assert.True(p.randommaps_saved.ContainsKey(8));
+		send(s, "e", "");
+		Assert.Equal(0, p.currentmap);
+		Assert.Equal(56, p.posx);
+	}
+
+	[Fact]
+	public void a_monster_group_next_to_the_party_starts_a_fight()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		add_monstergroup(w, "few rats", w.party.posx - 1, w.party.posy);
+		send(s, "space");
+		s.RunFrames(15);
+		Assert.Equal("fight intro view", key_state(s));
+	}
+
+	// ---- rules ----
+
+	[Fact]
+	public void walkability_and_collision()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		Partyclass p = w.party;
+		Assert.True(w.movementpossible(new Int2(138, 73)));
+		Assert.False(w.movementpossible(new Int2(137, 73)));    // the party's own place
+		Assert.False(w.movementpossible(new Int2(140, 70)));    // wall
+		Assert.False(w.movementpossible(new Int2(131, 73)));    // mana pool
+		Assert.False(w.movementpossible(new Int2(140, 73)));    // locked door
+		p.record_a_door_being_unlocked(0, 140, 73);
+		Assert.True(w.movementpossible(new Int2(140, 73)));
+		Assert.False(w.movementpossible(new Int2(140, 76)));    // secret passage not found yet
+		p.record_a_secret_being_revealed(0, 140, 76);
+		Assert.True(w.movementpossible(new Int2(140, 76)));
+		add_monstergroup(w, "few rats", 120, 73);
+		Assert.False(w.movementpossible(new Int2(120, 73)));
+	}
+
+	[Fact]
+	public void walls_hide_what_lies_behind_and_seen_tiles_are_known()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		Assert.True(w.LOS_script.is_this_tile_visible(new Int2(138, 73)));
+		Assert.False(w.LOS_script.is_this_tile_visible(new Int2(142, 70)));
+		Assert.True(w.party.maptile_known(0, 138, 73));
+		Assert.False(w.party.maptile_known(0, 142, 70));
+		Assert.Equal(1, Tile.GetTile(new Int2(142, 70), 13).tile);   // veiled
+	}
+
+	[Fact]
+	public void lever_conditions_and_reversal()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		Partyclass p = w.party;
+		w.enter_tilemap_as_load(90, 193, 187, true, false);   // lever 15: needs quests 157, 159... open first
+		s.RunFrames(3);
+		send(s, "u");
+		Assert.Equal("unknown", p.what_is_queststatus(156));
+
+		w.enter_tilemap_as_load(72, 190, 59, true, false);
+		s.RunFrames(3);
+		send(s, "u");
+		Assert.Equal("open", p.what_is_queststatus(66));
+		Assert.Equal("open", p.what_is_queststatus(75));   // the lever's toggled quest
+		w.UseBtn_clicked();   // reversable: back
+		Assert.Equal("unknown", p.what_is_queststatus(66));
+	}
+
+	[Fact]
+	public void once_only_and_daily_reset_tiles()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		send(s, "left", "left", "left", "left", "left");   // at the mana pool, used once a day
+		w.UseBtn_clicked();
+		w.UseBtn_clicked();
+		Assert.Contains("DRAINED", message(s));
+		w.party.totalgametime += 241;
+		w.UseBtn_clicked();
+		Assert.Contains("YOUR MANA RETURNS", message(s));
+		send(s, "down", "down");   // at the altar, used once only
+		w.UseBtn_clicked();
+		w.party.totalgametime += 1000;
+		w.UseBtn_clicked();
+		Assert.Contains("SPENT", message(s));
+	}
+
+	[Fact]
+	public void monsters_nearby_break_off_a_rest()
+	{
+		GameScene s = new_game();
+		WorldInput w = world(s);
+		add_monstergroup(w, "few rats", w.party.posx + 3, w.party.posy);
+		int time = w.party.totalgametime;
+		send(s, "r", "click WorldInput.RestChoice_clicked 5", "r");   // rest for 60 turns
+		s.RunFrames(80);
+		Assert.False(w.in_rest_mode);
+		Assert.True(w.party.totalgametime - time < 60);
+	}
+}
