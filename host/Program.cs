@@ -368,7 +368,7 @@ namespace Host
 			StringBuilder sb = new StringBuilder();
 			HashSet<Text> now = new HashSet<Text>();
 			foreach (GameObject go in Engine.all_objects()) {
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy) { if (DBG != null && go.TryGetComponent(out Text ht) && ht.text != "" && (!hidden_seen.TryGetValue(ht, out string hb) || hb != ht.text)) { hidden_seen[ht] = ht.text; File.AppendAllText(DBG, key_state + "\t" + path(go) + "\t" + ht.text.Replace("\n"," ").Substring(0, Math.Min(50, ht.text.Length)) + "\n"); } continue; }
 				if (!go.TryGetComponent(out Text t)) continue;
 				now.Add(t);
 				string txt = t.text ?? "";
@@ -380,6 +380,9 @@ namespace Host
 			return sb.ToString();
 		}
 
+		static readonly string DBG = Environment.GetEnvironmentVariable("HOST2_DBG");
+		readonly Dictionary<Text, string> hidden_seen = new Dictionary<Text, string>();
+		static string path(GameObject go) { string r = go.name; for (Transform t = go.transform.parent; t != null; t = t.parent) r = t.gameObject.name + (t.gameObject.activeSelf ? "" : "(off)") + "/" + r; return r; }
 		// The screen as it is now: every active non-empty Text.
 		string screen()
 		{
@@ -394,6 +397,16 @@ namespace Host
 				if (args[i] == "--save-dir") save_dir = args[i + 1];
 			}
 			GameScene scene = Build(save_dir);
+			if (Environment.GetEnvironmentVariable("HOST2_DUMP") != null) {
+				foreach (Component c in scene.scene_components) {
+					List<string> ns = new List<string>();
+					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+							if (serialized(f) && (f.FieldType.IsPrimitive || f.FieldType.IsEnum)) ns.Add(f.Name + ":" + f.FieldType.Name + "=" + f.GetValue(c));
+					Console.WriteLine(c.GetType().Name + " " + ns.Count + ": " + string.Join(" ", ns));
+				}
+				return 0;
+			}
 			int frames = 0;
 			while (scene.key_state != "main menu" && frames < 1000) { Engine.run_frame(); frames++; }
 			if (scene.key_state != "main menu") {

@@ -65,7 +65,7 @@ public class InvFunctions {
 			party.partystashitems = sort_by_the_two_things(party.partystashitems);
 			InvMgr.do_the_advanced_sort_invstash_procedures();
 		}
-		InvMgr.SortingPanel.SetActive(false);
+		InvMgr.exit_sorting_view();
 	}
 
 	int get_value_for_criteria(Itemclass theitem, int criteria){

@@ -16,7 +16,7 @@ public partial class CharCreationHandler : MonoBehaviour {
         candidate.picindex = classpic_index_selected;
         candidate.is_male = is_male;
         candidate.plchosenfeat = feat_selected;
-        if (DM.GetComponent<SaveLoadScript>().god_twobirthfeats && feat2_selected > 0 && feat2_selected != feat_selected) {
+        if (DM.GetComponent<SaveLoadScript>().god_twobirthfeats && feat2_selected > 0) {
             candidate.plchosenfeat2 = feat2_selected;
         }
         candidate.plhp = newhp;

@@ -496,6 +496,10 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 						{
 							act_on_just_invisible_players_left();
 						}
+						else
+						{
+							turncode.fightturn();
+						}
 					}
 					else
 					{
