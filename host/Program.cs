@@ -57,10 +57,26 @@ namespace Host
 			{ "InitText", "InitLoadScreen" }, { "LoadingText", "InitLoadScreen" }, { "PreLoadFontsTextField", "InitLoadScreen" },
 			{ "Loadscreenimage_small", "InitLoadScreen" }, { "Loadscreenimage_big", "InitLoadScreen" }, { "MainmenuPanel", "MainmenuCanvas" },
 		};
+		// Objects shown inside another handler's panel (a trailing * matches a name start): the main menu's
+		// achievements view is LogViewManager's Main_ set (SceneManagement.prepare_mainmenu_achievementview).
+		static readonly Dictionary<string, string> shown_in = new Dictionary<string, string> {
+			{ "LogViewManager.Main_*", "MainMenuHandler.MainAchievementsPanel" },
+		};
+		// Handlers whose views are each a panel followed by its objects in the code's declarations (LogViewManager:
+		// quests, NPCs, mobs, maps, achievements); the panels and the objects before the first sit in the given object.
+		static readonly Dictionary<string, string> views_in = new Dictionary<string, string> {
+			{ "LogViewManager", "WorldInput.PartyLogPanel" },
+		};
 		// Lists whose length the code reads: options pages (OptionsHandler's page switches 0..8 and 0..6),
 		// help pages (HelpHandler names pages up to 75).
 		static readonly Dictionary<string, int> list_sizes = new Dictionary<string, int> {
 			{ "Optionspanels", 9 }, { "GodOptionspanels", 7 }, { "HelpPages", 75 },
+		};
+		// Inspector values the code needs and never sets (Owner.field):
+		// DgnBuilder accepts the tiles RdmDgnCreator lays: set 2 (DgnTypeReferencer's tilesets), tiles 0-143
+		// (floors/walls 1-4, finds 0-3, doors 100-103, chests 120-123, secret passages 140-143).
+		static readonly Dictionary<string, object> inspector_values = new Dictionary<string, object> {
+			{ "DgnBuilder.min_setid", 2 }, { "DgnBuilder.max_setid", 2 }, { "DgnBuilder.min_tileid", 0 }, { "DgnBuilder.max_tileid", 143 },
 		};
 		const int default_list_size = 100, sprite_list_size = 1000, clip_list_size = 100;
 		// Game components that the scene's prefab objects carry (the code asks those objects for them).
@@ -145,6 +161,7 @@ namespace Host
 			for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (!serialized(f)) continue;
+					if (inspector_values.TryGetValue(owner + "." + f.Name, out object iv)) { f.SetValue(c, iv); continue; }
 					object v = f.GetValue(c);
 					object nv = value_for(f.FieldType, f.Name, owner, v, 0);
 					if (!ReferenceEquals(nv, v)) f.SetValue(c, nv);
@@ -249,11 +266,33 @@ namespace Host
 
 		GameObject parent_for(string name, string owner)
 		{
+			string place = owner == null ? null : placement(name, owner);
+			if (place != null) {
+				string[] op = place.Split('.');
+				return get_or_make(op[1], op[0]);
+			}
 			if (shared_names.Contains(name)) {
 				return parent_of.TryGetValue(name, out string p) ? get_or_make(p, null) : canvas_root;
 			}
 			if (owner != null && canvas_of.TryGetValue(owner, out string canvas)) return get_or_make(canvas, null);
 			return canvas_root;
+		}
+
+		// "Owner.Panel" that the owner's object sits in (shown_in, views_in), or null: the owner's canvas.
+		string placement(string name, string owner)
+		{
+			foreach (KeyValuePair<string, string> kv in shown_in) {
+				string k = kv.Key;
+				if (k.EndsWith("*") ? (owner + "." + name).StartsWith(k.TrimEnd('*')) : k == owner + "." + name) return kv.Value;
+			}
+			if (!views_in.TryGetValue(owner, out string view)) return null;
+			string panel = null;
+			foreach (FieldInfo f in game.GetType(owner).GetFields(BindingFlags.Instance | BindingFlags.Public).OrderBy(f => f.MetadataToken)) {
+				if (f.FieldType != typeof(GameObject)) continue;
+				if (f.Name == name) return panel == null || name.EndsWith("Panel") ? view : owner + "." + panel;
+				if (f.Name.EndsWith("Panel")) panel = f.Name;
+			}
+			return null;
 		}
 
 		GameObject make_placeholder(string name, GameObject parent, string field)
@@ -402,7 +441,7 @@ namespace Host
 					List<string> ns = new List<string>();
 					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-							if (serialized(f) && (f.FieldType.IsPrimitive || f.FieldType.IsEnum)) ns.Add(f.Name + ":" + f.FieldType.Name + "=" + f.GetValue(c));
+							if (serialized(f) && (f.FieldType == typeof(GameObject) || f.FieldType == typeof(List<GameObject>) || f.FieldType == typeof(GameObject[]))) ns.Add(f.Name + (f.FieldType == typeof(GameObject) ? "" : "[]"));
 					Console.WriteLine(c.GetType().Name + " " + ns.Count + ": " + string.Join(" ", ns));
 				}
 				return 0;

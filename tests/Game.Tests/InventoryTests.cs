@@ -114,6 +114,8 @@ public class InventoryTests
 		Assert.Equal("stash", party(s).invorstashshown);
 		Assert.Empty(party(s).partystashitems);
 		Assert.Same(leather, party(s).partyinvitems[0]);
+		send(s, "click InventoryScreenHandler.sort_invstash_clicked", "click InventoryScreenHandler.primary_sort_selected 1", "click InventoryScreenHandler.SortNow_clicked");
+		Assert.Equal("inv char view", key_state(s));   // sorting returns to the screen it came from
 	}
 
 	[Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Host;
-using SpriteTile;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,7 +17,7 @@ public class NpcTests
 		s.RunFrames(100);
 		foreach (string key in new[] { "n", "1", "d", "n", "" }) s.Send(key);
 		UnityEngine.Random.InitState(7);
-		s.Send("click WorldInput.enter_tilemap 69 162 85 true false");   // off the boat from the archmage's tower
+		s.Send("click WorldInput.enter_tilemap 69 162 85 true false");   // where the archmage's tower's teleport brings the party
 		s.Send("");
 		return s;
 	}
@@ -32,18 +31,17 @@ public class NpcTests
 	static int quest(GameScene s, string name) { return s.Get<QuestReferencer>().what_is_index_of_questname(name); }
 
 	// walks (keys) to the cell below NPC n of Tartessos and talks to it
-	static string talk_to(GameScene s, int n)
+	static void talk_to(GameScene s, int n)
 	{
 		int x = 151 + 2 * ((n - 1) % 12), y = 87 + 3 * ((n - 1) / 12);
 		Partyclass p = party(s);
-		if (p.posy < y & p.posy % 3 == 1) s.Send("down");   // out of the row gap before walking sideways
+		if (p.posy != y & p.posx % 2 == 1) s.Send("left");   // NPCs stand on odd columns: change rows on an even one
 		for (int i = 0; i < 40 && p.posy != y; i++) s.Send(p.posy < y ? "up" : "down");
 		for (int i = 0; i < 40 && p.posx != x; i++) s.Send(p.posx < x ? "right" : "left");
 		Assert.Equal(x, p.posx);
 		Assert.Equal(y, p.posy);
-		string said = s.Send("t");
+		s.Send("t");
 		Assert.Equal("dialogue", key_state(s));
-		return said;
 	}
 
 	static void leave(GameScene s)
@@ -113,7 +111,8 @@ public class NpcTests
 		GameScene s = in_tartessos();
 		Partyclass p = party(s);
 		talk_to(s, 3);
-		Assert.Equal("inv shop view", s.Send("s").Split('\n')[0].Substring("key_state: ".Length));
+		s.Send("s");
+		Assert.Equal("inv shop view", key_state(s));
 		InventoryScreenHandler inv = s.Get<InventoryScreenHandler>();
 		s.Send("click InventoryScreenHandler.shopslot_clicked 1");
 		Itemclass item = inv.shopitems[0];
@@ -184,7 +183,8 @@ public class NpcTests
 		leave(s);
 
 		p.update_quest_as_fulfilled(dragon, false);   // the mature dragon slain
-		fighter.playerequipment[4].str_req = fighter.plrealSTR + 5;   // an armor too heavy for the new knight
+		Itemclass armor = fighter.playerequipment[4];
+		armor.str_req = fighter.plrealSTR + 5;   // an armor too heavy for the new knight
 		int items = p.partyinvitems.Count;
 		talk_to(s, 11);
 		s.Send("g");
@@ -194,8 +194,8 @@ public class NpcTests
 		Assert.Equal(10, fighter.plclass);
 		Assert.Equal("free", fighter.playerequipmenttracker[4]);
 		Assert.Equal(items + 2, p.partyinvitems.Count);   // the armor, and the guild's insignia given with the quest reward
-		Assert.Contains(p.partyinvitems, it => it.fullname == "padded armor");
-		Assert.Contains(p.partyinvitems, it => it.fullname == "Knight's Insignia");
+		Assert.Contains(armor, p.partyinvitems);
+		Assert.Contains(p.partyinvitems, it => it.item_class == "insignia");
 	}
 
 	[Fact]
