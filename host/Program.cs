@@ -8,8 +8,9 @@
 //   component of a blank object named after the field;
 // - other GameObject fields get blank placeholder objects (GetChild answers with blank children), one per
 //   component type and field name; the names SceneManagement declares (its canvases, panels, TheCamera...)
-//   are one shared object. Placeholders sit under the canvas their component draws on (canvas_of), so that
-//   hiding a canvas hides its texts;
+//   are one shared object. Placeholders sit under the canvas their component draws on (canvas_of), or in the
+//   panel that shows them (shown_in, views_in), so that hiding a canvas or panel hides its texts;
+// - value fields that the code needs and never sets get the scene's values (inspector_values);
 // - GameObject lists get list_size(name) placeholders (100 unless the code counts the list: see list_sizes);
 //   Sprite and AudioClip fields/lists get blank ones (lists: 1000 sprites, 100 clips; the code indexes them by
 //   picture/sound ids);
@@ -75,6 +76,8 @@ namespace Host
 		// Inspector values the code needs and never sets (Owner.field):
 		// DgnBuilder accepts the tiles RdmDgnCreator lays: set 2 (DgnTypeReferencer's tilesets), tiles 0-143
 		// (floors/walls 1-4, finds 0-3, doors 100-103, chests 120-123, secret passages 140-143).
+		// Left at 0, no job breaks: the sound player / fight text caps (MusicMgr.restriction_soundplayers,
+		// FightSceneManagement.restriction_FightTexts: one object reused), SceneManagement.Initstepdelay, debug flags.
 		static readonly Dictionary<string, object> inspector_values = new Dictionary<string, object> {
 			{ "DgnBuilder.min_setid", 2 }, { "DgnBuilder.max_setid", 2 }, { "DgnBuilder.min_tileid", 0 }, { "DgnBuilder.max_tileid", 143 },
 		};
@@ -266,13 +269,13 @@ namespace Host
 
 		GameObject parent_for(string name, string owner)
 		{
+			if (shared_names.Contains(name)) {
+				return parent_of.TryGetValue(name, out string p) ? get_or_make(p, null) : canvas_root;
+			}
 			string place = owner == null ? null : placement(name, owner);
 			if (place != null) {
 				string[] op = place.Split('.');
 				return get_or_make(op[1], op[0]);
-			}
-			if (shared_names.Contains(name)) {
-				return parent_of.TryGetValue(name, out string p) ? get_or_make(p, null) : canvas_root;
 			}
 			if (owner != null && canvas_of.TryGetValue(owner, out string canvas)) return get_or_make(canvas, null);
 			return canvas_root;
@@ -407,7 +410,7 @@ namespace Host
 			StringBuilder sb = new StringBuilder();
 			HashSet<Text> now = new HashSet<Text>();
 			foreach (GameObject go in Engine.all_objects()) {
-				if (!go.activeInHierarchy) { if (DBG != null && go.TryGetComponent(out Text ht) && ht.text != "" && (!hidden_seen.TryGetValue(ht, out string hb) || hb != ht.text)) { hidden_seen[ht] = ht.text; File.AppendAllText(DBG, key_state + "\t" + path(go) + "\t" + ht.text.Replace("\n"," ").Substring(0, Math.Min(50, ht.text.Length)) + "\n"); } continue; }
+				if (!go.activeInHierarchy) continue;
 				if (!go.TryGetComponent(out Text t)) continue;
 				now.Add(t);
 				string txt = t.text ?? "";
@@ -419,9 +422,6 @@ namespace Host
 			return sb.ToString();
 		}
 
-		static readonly string DBG = Environment.GetEnvironmentVariable("HOST2_DBG");
-		readonly Dictionary<Text, string> hidden_seen = new Dictionary<Text, string>();
-		static string path(GameObject go) { string r = go.name; for (Transform t = go.transform.parent; t != null; t = t.parent) r = t.gameObject.name + (t.gameObject.activeSelf ? "" : "(off)") + "/" + r; return r; }
 		// The screen as it is now: every active non-empty Text.
 		string screen()
 		{
@@ -436,16 +436,6 @@ namespace Host
 				if (args[i] == "--save-dir") save_dir = args[i + 1];
 			}
 			GameScene scene = Build(save_dir);
-			if (Environment.GetEnvironmentVariable("HOST2_DUMP") != null) {
-				foreach (Component c in scene.scene_components) {
-					List<string> ns = new List<string>();
-					for (Type t = c.GetType(); t != null && t.Assembly == game; t = t.BaseType)
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-							if (serialized(f) && (f.FieldType == typeof(GameObject) || f.FieldType == typeof(List<GameObject>) || f.FieldType == typeof(GameObject[]))) ns.Add(f.Name + (f.FieldType == typeof(GameObject) ? "" : "[]"));
-					Console.WriteLine(c.GetType().Name + " " + ns.Count + ": " + string.Join(" ", ns));
-				}
-				return 0;
-			}
 			int frames = 0;
 			while (scene.key_state != "main menu" && frames < 1000) { Engine.run_frame(); frames++; }
 			if (scene.key_state != "main menu") {

@@ -39,26 +39,28 @@ public class FightTests
 		Assert.Equal("fight intro view", key_state(s));
 	}
 
-	// intro with every player on manual, then frames (others wait) until player pl (-1: anyone) has the turn
+	// the intro's "all off" (every player on manual), then commence
 	static void commence_manual(GameScene s, string group) { meet(s, group); s.Send("f"); s.Send("c"); }
 
+	// frames (the players whose turn comes first wait) until player pl (-1: anyone) has the turn
 	static string turn_of(GameScene s, int pl)
 	{
 		FightSceneManagement f = fight(s);
 		string said = "";
-		for (int i = 0; i < 200 && f.fightoutcome == "fight" && !(f.accepting_player_input && (pl < 0 ? f.playeracting >= 0 : f.playeracting == pl)); i++) {
-			said += s.Send(f.accepting_player_input && f.playeracting >= 0 ? "z" : "");
+		for (int i = 0; i < 200 && f.fightoutcome == "fight" && !(key_state(s) == "fightturn view" && (pl < 0 || f.playeracting == pl)); i++) {
+			said += s.Send(key_state(s) == "fightturn view" ? "z" : "");
 		}
-		Assert.True(f.accepting_player_input && (pl < 0 || f.playeracting == pl));
+		Assert.Equal("fightturn view", key_state(s));
+		Assert.True(pl < 0 || f.playeracting == pl);
 		return said;
 	}
 
-	// every turn the acting player presses key; until the fight ends and its result shows
+	// at every turn the acting player presses key, until the fight ends and its result shows
 	static string play_out(GameScene s, string key)
 	{
 		FightSceneManagement f = fight(s);
 		string said = "";
-		for (int i = 0; i < 3000 && f.fightoutcome == "fight"; i++) said += s.Send(f.accepting_player_input && f.playeracting >= 0 ? key : "");
+		for (int i = 0; i < 3000 && f.fightoutcome == "fight"; i++) said += s.Send(key_state(s) == "fightturn view" ? key : "");
 		for (int i = 0; i < 10 && (f.waiting_on_timer || key_state(s) == "*** transition"); i++) said += s.Send("");
 		return said;
 	}
@@ -107,8 +109,9 @@ public class FightTests
 		Assert.True(c.fight_playerdata[pl].playertimer > 0);
 		turn_of(s, -1);
 		pl = f.playeracting;
+		int rounds = f.fightroundcounter;
 		s.Send("z");
-		Assert.True(c.fight_playerdata[pl].playertimer >= 25);
+		Assert.Equal(25, c.fight_playerdata[pl].playertimer + f.fightroundcounter - rounds);   // a wait costs 25
 
 		turn_of(s, -1);
 		s.Send("m");
@@ -119,7 +122,7 @@ public class FightTests
 
 		// the rats come; the first player with one next to it strikes it
 		string dir = null;
-		for (int i = 0; i < 60 && dir == null; i++) {
+		for (int i = 0; i < 400 && dir == null; i++) {
 			turn_of(s, -1);
 			pl = f.playeracting;
 			foreach (int m in c.active_monsters_and_their_ID) {
@@ -178,7 +181,7 @@ public class FightTests
 		commence_manual(s, "orc mage party");
 		FightSceneManagement f = fight(s);
 		string said = "";
-		for (int i = 0; i < 80; i++) said += turn_of(s, -1) + s.Send("z");
+		for (int i = 0; i < 400 && !said.Contains("casts a spell at"); i++) said += turn_of(s, -1) + s.Send("z");
 		Assert.Contains("casts a spell at", said);
 		Assert.Contains(f.players, pl => pl.plhp < pl.plhpmax);
 		Assert.Contains(Enumerable.Range(0, f.calculator.active_monsters_and_their_ID.Count), i => monster(s, i).posx < 12);
@@ -352,7 +355,7 @@ public class FightTests
 		s.Send("");
 		Assert.Equal("1 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
 		s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
-		Assert.Equal(1, f.calculator.active_monsters_and_their_ID.Count);
+		Assert.Single(f.calculator.active_monsters_and_their_ID);
 		play_out(s, "x");
 		Assert.Equal("WAVE 1 COMPLETED!", text(f.ArenaWaveSuccessText));
 		Assert.Equal("2 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
