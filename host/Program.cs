@@ -12,8 +12,8 @@
 //   panel that shows them (shown_in, views_in), so that hiding a canvas or panel hides its texts;
 // - value fields that the code needs and never sets get the scene's values (inspector_values);
 // - GameObject lists get list_size(name) placeholders (100 unless the code counts the list: see list_sizes);
-//   Sprite and AudioClip fields/lists get blank ones (lists: 1000 sprites, 100 clips; the code indexes them by
-//   picture/sound ids);
+//   Sprite and AudioClip fields/lists get blank ones (lists: 1000 sprites unless in list_sizes, 100 clips; the code
+//   indexes them by picture/sound ids);
 // - TextAsset fields read data/levels/<FieldName>.txt, TextAsset lists data/levels/<FieldName>_<index>.txt
 //   (index 0, 1, ... while the files exist); a missing file leaves null;
 // - as Unity's serializer does, null strings become "", null lists/arrays empty, null [Serializable] objects new.
@@ -69,17 +69,22 @@ namespace Host
 			{ "LogViewManager", "WorldInput.PartyLogPanel" },
 		};
 		// Lists whose length the code reads: options pages (OptionsHandler's page switches 0..8 and 0..6),
-		// help pages (HelpHandler names pages up to 75).
+		// help pages (HelpHandler names pages up to 75), one picture per spell/skill group (SpellReferencer's 12,
+		// SkillReferencer's 13: the inventory's next-group arrow stops at the last).
 		static readonly Dictionary<string, int> list_sizes = new Dictionary<string, int> {
-			{ "Optionspanels", 9 }, { "GodOptionspanels", 7 }, { "HelpPages", 75 },
+			{ "Optionspanels", 9 }, { "GodOptionspanels", 7 }, { "HelpPages", 75 }, { "spellgroup_pics", 12 }, { "skillgroup_pics", 13 },
 		};
 		// Inspector values the code needs and never sets (Owner.field):
 		// DgnBuilder accepts the tiles RdmDgnCreator lays: set 2 (DgnTypeReferencer's tilesets), tiles 0-143
 		// (floors/walls 1-4, finds 0-3, doors 100-103, chests 120-123, secret passages 140-143).
+		// The smallest fight arena is the 16 x 12 of the special arenas. Item texts are remade with their stats when
+		// shown (ItemCreator.create_item builds the text before it sets the stats).
 		// Left at 0, no job breaks: the sound player / fight text caps (MusicMgr.restriction_soundplayers,
 		// FightSceneManagement.restriction_FightTexts: one object reused), SceneManagement.Initstepdelay, debug flags.
 		static readonly Dictionary<string, object> inspector_values = new Dictionary<string, object> {
 			{ "DgnBuilder.min_setid", 2 }, { "DgnBuilder.max_setid", 2 }, { "DgnBuilder.min_tileid", 0 }, { "DgnBuilder.max_tileid", 143 },
+			{ "FightSceneManagement.arena_min_width", 16f }, { "FightSceneManagement.arena_min_height", 12f },
+			{ "InventoryScreenHandler.allow_for_constant_item_renaming", true },
 		};
 		const int default_list_size = 100, sprite_list_size = 1000, clip_list_size = 100;
 		// Game components that the scene's prefab objects carry (the code asks those objects for them).
@@ -216,15 +221,19 @@ namespace Host
 		{
 			List<object> items = new List<object>();
 			if (typeof(Component).IsAssignableFrom(et) && et.Assembly == game) return items;
+			int size;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)) {
-				int n = list_sizes.TryGetValue(name, out int size) ? size : default_list_size;
+				int n = list_sizes.TryGetValue(name, out size) ? size : default_list_size;
 				GameObject parent = parent_for(name, owner);
 				for (int i = 0; i < n; i++) {
 					GameObject go = make_placeholder(name + "[" + i + "]", parent, name);
 					items.Add(et == typeof(GameObject) ? go : (object)go.GetComponent(et));
 				}
 			}
-			else if (et == typeof(Sprite)) { for (int i = 0; i < sprite_list_size; i++) items.Add(new Sprite { name = name + "[" + i + "]" }); }
+			else if (et == typeof(Sprite)) {
+				int n = list_sizes.TryGetValue(name, out size) ? size : sprite_list_size;
+				for (int i = 0; i < n; i++) items.Add(new Sprite { name = name + "[" + i + "]" });
+			}
 			else if (et == typeof(AudioClip)) { for (int i = 0; i < clip_list_size; i++) items.Add(new AudioClip { name = name + "[" + i + "]" }); }
 			else if (et == typeof(TextAsset)) {
 				for (int i = 0; File.Exists(Path.Combine(data_dir, "levels", name + "_" + i + ".txt")); i++) items.Add(level_file(name + "_" + i));
@@ -385,21 +394,27 @@ namespace Host
 			return "click: no public " + head[0] + " taking \"" + args + "\"\n";
 		}
 
-		// "FieldName text" or "ListField[i] text": puts the text into that InputField, as a player typing would.
+		// "FieldName text", "ListField[i] text" or "Component.FieldName text": puts the text into that InputField, as a
+		// player typing would. A field whose object already carries an InputField (the game reads it as one) comes first.
 		string type_text(string rest)
 		{
 			string[] parts = rest.Split(new[] { ' ' }, 2);
 			string text = parts.Length > 1 ? parts[1] : "";
-			string[] name_index = parts[0].TrimEnd(']').Split('[');
-			foreach (Component c in scene_components) {
-				FieldInfo f = c.GetType().GetField(name_index[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (f == null) continue;
-				object v = f.GetValue(c);
-				if (name_index.Length == 2 && v is IList list && int.TryParse(name_index[1], out int i) && i >= 0 && i < list.Count) v = list[i];
-				InputField input = v is GameObject go ? go.GetComponent<InputField>() : v as InputField;
-				if (input == null) continue;
-				input.text = text;
-				return "";
+			string[] cf = parts[0].Split(new[] { '.' }, 2);
+			string[] name_index = cf[cf.Length - 1].TrimEnd(']').Split('[');
+			for (int pass = 0; pass < 2; pass++) {
+				foreach (Component c in scene_components) {
+					if (cf.Length == 2 && c.GetType().Name != cf[0]) continue;
+					FieldInfo f = c.GetType().GetField(name_index[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (f == null) continue;
+					object v = f.GetValue(c);
+					if (name_index.Length == 2 && v is IList list && int.TryParse(name_index[1], out int i) && i >= 0 && i < list.Count) v = list[i];
+					InputField input = v as InputField;
+					if (v is GameObject go && !go.TryGetComponent(out input) && pass == 1) input = go.GetComponent<InputField>();
+					if (input == null) continue;
+					input.text = text;
+					return "";
+				}
 			}
 			return "type: no InputField " + parts[0] + "\n";
 		}

@@ -328,6 +328,7 @@ public partial class MonsterReferencer : MonoBehaviour {
 		attack.recharge_needed = 0;
 		attack.accuracy = 60 + 12 * level;
 		attack.actiontext = verb;
+		attack.soundid = "physical";
 		attack.damages.Add(damagetype + "@" + (2 + 2 * level) + "@" + (4 + 4 * level));
 		mon.actions.Add(attack);
 

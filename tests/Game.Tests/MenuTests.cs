@@ -44,7 +44,7 @@ public class MenuTests
 
 	static void type_name(GameScene scene, string name)
 	{
-		scene.Get<CharCreationHandler>().CandidateNameTextField.GetComponent<InputField>().text = name;
+		scene.Send("type CandidateNameTextField " + name);
 		scene.Send("click CharCreationHandler.name_changed");
 	}
 

@@ -140,8 +140,8 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {  //Compone
     [HideInInspector] public List<Playerclass> players;
 
     public GameObject ArenaClickCatcher;
-    public float arena_min_width = 16f;  // the scene's values: the smallest arena is the 16 x 12 of the special arenas
-    public float arena_min_height = 12f;
+    public float arena_min_width;
+    public float arena_min_height;
     public int arenasize_x;
     public int arenasize_y;
 
