@@ -1,5 +1,5 @@
 // Stands in for SpriteTile (a Unity tile-map asset): a real tile grid with layers and a trigger value per
-// cell; tile animations, the camera and layer visibility are only recorded (nothing is drawn).
+// cell; tile animations and layer visibility are only recorded (nothing is drawn).
 //
 // Level format read by Tile.LoadLevel(TextAsset) (plain text, one command a line, '#' starts a comment):
 //   size W H                 map size: every layer is W x H cells (x 0..W-1, y 0..H-1), all empty (tile -1)
@@ -28,7 +28,7 @@ namespace SpriteTile
 	{
 		public int set, tile;
 		public TileInfo(int set, int tile) { this.set = set; this.tile = tile; }
-		public static TileInfo empty { get { return new TileInfo(-1, -1); } }
+		internal static TileInfo empty { get { return new TileInfo(-1, -1); } }
 	}
 
 	public enum AnimType { Loop }
@@ -47,8 +47,7 @@ namespace SpriteTile
 		static Int2 map_size;
 		static readonly Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
 		// Recorded, not played: animated tile -> its frames and speed.
-		public static readonly Dictionary<TileInfo, KeyValuePair<TileInfo[], float>> animations = new Dictionary<TileInfo, KeyValuePair<TileInfo[], float>>();
-		public static bool camera_set { get; private set; }
+		static readonly Dictionary<TileInfo, KeyValuePair<TileInfo[], float>> animations = new Dictionary<TileInfo, KeyValuePair<TileInfo[], float>>();
 
 		static Layer layer(int l)
 		{
@@ -154,8 +153,8 @@ namespace SpriteTile
 			animations[tile] = new KeyValuePair<TileInfo[], float>(frames, speed);
 		}
 
-		// SpriteTile draws through the scene's camera: here the first active Camera, if any.
-		public static void SetCamera() { camera_set = true; }
+		// Nothing is drawn: the camera SpriteTile draws through is the scene's first active Camera (scene_camera), found when needed.
+		public static void SetCamera() { }
 
 		static Camera scene_camera()
 		{

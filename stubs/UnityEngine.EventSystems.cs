@@ -3,7 +3,7 @@ namespace UnityEngine.EventSystems
 {
 	public class EventSystem : Behaviour
 	{
-		public GameObject currentSelectedGameObject { get; private set; }
-		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+		GameObject selected_object;
+		public void SetSelectedGameObject(GameObject selected) { selected_object = selected; }
 	}
 }

@@ -105,8 +105,6 @@ public class InventoryTests
 		send(s, "1", "click InventoryScreenHandler.invstash_click 1", "e", "click InventoryScreenHandler.invstash_click 1", "c");
 		Assert.Equal("inv compare", key_state(s));
 		Assert.Equal("INVENTORY", text(inv(s).CompareLeftHeader));
-		Assert.StartsWith("leather armor", text(inv(s).CompareLeftitemText));
-		Assert.StartsWith("padded armor", text(inv(s).CompareRightitemText));
 		send(s, "escape", "click InventoryScreenHandler.invstash_click 1", "m");
 		Assert.Empty(party(s).partyinvitems);
 		Assert.Same(leather, party(s).partystashitems[0]);

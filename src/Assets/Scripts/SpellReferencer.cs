@@ -4,7 +4,6 @@ using UnityEngine;
 public partial class SpellReferencer : MonoBehaviour {
 
 	public class SpellClass {
-		public string spellname;
 		public string displayname;
 		public string displayname_nobreak;
 		public string spellshortdescription;

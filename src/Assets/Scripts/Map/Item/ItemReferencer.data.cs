@@ -11,20 +11,20 @@ public partial class ItemReferencer : MonoBehaviour {
 		itemtypes = new List<Itemtypeclass> ();
 
 		//the item ids run in blocks by item class; within a block the items get better and pricier
-		add_itemtype_block ("1h blade", 0, "dagger", "knife", "stiletto", "dirk", "short sword", "gladius", "sword", "arming sword", "broad sword", "cutlass", "sabre", "scimitar", "rapier", "falchion", "long sword", "war sword", "bastard sword", "katana", "wakizashi", "tulwar", "runesword");
-		add_itemtype_block ("2h blade", 21, "two-handed sword", "great sword", "claymore", "flamberge", "zweihander", "executioner's sword", "nodachi", "greatblade", "espadon", "montante", "war blade", "estoc", "bidenhander", "slasher", "doom blade", "giant's sword", "dragon blade", "titan blade", "moon blade");
-		add_itemtype_block ("1h blunt", 40, "club", "cudgel", "sap", "baton", "mace", "hammer", "morning star", "flail", "spiked club", "war club", "flanged mace", "war hammer", "war pick", "horseman's pick", "knobbed mace", "battle hammer", "chain flail", "bone crusher", "skull smasher", "holy mace");
-		add_itemtype_block ("staff", 60, "walking stick", "quarterstaff", "oak staff", "long staff", "gnarled staff", "iron staff", "battle staff", "war staff", "rune staff", "mage staff", "elder staff", "crystal staff", "storm staff", "arch staff", "staff of ages");
-		add_itemtype_block ("2h blunt", 75, "great club", "maul", "great hammer", "war maul", "great mace", "sledge hammer", "great flail", "bone club", "stone maul", "tree trunk", "iron maul", "battle maul", "crusher", "great morning star", "pounder", "war sledge", "earth hammer", "ogre club", "giant club", "doom hammer", "thunder maul", "mountain hammer", "titan maul", "world breaker", "star hammer", "trollolol hammer");
-		add_itemtype_block ("2h axe", 101, "wood axe", "broad axe", "battle axe", "great axe", "double axe", "war axe", "bearded axe", "dane axe", "halberd", "poleaxe", "bardiche", "lochaber axe", "executioner's axe", "berserker axe", "moon axe", "giant axe", "dwarven axe", "doom axe", "titan axe");
-		add_itemtype_block ("ranged", 120, "sling", "short bow", "hunting bow", "long bow", "composite bow", "recurve bow", "horse bow", "war bow", "elven bow", "great bow", "light crossbow", "crossbow", "heavy crossbow", "arbalest", "yew bow", "battle bow", "ranger's bow", "repeating crossbow", "hunter's bow", "strike bow", "marksman's bow", "storm bow", "dragon bow", "siege crossbow", "shadow bow", "sun bow", "moon bow", "star bow", "god bow");
-		add_itemtype_block ("shield", 149, "buckler", "small shield", "wooden shield", "round shield", "targe", "leather shield", "heater shield", "kite shield", "large shield", "iron shield", "spiked shield", "oval shield", "tower shield", "pavise", "war shield", "knight's shield", "bronze shield", "lion shield", "eagle shield", "elven shield", "dwarven shield", "crested shield", "rune shield", "guardian shield", "aegis", "bulwark", "dragon shield", "demon shield", "holy shield", "titan shield", "god shield");
-		add_itemtype_block ("armor", 180, "robe", "padded armor", "leather armor", "hide armor", "studded leather", "ring mail", "scale mail", "chain shirt", "chain mail", "breast plate", "banded mail", "splint mail", "half plate", "plate mail", "field plate", "full plate", "gothic plate", "elven mail", "dwarven plate", "mage robe", "dragon hide", "mithril shirt", "knight's plate", "war plate", "shadow armor", "templar plate", "dragon scale", "demon plate", "titan plate", "god armor");
-		add_itemtype_block ("cape", 210, "cloak", "cape", "travel cloak", "hooded cloak", "wool cloak", "fur cape", "silk cape", "ranger's cloak", "elven cloak", "mantle", "shadow cloak", "mage cloak", "royal cape", "dragon cloak", "phoenix cloak", "cloak of ages");
-		add_itemtype_block ("helm", 226, "cap", "leather cap", "hood", "coif", "skull cap", "iron helm", "helmet", "kettle hat", "nasal helm", "spangenhelm", "bascinet", "sallet", "barbute", "great helm", "horned helm", "winged helm", "crown", "circlet", "visored helm", "armet", "war helm", "dragon helm", "demon helm", "titan helm", "god helm");
-		add_itemtype_block ("gloves", 251, "gloves", "leather gloves", "wraps", "bracers", "studded gloves", "chain gloves", "gauntlets", "iron gauntlets", "plated gauntlets", "war gauntlets", "elven gloves", "mage gloves", "spiked gauntlets", "knight's gauntlets", "dragon gloves", "demon gauntlets", "titan gauntlets", "shadow gloves", "holy gauntlets", "god gauntlets");
-		add_itemtype_block ("belt", 271, "sash", "rope belt", "leather belt", "studded belt", "wide belt", "chain belt", "plated belt", "war belt", "dragon belt", "titan belt");
-		add_itemtype_block ("boots", 281, "sandals", "shoes", "leather boots", "soft boots", "high boots", "riding boots", "studded boots", "chain boots", "iron boots", "greaves", "plated boots", "war boots", "elven boots", "ranger's boots", "knight's greaves", "dragon boots", "demon boots", "shadow boots", "titan greaves", "god boots");
+		add_itemtype_block ("1h blade", 0, repeated_name ("1h blade", 21));
+		add_itemtype_block ("2h blade", 21, repeated_name ("2h blade", 19));
+		add_itemtype_block ("1h blunt", 40, repeated_name ("1h blunt", 20));
+		add_itemtype_block ("staff", 60, repeated_name ("staff", 15));
+		add_itemtype_block ("2h blunt", 75, repeated_name ("2h blunt", 26));
+		add_itemtype_block ("2h axe", 101, repeated_name ("2h axe", 19));
+		add_itemtype_block ("ranged", 120, repeated_name ("ranged", 29));
+		add_itemtype_block ("shield", 149, repeated_name ("shield", 31));
+		add_itemtype_block ("armor", 180, repeated_name ("armor", 30));
+		add_itemtype_block ("cape", 210, repeated_name ("cape", 16));
+		add_itemtype_block ("helm", 226, repeated_name ("helm", 25));
+		add_itemtype_block ("gloves", 251, repeated_name ("gloves", 20));
+		add_itemtype_block ("belt", 271, repeated_name ("belt", 10));
+		add_itemtype_block ("boots", 281, repeated_name ("boots", 20));
 		//jewelry types carry the plain names the item pricing looks for
 		add_itemtype_block ("amulet", 301, repeated_name ("amulet", 30));
 		add_itemtype_block ("ring", 331, repeated_name ("ring", 29));
@@ -65,8 +65,8 @@ public partial class ItemReferencer : MonoBehaviour {
 		add_insignia (392, "runestone", "any");
 		add_insignia (393, "charm", "any");
 
-		add_itemtype_block ("offhand", 394, "parrying dagger", "main gauche", "sai", "trident dagger");
-		add_itemtype_block ("unarmed", 398, "claws", "cestus");
+		add_itemtype_block ("offhand", 394, repeated_name ("offhand", 4));
+		add_itemtype_block ("unarmed", 398, repeated_name ("unarmed", 2));
 
 		//rarity lists, in item id order, and their totals for the three price levels of a roll
 		rarities_low = new List<int> ();
