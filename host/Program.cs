@@ -58,10 +58,14 @@ namespace Host
 			{ "InitText", "InitLoadScreen" }, { "LoadingText", "InitLoadScreen" }, { "PreLoadFontsTextField", "InitLoadScreen" },
 			{ "Loadscreenimage_small", "InitLoadScreen" }, { "Loadscreenimage_big", "InitLoadScreen" }, { "MainmenuPanel", "MainmenuCanvas" },
 		};
-		// Objects shown inside another handler's panel (a trailing * matches a name start): the main menu's
-		// achievements view is LogViewManager's Main_ set (SceneManagement.prepare_mainmenu_achievementview).
+		// Objects shown inside another panel (a trailing * matches a name start): the main menu's
+		// achievements view is LogViewManager's Main_ set (SceneManagement.prepare_mainmenu_achievementview);
+		// the cinematics' speech texts sit in the speech panels that talk_left/right show and hide.
 		static readonly Dictionary<string, string> shown_in = new Dictionary<string, string> {
 			{ "LogViewManager.Main_*", "MainMenuHandler.MainAchievementsPanel" },
+			{ "CinematicsManager.SpeechLeftText", "CinematicsManager.SpeechLeftPanel" }, { "CinematicsManager.SpeechLeftName", "CinematicsManager.SpeechLeftPanel" },
+			{ "CinematicsManager.SpeechRightText", "CinematicsManager.SpeechRightPanel" }, { "CinematicsManager.SpeechRightName", "CinematicsManager.SpeechRightPanel" },
+			{ "CinematicsManager.SpeechBottomText", "CinematicsManager.SpeechBottomPanel" },
 		};
 		// Handlers whose views are each a panel followed by its objects in the code's declarations (LogViewManager:
 		// quests, NPCs, mobs, maps, achievements); the panels and the objects before the first sit in the given object.

@@ -240,10 +240,10 @@ public class MenuTests
 	{
 		GameScene scene = default_game(new_dir());
 		scene.Send("y");
-		Assert.Contains("I thought you had", scene.RunFrames(120));
-		scene.RunFrames(100);
+		Assert.Contains("I thought you had", scene.RunFrames(50));
+		scene.RunFrames(170);
 		scene.Send("r");
-		Assert.Contains("I thought you had", scene.RunFrames(120));
+		Assert.Contains("I thought you had", scene.RunFrames(50));
 		Assert.Contains("key_state: walk view", scene.Send("s"));
 	}
 

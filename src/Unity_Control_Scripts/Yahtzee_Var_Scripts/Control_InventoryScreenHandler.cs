@@ -648,8 +648,8 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
                     Particles_gold_fromparty_to_shop.GetComponent<ParticleSystem>().Play();
                     Music_mgr.play_gold_sound();
 
-                    set_itemnarrative(id_text_to_look_at, useful_resource);
                     clear_all_possible_item_highlights();
+                    set_itemnarrative(id_text_to_look_at, useful_resource);
                 }//end of enough money check
             }
             else
