@@ -112,7 +112,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void using_a_mana_pool_and_a_lever()
+	public void using_a_mana_pool()
 	{
 		GameScene s = new_game();
 		WorldInput w = world(s);
@@ -120,11 +120,6 @@ public class WorldTests
 		w.players[5].plsp = 0;
 		Assert.Contains("MANA POOL", s.Send("u"));
 		Assert.Equal(w.players[5].plspmax, w.players[5].plsp);
-
-		w.enter_tilemap_as_load(72, 190, 59, true, false);   // next to the skull lever 1 of the ruined tower
-		s.RunFrames(3);
-		send(s, "u");
-		Assert.Equal("open", w.party.what_is_queststatus(66));
 	}
 
 	[Fact]
@@ -258,7 +253,7 @@ public class WorldTests
 		send(s, "u");
 		Assert.Equal("unknown", p.what_is_queststatus(156));
 
-		w.enter_tilemap_as_load(72, 190, 59, true, false);
+		w.enter_tilemap_as_load(72, 190, 59, true, false);   // next to the skull lever 1 of the ruined tower
 		s.RunFrames(3);
 		send(s, "u");
 		Assert.Equal("open", p.what_is_queststatus(66));
