@@ -1,28 +1,14 @@
-using System;
-using System.IO;
 using System.Linq;
 using Host;
-using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class DataTests
 {
-	static GameScene start()
-	{
-		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "data_tests_" + Guid.NewGuid().ToString("N")));
-		scene.RunFrames(100);
-		return scene;
-	}
-
-	static string text_of(UnityEngine.GameObject go)
-	{
-		return go.GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void monster_compendium_shows_each_monster_and_wraps_around()
 	{
-		GameScene scene = start();
+		GameScene scene = start("data");
 		string first = scene.Send("click MainMenuHandler.show_compendium");
 		Assert.Contains("[CompendiumCounterText] MONSTER  1  OF  240", first);
 		Assert.Contains("[CompendiumNameText] WOLF", first);
@@ -36,21 +22,21 @@ public class DataTests
 	[Fact]
 	public void main_menu_achievements_list_the_defined_achievements()
 	{
-		GameScene scene = start();
+		GameScene scene = start("data");
 		Assert.Contains("key_state: main menu achievements", scene.Send("a"));
 		LogViewManager log = scene.Get<LogViewManager>();
-		Assert.Equal("ACHIEVEMENTS:   1 OF 8", text_of(log.Main_AchievementCounterText));
-		Assert.Equal("CHAOS LORD DEFEATED", text_of(log.Main_AchievementTitleText));
+		Assert.Equal("ACHIEVEMENTS:   1 OF 8", text(log.Main_AchievementCounterText));
+		Assert.Equal("CHAOS LORD DEFEATED", text(log.Main_AchievementTitleText));
 		scene.Send("right");
-		Assert.Equal("ACHIEVEMENTS:   2 OF 8", text_of(log.Main_AchievementCounterText));
-		Assert.Equal("0 of 66 ACHIEVED", text_of(log.Main_AchievementsProgressText));
+		Assert.Equal("ACHIEVEMENTS:   2 OF 8", text(log.Main_AchievementCounterText));
+		Assert.Equal("0 of 66 ACHIEVED", text(log.Main_AchievementsProgressText));
 		Assert.Contains("key_state: main menu", scene.Send("escape"));
 	}
 
 	[Fact]
 	public void spell_mana_cost_and_level_follow_the_proficiency()
 	{
-		SpellReferencer spells = start().Get<SpellReferencer>();
+		SpellReferencer spells = start("data").Get<SpellReferencer>();
 		Assert.Equal(8 + 2 * 3, spells.manacost_by_level(16, 3)); //fireball: flat 8, 2 a level
 		Assert.Equal(0, spells.max_spelllevel_at_prof(16, 0));
 		Assert.Equal(1, spells.max_spelllevel_at_prof(16, 1));
@@ -63,7 +49,7 @@ public class DataTests
 	[Fact]
 	public void random_item_rolls_follow_the_rarity_lists_and_never_give_insignia()
 	{
-		GameScene scene = start();
+		GameScene scene = start("data");
 		ItemReferencer items = scene.Get<ItemReferencer>();
 		Assert.Equal(items.rarities_low.Sum(), items.cum_rarity_low);
 		Assert.Equal(0, items.rarities_high[368]);
@@ -78,7 +64,7 @@ public class DataTests
 	[Fact]
 	public void insignia_get_their_class_item_wished_boosts_and_instrument_songs()
 	{
-		InsigniaCreator creator = start().Get<InsigniaCreator>();
+		InsigniaCreator creator = start("data").Get<InsigniaCreator>();
 		Itemclass stones = creator.create_insignia(new Insignialootclass("geomancer", 100, new Insignialootclass.boost_wish(100, "spell", 43, 5, 5)), false);
 		Assert.Equal(385, stones.item_ID);
 		Assert.Equal("insignia", stones.item_class);

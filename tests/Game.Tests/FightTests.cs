@@ -1,30 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Host;
 using SpriteTile;
-using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 // Fights (issue 8), played from a new game: a monster group put next to the party in Bracya meets it on the next
 // turn (as on the world map); the arena is 17 x 12 (the party starts at x 3..5, the monsters at x 12..16).
 // Players 0..5: Dakkone (fighter), Talberon, Jamik, Berorm (druid), Bienor (mage), Arlais (cleric).
 public class FightTests
 {
-	static GameScene new_game()
-	{
-		GameScene s = GameScene.Build(Path.Combine(Path.GetTempPath(), "fight_tests_" + Guid.NewGuid().ToString("N")));
-		s.RunFrames(100);
-		foreach (string key in new[] { "n", "1", "d", "n", "" }) s.Send(key);
-		UnityEngine.Random.InitState(7);
-		return s;
-	}
-
 	static FightSceneManagement fight(GameScene s) { return s.Get<FightSceneManagement>(); }
-	static Partyclass party(GameScene s) { return s.Get<Gamedata>().party_data; }
-	static string key_state(GameScene s) { return s.Get<SceneManagement>().key_state; }
-	static string text(UnityEngine.GameObject go) { return go.GetComponent<Text>().text; }
 
 	// a monster group next to the party meets it on the next turn: the fight intro
 	static void meet(GameScene s, string group)
@@ -73,7 +60,7 @@ public class FightTests
 	[Fact]
 	public void intro_tactics_and_commence()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		meet(s, "few rats");
 		FightSceneManagement f = fight(s);
 		Assert.Equal("rats", text(f.MontypePanelNames[1]));
@@ -98,7 +85,7 @@ public class FightTests
 	[Fact]
 	public void a_players_turn_move_wait_attack_mark_and_inventory()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "few rats");
 		FightSceneManagement f = fight(s);
 		var c = f.calculator;
@@ -145,7 +132,7 @@ public class FightTests
 	[Fact]
 	public void quick_actions_cast_a_spell_refuse_without_mana_and_abort_with_refund()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		FightSceneManagement f = fight(s);
 		Playerclass mage = f.players[4];
 		mage.increase_spelllevel(11, 10);   // magic missile, as learnt from a book
@@ -177,7 +164,7 @@ public class FightTests
 	[Fact]
 	public void monsters_approach_attack_and_cast_spells()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "orc mage party");
 		FightSceneManagement f = fight(s);
 		string said = "";
@@ -190,7 +177,7 @@ public class FightTests
 	[Fact]
 	public void flee_from_the_arenas_edge_but_not_from_a_fight_of_fate()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "pair of winged evil");
 		FightSceneManagement f = fight(s);
 		turn_of(s, -1);
@@ -198,7 +185,7 @@ public class FightTests
 		Assert.Contains("FATE is holding", s.Send("f"));
 		Assert.Equal("fight", f.fightoutcome);
 
-		s = new_game();
+		s = new_game("fight");
 		commence_manual(s, "few rats");
 		f = fight(s);
 		List<int> exp_needed = f.players.Select(pl => pl.what_exp_needed_for_next_level(0, f.difficulty)).ToList();
@@ -223,7 +210,7 @@ public class FightTests
 	[Fact]
 	public void automation_speed_help_and_log()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "orcs");
 		FightSceneManagement f = fight(s);
 		turn_of(s, -1);
@@ -258,7 +245,7 @@ public class FightTests
 	[Fact]
 	public void surrender_loads_the_last_save_or_dies()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		int gold = party(s).partygold;
 		party(s).partygold += 500;
 		commence_manual(s, "few rats");
@@ -285,7 +272,7 @@ public class FightTests
 	[Fact]
 	public void victory_shares_experience_levels_up_and_takes_gold_loot_and_books()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		FightSceneManagement f = fight(s);
 		Partyclass p = party(s);
 		MonsterReferencer mons = s.Get<MonsterReferencer>();
@@ -317,7 +304,7 @@ public class FightTests
 	[Fact]
 	public void defeat_costs_experience_and_wakes_the_party_in_the_shelter()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "pair of winged evil");
 		FightSceneManagement f = fight(s);
 		List<int> exp_needed = f.players.Select(pl => pl.what_exp_needed_for_next_level(0, f.difficulty)).ToList();
@@ -342,7 +329,7 @@ public class FightTests
 	[Fact]
 	public void arena_challenge_waves_one_after_another_then_the_reward()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		FightSceneManagement f = fight(s);
 		Partyclass p = party(s);
 		NPCArenaAddon.arenastats arena = new NPCArenaAddon.arenastats(true, "TEST PIT", 1);
@@ -377,7 +364,7 @@ public class FightTests
 	[Fact]
 	public void monster_damage_is_cut_by_armour_and_resistances()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		meet(s, "few rats");
 		FightSceneManagement f = fight(s);
 		Playerclass pl = f.players[0];
@@ -395,7 +382,7 @@ public class FightTests
 	[Fact]
 	public void experience_goes_to_the_living_and_less_to_those_who_fled()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "orcs");
 		FightSceneManagement f = fight(s);
 		var c = f.calculator;
@@ -414,7 +401,7 @@ public class FightTests
 	[Fact]
 	public void loot_rolls_give_gold_fixed_items_and_random_items_by_chance()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		meet(s, "few rats");
 		FightSceneManagement f = fight(s);
 		int mid = f.calculator.active_monsters_and_their_ID[0];
@@ -439,7 +426,7 @@ public class FightTests
 	[Fact]
 	public void a_samurai_does_not_flee()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("fight");
 		commence_manual(s, "few rats");
 		FightSceneManagement f = fight(s);
 		turn_of(s, -1);

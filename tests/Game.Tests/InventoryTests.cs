@@ -1,34 +1,13 @@
-using System;
-using System.IO;
 using Host;
 using SpriteTile;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 // The inventory screen, opened from the world map of a new game (default party; player 0 is a fighter),
 // from a chest at 136,71 next to the start and from a fight's end.
 public class InventoryTests
 {
-	static GameScene new_game()
-	{
-		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "inventory_tests_" + Guid.NewGuid().ToString("N")));
-		scene.RunFrames(100);
-		foreach (string key in new[] { "n", "1", "d", "n", "" }) scene.Send(key);
-		UnityEngine.Random.InitState(7);
-		return scene;
-	}
-
-	static void send(GameScene s, params string[] keys)
-	{
-		foreach (string key in keys) s.Send(key);
-	}
-
-	static string key_state(GameScene s) { return s.Get<SceneManagement>().key_state; }
 	static InventoryScreenHandler inv(GameScene s) { return s.Get<InventoryScreenHandler>(); }
-	static Partyclass party(GameScene s) { return s.Get<Gamedata>().party_data; }
-	static Playerclass player(GameScene s, int pl) { return s.Get<Gamedata>().player_data[pl]; }
-	static string text(GameObject go) { return go.GetComponent<Text>().text; }
 
 	// a plain identified item of that item type (ids: data ItemReferencer blocks)
 	static Itemclass item(GameScene s, int id, string itemclass)
@@ -53,7 +32,7 @@ public class InventoryTests
 	[Fact]
 	public void a_players_inventory_opens_from_the_map_switches_players_and_tabs_and_closes()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		send(s, "2");
 		Assert.Equal("inv char view", key_state(s));
 		Assert.StartsWith(player(s, 1).playername, text(inv(s).Char_classtext));
@@ -74,7 +53,7 @@ public class InventoryTests
 	[Fact]
 	public void equip_remove_and_swap_weapons_recompute_the_stats()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Itemclass armor = item(s, 181, "armor"), dagger = item(s, 0, "1h blade"), sword = item(s, 6, "1h blade");
 		Playerclass p0 = fighter_with(s, new[] { 3, 4, 5 }, armor, dagger, sword);
 		p0.plskilllevels[36] = 5;   // the weapon swap skill
@@ -99,7 +78,7 @@ public class InventoryTests
 	[Fact]
 	public void items_move_between_inventory_and_stash_and_compare_with_the_equipped_one()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Itemclass padded = item(s, 181, "armor"), leather = item(s, 182, "armor");
 		fighter_with(s, new[] { 4 }, padded, leather);
 		send(s, "1", "click InventoryScreenHandler.invstash_click 1", "e", "click InventoryScreenHandler.invstash_click 1", "c");
@@ -119,7 +98,7 @@ public class InventoryTests
 	[Fact]
 	public void a_player_with_the_experience_levels_up()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Playerclass p0 = player(s, 0);
 		p0.gain_exp(p0.plexpfornextlevel, s.Get<SaveLoadScript>().what_is_difficulty(), false);
 		int hp = p0.plhpmax, tp = p0.plleveluppoints;
@@ -138,7 +117,7 @@ public class InventoryTests
 	[Fact]
 	public void skill_and_spell_pages_show_groups_slots_and_proficiencies()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		InventoryScreenHandler i = inv(s);
 		send(s, "1", "a");
 		Assert.Equal("WEAPON SKILLS", text(i.SkillGroupNameText));
@@ -158,7 +137,7 @@ public class InventoryTests
 	[Fact]
 	public void quick_actions_are_chosen_per_player()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		InventoryScreenHandler i = inv(s);
 		send(s, "1", "a", "q");
 		Assert.Equal("inv QA view", key_state(s));
@@ -174,7 +153,7 @@ public class InventoryTests
 	[Fact]
 	public void chest_loot_goes_to_inventory_or_stash_and_leaving_it_warns()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Partyclass p = party(s);
 		InventoryScreenHandler i = inv(s);
 		send(s, "down", "o", "click WorldInput.multichoiceBtn_clicked 5");   // the chest at 136,71
@@ -198,7 +177,7 @@ public class InventoryTests
 	[Fact]
 	public void in_a_fight_equipment_changes_are_refused_and_the_loot_comes_after()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Partyclass p = party(s);
 		p.mgrTypename.Add("few rats"); p.mgrposx.Add(p.posx - 1); p.mgrposy.Add(p.posy); p.mgrspottedparty.Add(false);
 		p.mgrspotted_by_party.Add(false); p.mgrspawneroriginID.Add(0); p.mgrspawnermapID.Add(p.currentmap);
@@ -232,7 +211,7 @@ public class InventoryTests
 	[Fact]
 	public void equip_slot_and_class_rules()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		InventoryScreenHandler i = inv(s);
 		Itemclass ring1 = item(s, 331, "ring"), ring2 = item(s, 332, "ring"), shield = item(s, 149, "shield"), maul = item(s, 76, "2h blunt");
 		Itemclass mage_insignia = item(s, 371, "insignia"), titan_plate = item(s, 208, "armor");
@@ -260,7 +239,7 @@ public class InventoryTests
 	[Fact]
 	public void stats_are_recomputed_from_the_equipment()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Gamedata data = s.Get<Gamedata>();
 		Itemclass plate = item(s, 195, "armor"), ring = item(s, 331, "ring");
 		Playerclass p0 = fighter_with(s, new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 });
@@ -287,7 +266,7 @@ public class InventoryTests
 	[Fact]
 	public void level_up_thresholds()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("inventory");
 		Playerclass p0 = player(s, 0);
 		int need = p0.plexpfornextlevel;
 		Assert.Equal(need, p0.manual_calc_exp_needed(p0.plclass, 1, 0, 3));

@@ -3,38 +3,21 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Host;
-using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 // Main menu, new game, character creation, save slots, backups, options, cinematics (issue 4).
 public class MenuTests
 {
-	static string new_dir()
-	{
-		return Path.Combine(Path.GetTempPath(), "menu_tests_" + Guid.NewGuid().ToString("N"));
-	}
-
-	static GameScene start(string dir)
-	{
-		GameScene scene = GameScene.Build(dir);
-		scene.RunFrames(100);
-		return scene;
-	}
-
 	// n, 1, d, n: the default party goes straight to the world and is saved in slot 0.
 	static GameScene default_game(string dir)
 	{
-		GameScene scene = start(dir);
+		GameScene scene = start_in(dir);
 		scene.Send("n");
 		scene.Send("1");
 		scene.Send("d");
 		Assert.Contains("key_state: cinematics confirm", scene.Send(""));
 		return scene;
-	}
-
-	static string text_of(UnityEngine.GameObject go)
-	{
-		return go.GetComponent<Text>().text;
 	}
 
 	static string active_key(GameScene scene, string effect_start)
@@ -60,7 +43,7 @@ public class MenuTests
 	[Fact]
 	public void new_game_with_the_default_party_enters_the_world_and_saves_it()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		GameScene scene = default_game(dir);
 		Assert.Contains("key_state: walk view", scene.Send("n"));
 		Gamedata data = scene.Get<Gamedata>();
@@ -73,7 +56,7 @@ public class MenuTests
 	[Fact]
 	public void custom_party_is_rolled_named_and_started()
 	{
-		GameScene scene = start(new_dir());
+		GameScene scene = start("menu");
 		scene.Send("n");
 		scene.Send("1");
 		Assert.Contains("key_state: char creation roll", scene.Send("c"));
@@ -85,11 +68,11 @@ public class MenuTests
 			if (active_key(scene, "choose feat ") != null) scene.Send(active_key(scene, "choose feat "));
 			Assert.Contains("key_state: char naming", scene.Send("a"));
 			type_name(scene, "X");
-			Assert.Equal("TOO SHORT", text_of(chargen.CandidateNameWarning));
+			Assert.Equal("TOO SHORT", text(chargen.CandidateNameWarning));
 			Assert.False(chargen.AddToPartyBtn.activeSelf);
 			if (member > 0) {
 				type_name(scene, "HERO0");
-				Assert.Equal("DUPLICATE", text_of(chargen.CandidateNameWarning));
+				Assert.Equal("DUPLICATE", text(chargen.CandidateNameWarning));
 			}
 			type_name(scene, "HERO" + member);
 			Assert.True(chargen.AddToPartyBtn.activeSelf);
@@ -103,7 +86,7 @@ public class MenuTests
 	[Fact]
 	public void character_creation_can_be_cancelled()
 	{
-		GameScene scene = start(new_dir());
+		GameScene scene = start("menu");
 		scene.Send("n");
 		scene.Send("1");
 		scene.Send("c");
@@ -117,9 +100,9 @@ public class MenuTests
 	[Fact]
 	public void a_used_slot_is_overwritten_only_after_confirming()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		default_game(dir).Send("n");
-		GameScene scene = start(dir);
+		GameScene scene = start_in(dir);
 		scene.Send("n");
 		Assert.Contains("key_state: overwrite game confirm", scene.Send("1"));
 		Assert.Contains("key_state: new game menu", scene.Send("n"));
@@ -130,9 +113,9 @@ public class MenuTests
 	[Fact]
 	public void loading_a_save_brings_back_its_party_and_map()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		default_game(dir).Send("n");
-		GameScene scene = start(dir);
+		GameScene scene = start_in(dir);
 		string list = scene.Send("l");
 		Assert.Contains("[gameslotlocationtexts[0]] Location: BRACYA", list);
 		Assert.Contains("[gameslot_player0_texts[0]] Dakkone\n    Level 1 Fighter", list);
@@ -146,9 +129,9 @@ public class MenuTests
 	[Fact]
 	public void the_new_game_list_previews_each_saved_party()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		default_game(dir).Send("n");
-		string list = start(dir).Send("n");
+		string list = start_in(dir).Send("n");
 		Assert.Contains("[gameslotbuttontexts[0]] OVERWRITE", list);
 		Assert.Contains("[gameslot_player4_texts[0]] Bienor\n    Level 1 Mage", list);
 		Assert.Contains("[gameslotbuttontexts[1]] START NEW", list);
@@ -157,13 +140,13 @@ public class MenuTests
 	[Fact]
 	public void saves_are_deleted_only_when_allowed_and_backed_up_and_restored()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		default_game(dir).Send("n");
-		GameScene scene = start(dir);
+		GameScene scene = start_in(dir);
 		scene.Send("l");
 		scene.Send("click MainMenuHandler.backup_restore_button_clicked 1");
 		scene.Send("click MainMenuHandler.backup_now_clicked 0");
-		Assert.Contains("NOTHING TO BACKUP", text_of(scene.Get<MainMenuHandler>().BackupRestoreConfirmText));
+		Assert.Contains("NOTHING TO BACKUP", text(scene.Get<MainMenuHandler>().BackupRestoreConfirmText));
 		scene.Send("click MainMenuHandler.backup_restore_button_clicked 0");
 		Assert.Contains("key_state: backup confirm panel", scene.Send("click MainMenuHandler.backup_now_clicked 0"));
 		scene.Send("type BackupnameField MY SAVE");
@@ -184,15 +167,15 @@ public class MenuTests
 	[Fact]
 	public void options_are_saved_and_read_back_after_a_restart()
 	{
-		string dir = new_dir();
-		GameScene scene = start(dir);
+		string dir = save_dir("menu");
+		GameScene scene = start_in(dir);
 		Assert.Contains("PAGE 1 OF 9", scene.Send("o"));
 		Assert.Contains("PAGE 2 OF 9", scene.Send("right"));
 		Assert.Contains("PAGE 1 OF 9", scene.Send("left"));
 		scene.Send("click OptionsHandler.daynight_off_clicked");
 		scene.Send("click OptionsHandler.autosave_disabled");
 		Assert.Contains("key_state: main menu", scene.Send("escape"));
-		SaveLoadScript settings = start(dir).Get<SaveLoadScript>();
+		SaveLoadScript settings = start_in(dir).Get<SaveLoadScript>();
 		Assert.Equal("off", settings.daynightcycle);
 		Assert.False(settings.autosave_eachmap);
 	}
@@ -200,7 +183,7 @@ public class MenuTests
 	[Fact]
 	public void help_boss_help_web_links_and_quit()
 	{
-		GameScene scene = start(new_dir());
+		GameScene scene = start("menu");
 		Assert.Contains("[Headertext] CREDITS PAGE 2 OF", scene.Send("c") + scene.Send("click CreditsHandler.next_creditspage"));
 		scene.Send("b");
 		Assert.Contains("[Headertext] HELP PAGE 1 OF", scene.Send("h"));
@@ -227,7 +210,7 @@ public class MenuTests
 	[Fact]
 	public void the_prologue_plays_to_its_end_and_leads_into_the_world()
 	{
-		GameScene scene = default_game(new_dir());
+		GameScene scene = default_game(save_dir("menu"));
 		Assert.Contains("[HeaderText] PROLOGUE", scene.Send("y"));
 		string shown = "";
 		for (int i = 0; i < 60; i++) shown += scene.RunFrames(50);
@@ -238,7 +221,7 @@ public class MenuTests
 	[Fact]
 	public void the_prologue_can_be_rewound_and_skipped()
 	{
-		GameScene scene = default_game(new_dir());
+		GameScene scene = default_game(save_dir("menu"));
 		scene.Send("y");
 		Assert.Contains("I thought you had", scene.RunFrames(50));
 		scene.RunFrames(170);
@@ -252,7 +235,7 @@ public class MenuTests
 	[Fact]
 	public void a_saved_party_loads_back_unchanged_and_the_file_is_xor_masked()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		GameScene scene = default_game(dir);
 		scene.Send("n");
 		Gamedata data = scene.Get<Gamedata>();
@@ -273,9 +256,9 @@ public class MenuTests
 	[Fact]
 	public void slot_choice_and_backup_label_round_trip()
 	{
-		string dir = new_dir();
+		string dir = save_dir("menu");
 		default_game(dir).Send("n");
-		SaveLoadScript saves = start(dir).Get<SaveLoadScript>();
+		SaveLoadScript saves = start_in(dir).Get<SaveLoadScript>();
 		Assert.Equal(1, saves.tell_me_first_free_slot());
 		saves.select_savegameslot(0);
 		Assert.Equal(0, saves.tell_me_last_slot_used());
@@ -289,7 +272,7 @@ public class MenuTests
 	[Fact]
 	public void rolled_stats_stay_in_range_and_decide_the_classes_open()
 	{
-		GameScene scene = start(new_dir());
+		GameScene scene = start("menu");
 		scene.Send("n");
 		scene.Send("1");
 		scene.Send("c");
@@ -297,8 +280,8 @@ public class MenuTests
 		SceneManagement sm = scene.Get<SceneManagement>();
 		for (int roll = 0; roll < 20; roll++) {
 			scene.Send("r");
-			int str = int.Parse(text_of(chargen.STRText)), dex = int.Parse(text_of(chargen.DEXText));
-			int hp = int.Parse(text_of(chargen.HPText)), sp = int.Parse(text_of(chargen.SPText));
+			int str = int.Parse(text(chargen.STRText)), dex = int.Parse(text(chargen.DEXText));
+			int hp = int.Parse(text(chargen.HPText)), sp = int.Parse(text(chargen.SPText));
 			Assert.InRange(str, 8, 18);
 			Assert.InRange(dex, 8, 18);
 			Assert.InRange(hp, 61, 142);

@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Host;
-using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 // NPCs, played from a new game in Tartessos (map 69): the party arrives at 162,85; the town's NPCs stand in rows
 // above it (data/levels/maplevels_69.txt, layer 9, trigger = NPC id): NPC n at x 151+2*((n-1)%12), y 88+3*((n-1)/12).
@@ -13,19 +13,12 @@ public class NpcTests
 {
 	static GameScene in_tartessos()
 	{
-		GameScene s = GameScene.Build(Path.Combine(Path.GetTempPath(), "npc_tests_" + Guid.NewGuid().ToString("N")));
-		s.RunFrames(100);
-		foreach (string key in new[] { "n", "1", "d", "n", "" }) s.Send(key);
-		UnityEngine.Random.InitState(7);
+		GameScene s = new_game("npc");
 		s.Send("click WorldInput.enter_tilemap 69 162 85 true false");   // where the archmage's tower's teleport brings the party
 		s.Send("");
 		return s;
 	}
 
-	static Partyclass party(GameScene s) { return s.Get<Gamedata>().party_data; }
-	static Playerclass player(GameScene s, int i) { return s.Get<Gamedata>().player_data[i]; }
-	static string key_state(GameScene s) { return s.Get<SceneManagement>().key_state; }
-	static string text(UnityEngine.GameObject go) { return go.GetComponent<Text>().text; }
 	static string answer(GameScene s) { return text(s.Get<NPCScreenHandler>().NPCAnswerText); }
 	static string followon(GameScene s, int i) { return text(s.Get<NPCScreenHandler>().FollowonBtnTexts[i]); }
 	static int quest(GameScene s, string name) { return s.Get<QuestReferencer>().what_is_index_of_questname(name); }

@@ -1,21 +1,13 @@
-using System;
-using System.IO;
 using Host;
 using Xunit;
+using static Play;
 
 public class StartTests
 {
-	static GameScene start()
-	{
-		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "start_tests_" + Guid.NewGuid().ToString("N")));
-		scene.RunFrames(100);
-		return scene;
-	}
-
 	[Fact]
 	public void game_starts_up_to_the_main_menu()
 	{
-		GameScene scene = start();
+		GameScene scene = start("start");
 		Assert.Equal("main menu", scene.Get<SceneManagement>().key_state);
 		Assert.Empty(UnityEngine.Engine.errors);
 	}
@@ -23,7 +15,7 @@ public class StartTests
 	[Fact]
 	public void main_menu_keys_show_key_hints_credits_and_back()
 	{
-		GameScene scene = start();
+		GameScene scene = start("start");
 		string hints = scene.Send("tab");
 		Assert.Contains("[KeyFunctionsText]", hints);
 		Assert.Contains("CREDITS", hints);

@@ -1,33 +1,18 @@
-using System;
 using System.IO;
 using Host;
 using SpriteTile;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 // The world map, played from a new game: the party starts in Bracya at 137,73 (data/levels/maplevels_0.txt:
 // the shelter's teleport point at 135,73, a wall at x 140 with a locked door at 140,73, chests at 136,71 and 138,71,
 // a sign at 134,75, a find at 139,75, a mana pool at 131,73 and an altar at 131,71).
 public class WorldTests
 {
-	static GameScene new_game()
-	{
-		GameScene scene = GameScene.Build(Path.Combine(Path.GetTempPath(), "world_tests_" + Guid.NewGuid().ToString("N")));
-		scene.RunFrames(100);
-		foreach (string key in new[] { "n", "1", "d", "n", "" }) scene.Send(key);
-		UnityEngine.Random.InitState(7);
-		return scene;
-	}
-
 	static WorldInput world(GameScene s) { return s.Get<WorldInput>(); }
-	static string key_state(GameScene s) { return s.Get<SceneManagement>().key_state; }
 	static string message(GameScene s) { return world(s).MessageText.GetComponent<Text>().text; }
 	static float camsize(GameScene s) { return world(s).TheCamera.GetComponent<UnityEngine.Camera>().orthographicSize; }
-
-	static void send(GameScene s, params string[] keys)
-	{
-		foreach (string key in keys) s.Send(key);
-	}
 
 	static void add_monstergroup(WorldInput w, string name, int x, int y)
 	{
@@ -40,7 +25,7 @@ public class WorldTests
 	[Fact]
 	public void walking_running_and_waiting()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		Partyclass p = world(s).party;
 		Assert.Equal("walk view", key_state(s));
 		send(s, "right");
@@ -58,7 +43,7 @@ public class WorldTests
 	[Fact]
 	public void zoom_and_whole_map_view()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		send(s, "z");
 		Assert.Equal(5f, camsize(s));
 		send(s, "m");
@@ -73,7 +58,7 @@ public class WorldTests
 	[Fact]
 	public void look_mode_reads_a_sign_and_search_takes_a_find()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		send(s, "left", "left", "left", "up");
 		Assert.Contains("YOU SEE A SIGN", s.Send("l"));
 		Assert.Contains("THIEVES WILL BE HANGED!", s.Send("l"));
@@ -87,7 +72,7 @@ public class WorldTests
 	[Fact]
 	public void teleport_point_leads_to_the_shelter_and_back()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		Partyclass p = world(s).party;
 		send(s, "left", "left", "e", "");
 		Assert.Equal(2, p.currentmap);
@@ -101,7 +86,7 @@ public class WorldTests
 	[Fact]
 	public void locked_door_refuses_and_chest_gives_loot()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		send(s, "right", "right", "o");
 		Assert.Contains("You failed to pick the lock", message(s));
 		send(s, "left", "left", "down", "o");
@@ -114,7 +99,7 @@ public class WorldTests
 	[Fact]
 	public void using_a_mana_pool()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		send(s, "left", "left", "left", "left", "left");
 		w.players[5].plsp = 0;
@@ -125,7 +110,7 @@ public class WorldTests
 	[Fact]
 	public void resting_heals_the_party()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		w.players[0].plhp = 10;
 		w.players[5].plsp = 0;
@@ -141,7 +126,7 @@ public class WorldTests
 	[Fact]
 	public void casting_heal_and_light_on_the_map()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		w.players[0].plhp = 20;
 		send(s, "c", "click WorldInput.MapSpellClicked 500");   // player 6's minor healing
@@ -160,7 +145,7 @@ public class WorldTests
 	[Fact]
 	public void quest_log_tabs_and_back()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		send(s, "q");
 		Assert.Equal("log quests view", key_state(s));
 		send(s, "m");
@@ -172,7 +157,7 @@ public class WorldTests
 	[Fact]
 	public void world_options_save_warp_and_a_random_dungeon()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		Partyclass p = w.party;
 		send(s, "right", "escape");
@@ -200,7 +185,7 @@ public class WorldTests
 	[Fact]
 	public void a_monster_group_next_to_the_party_starts_a_fight()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		add_monstergroup(w, "few rats", w.party.posx - 1, w.party.posy);
 		send(s, "space");
@@ -213,7 +198,7 @@ public class WorldTests
 	[Fact]
 	public void walkability_and_collision()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		Partyclass p = w.party;
 		Assert.True(w.movementpossible(new Int2(138, 73)));
@@ -233,7 +218,7 @@ public class WorldTests
 	[Fact]
 	public void walls_hide_what_lies_behind_and_seen_tiles_are_known()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		Assert.True(w.LOS_script.is_this_tile_visible(new Int2(138, 73)));
 		Assert.False(w.LOS_script.is_this_tile_visible(new Int2(142, 70)));
@@ -245,7 +230,7 @@ public class WorldTests
 	[Fact]
 	public void lever_conditions_and_reversal()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		Partyclass p = w.party;
 		w.enter_tilemap_as_load(90, 193, 187, true, false);   // lever 15: needs quests 157, 159... open first
@@ -265,7 +250,7 @@ public class WorldTests
 	[Fact]
 	public void once_only_and_daily_reset_tiles()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		send(s, "left", "left", "left", "left", "left");   // at the mana pool, used once a day
 		w.UseBtn_clicked();
@@ -284,7 +269,7 @@ public class WorldTests
 	[Fact]
 	public void monsters_nearby_break_off_a_rest()
 	{
-		GameScene s = new_game();
+		GameScene s = new_game("world");
 		WorldInput w = world(s);
 		add_monstergroup(w, "few rats", w.party.posx + 3, w.party.posy);
 		int time = w.party.totalgametime;
