@@ -7,7 +7,7 @@ using static Play;
 
 // The world map, played from a new game: the party starts in Bracya at 137,73 (data/levels/maplevels_0.txt:
 // the shelter's teleport point at 135,73, a wall at x 140 with a locked door at 140,73, chests at 136,71 and 138,71,
-// a sign at 134,75, a find at 139,75, a mana pool at 131,73 and an altar at 131,71).
+// signs at 134,75 and 134,71, a find at 139,75, a mana pool at 131,73 and an altar at 131,71; monuments at 48,41 and 162,214).
 public class WorldTests
 {
 	static WorldInput world(GameScene s) { return s.Get<WorldInput>(); }
@@ -105,6 +105,32 @@ public class WorldTests
 		w.players[5].plsp = 0;
 		Assert.Contains("MANA POOL", s.Send("u"));
 		Assert.Equal(w.players[5].plspmax, w.players[5].plsp);
+	}
+
+	[Fact]
+	public void using_a_tile_picked_from_the_list_then_walking_on()
+	{
+		GameScene s = new_game("world");
+		send(s, "left", "left", "left", "left", "left", "down", "u");   // between the mana pool and the altar
+		Assert.Equal("multichoice view", key_state(s));
+		Assert.Contains("MANA POOL", s.Send("click WorldInput.multichoiceBtn_clicked 7"));   // north-west
+		send(s, "right");
+		Assert.Equal(133, world(s).party.posx);
+	}
+
+	[Fact]
+	public void a_monument_is_found_and_invoked()
+	{
+		GameScene s = new_game("world");
+		WorldInput w = world(s);
+		w.enter_tilemap_as_load(0, 49, 41, true, false);   // next to the monument of Bracya's snowy mountains
+		s.RunFrames(3);
+		Assert.Contains("A STRANGE MONUMENT", s.Send("l"));
+		Assert.Contains("these monuments are part of powerful rituals", s.Send("l"));   // the party's druid
+		w.party.register_new_quest_and_timestamp(39);   // the geomancers' blessings
+		int speed = w.players[0].plbasespeed;
+		send(s, "l", "l");
+		Assert.Equal(speed + 5, w.players[0].plbasespeed);   // monument 6's blessing
 	}
 
 	[Fact]
@@ -245,6 +271,12 @@ public class WorldTests
 		Assert.Equal("open", p.what_is_queststatus(75));   // the lever's toggled quest
 		w.UseBtn_clicked();   // reversable: back
 		Assert.Equal("unknown", p.what_is_queststatus(66));
+
+		w.enter_tilemap_as_load(72, 151, 127, true, false);   // next to lever 10, one-way
+		s.RunFrames(3);
+		send(s, "u", "space");
+		Assert.Equal("open", p.what_is_queststatus(188));
+		Assert.False(w.UseBtn.activeSelf);   // not offered again
 	}
 
 	[Fact]

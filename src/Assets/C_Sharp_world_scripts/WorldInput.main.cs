@@ -718,7 +718,8 @@ public partial class WorldInput : MonoBehaviour {
 					set_TALK_notification(pos);
 				}
 				TileInfo feature = Tile.GetTile(pos, 1);
-				if (Tile.GetTrigger(pos, 5) > 0) {
+				int lever = Tile.GetTrigger(pos, 5);	//a one-way lever already pulled is not offered again
+				if (lever > 0 && !(themap.trigger_specs.ContainsKey(lever) && !themap.trigger_specs[lever].reversable && !party.what_is_queststatus(themap.trigger_specs[lever].questid).Equals("unknown"))) {
 					usable_tiles_pos.Add(pos);
 					usable_tiles_info.Add(new Usable_Tile_Specs("trigger", Tile.GetTrigger(pos, 5), false, false, string.Empty, string.Empty));
 					set_USE_notification(pos);
@@ -775,7 +776,7 @@ public partial class WorldInput : MonoBehaviour {
 		UseBtn.SetActive(usable_tiles_pos.Count > 0);
 
 		//back to walking after an action that held the keys, or after resting
-		if (scene.key_state.Equals("*** transition") | scene.key_state.Equals("resting") | scene.key_state.Equals("rest options")) {
+		if (scene.key_state.Equals("*** transition") | scene.key_state.Equals("multichoice view") | scene.key_state.Equals("resting") | scene.key_state.Equals("rest options")) {
 			accepting_mainBtn_clicks = true;
 			scene.slow_change_key_state("walk view");
 		}
@@ -977,10 +978,10 @@ public partial class WorldInput : MonoBehaviour {
 
 	//layers that only hold markers (finds, levers, secrets, doors, NPCs, look texts) are not drawn; the veil of the walk view comes back
 	public void set_proper_tilelayer_visibility() {
-		foreach (int layer in new int[] { 0, 1, 2, 3, 11, 12, 13, 14 }) {
+		foreach (int layer in new int[] { 0, 1, 2, 3, 12, 13, 14 }) {
 			Tile.SetLayerActive(layer, true);
 		}
-		foreach (int layer in new int[] { 4, 5, 6, 7, 8, 9, 10 }) {
+		foreach (int layer in new int[] { 4, 5, 6, 7, 8, 9, 10, 11 }) {
 			Tile.SetLayerActive(layer, false);
 		}
 		clear_visibility_overrides();
