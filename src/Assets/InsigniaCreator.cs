@@ -38,42 +38,36 @@ public class InsigniaCreator : MonoBehaviour
             }
         }
 
-        if (the_specs.ins_boosts != null)
+        foreach (Insignialootclass.boost_wish bw in the_specs.ins_boosts)
         {
-            foreach (Insignialootclass.boost_wish bw in the_specs.ins_boosts)
+            if (!all_boosts_at_max && Random.Range(0, 100) >= bw.chance_to_exist)
             {
-                if (!all_boosts_at_max && Random.Range(0, 100) >= bw.chance_to_exist)
+                continue;
+            }
+            if (bw.skillorspellorother.Equals("other"))
+            {
+                add_other_boost(theitem, bw.othertype);
+            }
+            else
+            {
+                int strength = all_boosts_at_max ? bw.maxboost : Random.Range(bw.minboost, bw.maxboost + 1);
+                string skillorspell = bw.skillorspellorother;
+                int theid = bw.whichone;
+                if (skillorspell.Equals("random"))
                 {
-                    continue;
+                    skillorspell = (Random.Range(0, 2) == 0) ? "skill" : "spell";
+                    theid = -1;
                 }
-                if (bw.skillorspellorother.Equals("other"))
+                if (theid < 0)
                 {
-                    add_other_boost(theitem, bw.othertype);
-                }
-                else
-                {
-                    int strength = all_boosts_at_max ? bw.maxboost : Random.Range(bw.minboost, bw.maxboost + 1);
-                    string skillorspell = bw.skillorspellorother;
-                    int theid = bw.whichone;
-                    if (skillorspell.Equals("random"))
+                    theid = random_skillspell_for_class(skillorspell, shortclass);
+                    if (theid < 0 && skillorspell.Equals("spell")) //a class without spells gets a skill
                     {
-                        skillorspell = (Random.Range(0, 2) == 0) ? "skill" : "spell";
-                        theid = -1;
-                    }
-                    if (theid < 0)
-                    {
+                        skillorspell = "skill";
                         theid = random_skillspell_for_class(skillorspell, shortclass);
-                        if (theid < 0 && skillorspell.Equals("spell")) //a class without spells gets a skill
-                        {
-                            skillorspell = "skill";
-                            theid = random_skillspell_for_class(skillorspell, shortclass);
-                        }
-                    }
-                    if (theid > 0)
-                    {
-                        theitem.overwrite_skillspell_bonus_with(skillorspell, theid, what_is_boost(theitem, skillorspell, theid) + strength);
                     }
                 }
+                theitem.overwrite_skillspell_bonus_with(skillorspell, theid, what_is_boost(theitem, skillorspell, theid) + strength);
             }
         }
 
@@ -112,11 +106,11 @@ public class InsigniaCreator : MonoBehaviour
         string fulltext = string.Empty + capfront(thename) + "\n(insignia)";
         foreach (Itemclass.insignia_boosts ib in boosts)
         {
-            if (ib.boost_type.Equals("skill") && skill_ref.skills_data.Count > ib.boost_ID)
+            if (ib.boost_type.Equals("skill"))
             {
                 fulltext += "\n" + skill_ref.skills_data[ib.boost_ID].displayname_nobreak + " skill +" + ib.boost_impact;
             }
-            else if (ib.boost_type.Equals("spell") && spell_ref.spells_data.Count > ib.boost_ID)
+            else if (ib.boost_type.Equals("spell"))
             {
                 fulltext += "\n" + spell_ref.spells_data[ib.boost_ID].displayname_nobreak + " spell +" + ib.boost_impact;
             }
@@ -242,12 +236,12 @@ public class InsigniaCreator : MonoBehaviour
     void initiate_instrument_powers()
     {
         base_instrument_powers = new Dictionary<int, List<Itemclass.insignia_boosts>>();
-        base_instrument_powers[360] = create_boostlist(84, 91); //lute: prayer, healing
-        base_instrument_powers[367] = create_boostlist(85, 97); //harp: sleep, hypnosis
-        base_instrument_powers[368] = create_boostlist(83, 87); //war drum: valor, thunderclap
-        base_instrument_powers[369] = create_boostlist(83, 95); //horn: valor, shield
-        base_instrument_powers[380] = create_boostlist(86, 94); //flute: snakes, fortune
-        base_instrument_powers[381] = create_boostlist(82, 93); //lyre: cascade, disruption
+        base_instrument_powers[360] = create_boostlist(84, 91); //ukulele: prayer, healing
+        base_instrument_powers[367] = create_boostlist(85, 97); //flute: sleep, hypnosis
+        base_instrument_powers[368] = create_boostlist(83, 87); //drum: valor, thunderclap
+        base_instrument_powers[369] = create_boostlist(83, 95); //trumpet: valor, shield
+        base_instrument_powers[380] = create_boostlist(86, 94); //harp: snakes, fortune
+        base_instrument_powers[381] = create_boostlist(82, 93); //bagpipes: cascade, disruption
         other_boost_types = new List<string>() { "str", "dex", "speed", "hp", "sp", "evade", "resist", "lootvalue" };
     }
 
@@ -268,17 +262,5 @@ public class InsigniaCreator : MonoBehaviour
         spell_ref = DM.GetComponent<SpellReferencer>();
         game_data = DM.GetComponent<Gamedata>();
         initiate_instrument_powers();
-    }
-
-    // Start is called before the first frame update
-    void Start()
-    {
-
-    }
-
-    // Update is called once per frame
-    void Update()
-    {
-
     }
 }

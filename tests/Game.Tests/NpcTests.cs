@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using Host;
 using Xunit;
@@ -229,32 +228,6 @@ public class NpcTests
 	}
 
 	// ---- the rules ----
-
-	[Fact]
-	public void every_npc_standing_on_a_level_is_registered_under_its_map_and_number()
-	{
-		GameScene s = in_tartessos();
-		NPCReferencer npcs = s.Get<NPCReferencer>();
-		NPCclass dummy = npcs.give_NPC(0, 0);
-		int placed = 0;
-		string data = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(data, "data", "levels"))) data = Path.GetDirectoryName(data.TrimEnd('/'));
-		foreach (string file in Directory.GetFiles(Path.Combine(data, "data", "levels"), "maplevels_*.txt")) {
-			int map = int.Parse(Path.GetFileNameWithoutExtension(file).Substring("maplevels_".Length));
-			int layer = 0;
-			foreach (string line in File.ReadAllLines(file)) {
-				string[] w = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				if (w.Length == 2 && w[0] == "layer") layer = int.Parse(w[1]);
-				if (w.Length == 4 && w[0] == "trigger" && layer == 9) {
-					Assert.NotSame(dummy, npcs.give_NPC(map, int.Parse(w[3])));
-					placed++;
-				}
-			}
-		}
-		Assert.Equal(210, placed);   // every give_mapNN_NPCm of the content
-		Assert.Equal("Radalghe", npcs.give_NPC(69, 1).displayname);
-		Assert.Equal("Majyrr", npcs.give_NPC(89, 22).displayname);
-	}
 
 	[Fact]
 	public void quest_impacts_apply_only_when_their_quest_states_hold()

@@ -39,12 +39,4 @@ public class NameReferencer : MonoBehaviour {
 		}
 		return listonetoreturn;
 	}
-
-	void Start () {
-
-	}
-
-	void Update () {
-
-	}
 }

@@ -171,12 +171,4 @@ public partial class SpellReferencer : MonoBehaviour {
 		}
 		return listonetoreturn;
 	}
-
-	void Start () {
-
-	}
-
-	void Update () {
-
-	}
 }

@@ -6,7 +6,6 @@ public class DgnTypeReferencer : MonoBehaviour {
     public List<Dgn_type_Class> dgn_types = new List<Dgn_type_Class>();
 
     public class Dgn_type_Class {
-        public string typename;
         public List<string> room_categories;
         public List<string> boss_room_categories;
         public List<string> monstergroups;
@@ -16,8 +15,7 @@ public class DgnTypeReferencer : MonoBehaviour {
         public int floor_tile;
         public int wall_tile;
 
-        public Dgn_type_Class(string name, List<string> rooms, List<string> bossrooms, List<string> groups, List<string> nasties, List<string> bosses, int set, int floor, int wall) {
-            typename = name;
+        public Dgn_type_Class(List<string> rooms, List<string> bossrooms, List<string> groups, List<string> nasties, List<string> bosses, int set, int floor, int wall) {
             room_categories = rooms;
             boss_room_categories = bossrooms;
             monstergroups = groups;
@@ -31,38 +29,38 @@ public class DgnTypeReferencer : MonoBehaviour {
 
     void initiate_dgn_type_data() {
         dgn_types = new List<Dgn_type_Class>();
-        //0
-        dgn_types.Add(new Dgn_type_Class("orc hideout", create_list("plain", "plainwithstuff", "structures", "structures with nasties", "secret tunnels", "dead ends"), create_list("vaults with boss"),
+        //0: orc hideout
+        dgn_types.Add(new Dgn_type_Class(create_list("plain", "plainwithstuff", "structures", "structures with nasties", "secret tunnels", "dead ends"), create_list("vaults with boss"),
             create_list("orcs", "orc warriors", "orc mage party"), create_list("orc warriors"), create_list("orc warlord"), 2, 1, 2));
-        //1
-        dgn_types.Add(new Dgn_type_Class("ember orc halls", create_list("plain", "plainwithstuff", "structures", "structures with nasties", "vaults", "dead ends"), create_list("vaults with boss"),
+        //1: ember orc halls
+        dgn_types.Add(new Dgn_type_Class(create_list("plain", "plainwithstuff", "structures", "structures with nasties", "vaults", "dead ends"), create_list("vaults with boss"),
             create_list("ember orcs", "ember orcs", "ember orc giants"), create_list("ember orc giants"), create_list("ember orc king"), 2, 1, 2));
-        //2
-        dgn_types.Add(new Dgn_type_Class("abandoned mine", create_list("cave plain", "cave nests", "mine specials", "secret tunnels", "dead ends"), create_list("mine boss-like"),
+        //2: abandoned mine
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "cave nests", "mine specials", "secret tunnels", "dead ends"), create_list("mine boss-like"),
             create_list("zombies", "mud corpses", "ghouls"), create_list("pest slimes"), create_list("wight"), 2, 3, 4));
-        //3
-        dgn_types.Add(new Dgn_type_Class("gnome labyrinth", create_list("plain", "structures", "structures with nasties", "secret structures", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
+        //3: gnome labyrinth
+        dgn_types.Add(new Dgn_type_Class(create_list("plain", "structures", "structures with nasties", "secret structures", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
             create_list("gnomes", "gnomes", "gnome mages"), create_list("gnome mages"), create_list("gnome shaman"), 2, 1, 2));
-        //4
-        dgn_types.Add(new Dgn_type_Class("troll cave", create_list("cave plain", "cave nests", "huge cave", "dead ends"), create_list("grave specials"),
+        //4: troll cave
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "cave nests", "huge cave", "dead ends"), create_list("grave specials"),
             create_list("pair of trolls", "pair of trolls", "group of trolls"), create_list("group of trolls"), create_list("ice beast"), 2, 3, 4));
-        //5
-        dgn_types.Add(new Dgn_type_Class("battlefield", create_list("plain", "plainwithstuff", "structures", "structures with nasties", "dead ends"), create_list("grave specials"),
+        //5: battlefield
+        dgn_types.Add(new Dgn_type_Class(create_list("plain", "plainwithstuff", "structures", "structures with nasties", "dead ends"), create_list("grave specials"),
             create_list("mercenaries", "mercs and archers", "skeleton warriors"), create_list("mercs and conjurers"), create_list("headless knight"), 2, 1, 2));
-        //6
-        dgn_types.Add(new Dgn_type_Class("vast tunnels", create_list("cave plain", "cave nests", "huge cave", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
+        //6: vast tunnels
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "cave nests", "huge cave", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
             create_list("spiders", "hunter spiders", "giant snakes"), create_list("huge spider"), create_list("Tzoahl"), 2, 3, 4));
-        //7
-        dgn_types.Add(new Dgn_type_Class("tunnel lair", create_list("cave plain", "cave nests", "huge cave with nasties", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
+        //7: tunnel lair
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "cave nests", "huge cave with nasties", "secret tunnels", "dead ends"), create_list("secret tunnel boss"),
             create_list("skeletal beasts", "shadow beast", "skeletal beasts"), create_list("shadow beast"), create_list("vampire"), 2, 3, 4));
-        //8
-        dgn_types.Add(new Dgn_type_Class("deep tunnels", create_list("cave plain", "huge cave", "huge cave with nasties", "secret treasures", "dead ends"), create_list("secret tunnel boss"),
+        //8: deep tunnels
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "huge cave", "huge cave with nasties", "secret treasures", "dead ends"), create_list("secret tunnel boss"),
             create_list("lost souls", "nether spheres", "lost souls"), create_list("nether spheres"), create_list("undead knights"), 2, 3, 4));
-        //9
-        dgn_types.Add(new Dgn_type_Class("deep mine lair", create_list("cave plain", "mine specials", "cave nests", "dead ends"), create_list("mine boss-like"),
+        //9: deep mine lair
+        dgn_types.Add(new Dgn_type_Class(create_list("cave plain", "mine specials", "cave nests", "dead ends"), create_list("mine boss-like"),
             create_list("plain nether dwarves", "plain nether dwarves", "neth/d berserkers"), create_list("neth/d berserkers"), create_list("neth/d shaman"), 2, 3, 4));
-        //10
-        dgn_types.Add(new Dgn_type_Class("forgotten depths", create_list("god location", "vaults", "vaults with super", "secret treasures"), create_list("vaults with boss"),
+        //10: forgotten depths
+        dgn_types.Add(new Dgn_type_Class(create_list("god location", "vaults", "vaults with super", "secret treasures"), create_list("vaults with boss"),
             create_list("lesser demons", "hellhounds", "chaos fiends"), create_list("chaos fiends"), create_list("succubus"), 2, 1, 2));
     }
 
@@ -76,15 +74,5 @@ public class DgnTypeReferencer : MonoBehaviour {
             new_list.Add(s);
         }
         return new_list;
-    }
-
-    // Start is called before the first frame update
-    void Start() {
-
-    }
-
-    // Update is called once per frame
-    void Update() {
-
     }
 }

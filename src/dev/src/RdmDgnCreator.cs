@@ -304,14 +304,4 @@ public class RdmDgnCreator : MonoBehaviour {
         type_ref = DM.GetComponent<DgnTypeReferencer>();
         map_ref = DM.GetComponent<MapData>();
     }
-
-    // Start is called before the first frame update
-    void Start() {
-
-    }
-
-    // Update is called once per frame
-    void Update() {
-
-    }
 }

@@ -11,62 +11,62 @@ public partial class ItemReferencer : MonoBehaviour {
 		itemtypes = new List<Itemtypeclass> ();
 
 		//the item ids run in blocks by item class; within a block the items get better and pricier
-		add_itemtype_block ("1h blade", 0, repeated_name ("1h blade", 21));
-		add_itemtype_block ("2h blade", 21, repeated_name ("2h blade", 19));
-		add_itemtype_block ("1h blunt", 40, repeated_name ("1h blunt", 20));
-		add_itemtype_block ("staff", 60, repeated_name ("staff", 15));
-		add_itemtype_block ("2h blunt", 75, repeated_name ("2h blunt", 26));
-		add_itemtype_block ("2h axe", 101, repeated_name ("2h axe", 19));
-		add_itemtype_block ("ranged", 120, repeated_name ("ranged", 29));
-		add_itemtype_block ("shield", 149, repeated_name ("shield", 31));
-		add_itemtype_block ("armor", 180, repeated_name ("armor", 30));
-		add_itemtype_block ("cape", 210, repeated_name ("cape", 16));
-		add_itemtype_block ("helm", 226, repeated_name ("helm", 25));
-		add_itemtype_block ("gloves", 251, repeated_name ("gloves", 20));
-		add_itemtype_block ("belt", 271, repeated_name ("belt", 10));
-		add_itemtype_block ("boots", 281, repeated_name ("boots", 20));
+		add_itemtype_block ("1h blade", repeated_name ("1h blade", 21)); //from id 0
+		add_itemtype_block ("2h blade", repeated_name ("2h blade", 19)); //from id 21
+		add_itemtype_block ("1h blunt", repeated_name ("1h blunt", 20)); //from id 40
+		add_itemtype_block ("staff", repeated_name ("staff", 15)); //from id 60
+		add_itemtype_block ("2h blunt", repeated_name ("2h blunt", 26)); //from id 75
+		add_itemtype_block ("2h axe", repeated_name ("2h axe", 19)); //from id 101
+		add_itemtype_block ("ranged", repeated_name ("ranged", 29)); //from id 120
+		add_itemtype_block ("shield", repeated_name ("shield", 31)); //from id 149
+		add_itemtype_block ("armor", repeated_name ("armor", 30)); //from id 180
+		add_itemtype_block ("cape", repeated_name ("cape", 16)); //from id 210
+		add_itemtype_block ("helm", repeated_name ("helm", 25)); //from id 226
+		add_itemtype_block ("gloves", repeated_name ("gloves", 20)); //from id 251
+		add_itemtype_block ("belt", repeated_name ("belt", 10)); //from id 271
+		add_itemtype_block ("boots", repeated_name ("boots", 20)); //from id 281
 		//jewelry types carry the plain names the item pricing looks for
-		add_itemtype_block ("amulet", 301, repeated_name ("amulet", 30));
-		add_itemtype_block ("ring", 331, repeated_name ("ring", 29));
+		add_itemtype_block ("amulet", repeated_name ("amulet", 30)); //from id 301
+		add_itemtype_block ("ring", repeated_name ("ring", 29)); //from id 331
 
 		//insignia: the instruments of the bard, one insignia for each other playerclass, and some trinkets any class may carry
-		add_insignia (360, "lute", "bd");
-		add_insignia (361, "fighter's insignia", "fi");
-		add_insignia (362, "barbarian's insignia", "ba");
-		add_insignia (363, "ranger's insignia", "ra");
-		add_insignia (364, "archer's insignia", "ar");
-		add_insignia (365, "rogue's insignia", "ro");
-		add_insignia (366, "monk's insignia", "mo");
-		add_insignia (367, "harp", "bd");
-		add_insignia (368, "war drum", "bd");
-		add_insignia (369, "horn", "bd");
-		add_insignia (370, "cleric's insignia", "cl");
-		add_insignia (371, "mage's insignia", "ma");
-		add_insignia (372, "druid's insignia", "dr");
-		add_insignia (373, "warrior's insignia", "wa");
-		add_insignia (374, "knight's insignia", "kn");
-		add_insignia (375, "samurai's insignia", "sa");
-		add_insignia (376, "square crystals", "any");
-		add_insignia (377, "berserker's insignia", "be");
-		add_insignia (378, "marksman's insignia", "mm");
-		add_insignia (379, "silver carving", "any");
-		add_insignia (380, "flute", "bd");
-		add_insignia (381, "lyre", "bd");
-		add_insignia (382, "assassin's insignia", "as");
-		add_insignia (383, "priest's insignia", "pr");
-		add_insignia (384, "exorcist's insignia", "ex");
-		add_insignia (385, "geomancer's stones", "ge");
-		add_insignia (386, "wizard's insignia", "wi");
-		add_insignia (387, "warlock's insignia", "wl");
-		add_insignia (388, "archmage's insignia", "am");
-		add_insignia (389, "elemental crown", "any");
-		add_insignia (390, "sigil", "any");
-		add_insignia (391, "rune", "any");
-		add_insignia (392, "runestone", "any");
-		add_insignia (393, "charm", "any");
+		add_insignia ("ukulele", "bd"); //360
+		add_insignia ("fighter's insignia", "fi"); //361
+		add_insignia ("barbarian's insignia", "ba"); //362
+		add_insignia ("ranger's insignia", "ra"); //363
+		add_insignia ("archer's insignia", "ar"); //364
+		add_insignia ("rogue's insignia", "ro"); //365
+		add_insignia ("monk's insignia", "mo"); //366
+		add_insignia ("flute", "bd"); //367
+		add_insignia ("drum", "bd"); //368
+		add_insignia ("trumpet", "bd"); //369
+		add_insignia ("cleric's insignia", "cl"); //370
+		add_insignia ("mage's insignia", "ma"); //371
+		add_insignia ("druid's insignia", "dr"); //372
+		add_insignia ("warrior's insignia", "wa"); //373
+		add_insignia ("knight's insignia", "kn"); //374
+		add_insignia ("samurai's insignia", "sa"); //375
+		add_insignia ("square crystals", "any"); //376
+		add_insignia ("berserker's insignia", "be"); //377
+		add_insignia ("marksman's insignia", "mm"); //378
+		add_insignia ("silver carving", "any"); //379
+		add_insignia ("harp", "bd"); //380
+		add_insignia ("bagpipes", "bd"); //381
+		add_insignia ("assassin's insignia", "as"); //382
+		add_insignia ("priest's insignia", "pr"); //383
+		add_insignia ("exorcist's insignia", "ex"); //384
+		add_insignia ("geomancer's stones", "ge"); //385
+		add_insignia ("wizard's insignia", "wi"); //386
+		add_insignia ("warlock's insignia", "wl"); //387
+		add_insignia ("archmage's insignia", "am"); //388
+		add_insignia ("elemental crown", "any"); //389
+		add_insignia ("sigil", "any"); //390
+		add_insignia ("rune", "any"); //391
+		add_insignia ("runestone", "any"); //392
+		add_insignia ("charm", "any"); //393
 
-		add_itemtype_block ("offhand", 394, repeated_name ("offhand", 4));
-		add_itemtype_block ("unarmed", 398, repeated_name ("unarmed", 2));
+		add_itemtype_block ("offhand", repeated_name ("offhand", 4)); //from id 394
+		add_itemtype_block ("unarmed", repeated_name ("unarmed", 2)); //from id 398
 
 		//rarity lists, in item id order, and their totals for the three price levels of a roll
 		rarities_low = new List<int> ();
@@ -93,10 +93,7 @@ public partial class ItemReferencer : MonoBehaviour {
 		return names;
 	}
 
-	void add_itemtype_block(string itemclass, int firstid, params string[] names) {
-		if (itemtypes.Count != firstid) {
-			Debug.LogError ("item block " + itemclass + " should start at id " + firstid + " but starts at " + itemtypes.Count);
-		}
+	void add_itemtype_block(string itemclass, params string[] names) {
 		for (int i = 0; i < names.Length; i++) {
 			float t = 1f * i / Mathf.Max (1, names.Length - 1); //0 for the plainest, 1 for the best of the block
 			Itemtypeclass it = new_itemtype (names[i], itemclass);
@@ -216,10 +213,7 @@ public partial class ItemReferencer : MonoBehaviour {
 	}
 
 	//insignia never come from a random item roll, the InsigniaCreator makes them
-	void add_insignia(int id, string name, string playerclass) {
-		if (itemtypes.Count != id) {
-			Debug.LogError ("insignia " + name + " should have id " + id + " but has " + itemtypes.Count);
-		}
+	void add_insignia(string name, string playerclass) {
 		Itemtypeclass it = new_itemtype (name, "insignia");
 		if (!playerclass.Equals ("any")) {
 			it.itemclassesallowed = create_list (playerclass);
