@@ -9,7 +9,8 @@
 // - other GameObject fields get blank placeholder objects (GetChild answers with blank children), one per
 //   component type and field name; the names SceneManagement declares (its canvases, panels, TheCamera...)
 //   are one shared object. Placeholders sit under the canvas their component draws on (canvas_of), or in the
-//   panel that shows them (shown_in, views_in), so that hiding a canvas or panel hides its texts;
+//   panel that shows them (shown_in, views_in; a button's text in its button, the lists after a list of panels in
+//   those panels index by index), so that hiding a canvas, panel or button hides its texts;
 // - value fields that the code needs and never sets get the scene's values (inspector_values);
 // - GameObject lists get list_size(name) placeholders (100 unless the code counts the list: see list_sizes);
 //   Sprite and AudioClip fields/lists get blank ones (lists: 1000 sprites unless in list_sizes, 100 clips; the code
@@ -60,17 +61,34 @@ namespace Host
 		};
 		// Objects shown inside another panel (a trailing * matches a name start): the main menu's
 		// achievements view is LogViewManager's Main_ set (SceneManagement.prepare_mainmenu_achievementview);
-		// the cinematics' speech texts sit in the speech panels that talk_left/right show and hide.
+		// the cinematics' speech texts sit in the speech panels that talk_left/right show and hide; the NPC screen's
+		// follow-on topics show with the dialogue, the guild's class change, quest and welcome with the guild, the arena's
+		// player choice with the arena (its views hide only the dialogue, guild and arena panels: show_dialoguescreen,
+		// ArenaBtn_clicked...), the reason why an arena challenge can't be fought shows when its player panel is hidden;
+		// the inventory's naming and carving sub-panels close with their panel (cancel_carve); the map's choice list has
+		// its header; the fight intro shows the monster types and the warning.
 		static readonly Dictionary<string, string> shown_in = new Dictionary<string, string> {
 			{ "LogViewManager.Main_*", "MainMenuHandler.MainAchievementsPanel" },
 			{ "CinematicsManager.SpeechLeftText", "CinematicsManager.SpeechLeftPanel" }, { "CinematicsManager.SpeechLeftName", "CinematicsManager.SpeechLeftPanel" },
 			{ "CinematicsManager.SpeechRightText", "CinematicsManager.SpeechRightPanel" }, { "CinematicsManager.SpeechRightName", "CinematicsManager.SpeechRightPanel" },
 			{ "CinematicsManager.SpeechBottomText", "CinematicsManager.SpeechBottomPanel" },
+			{ "NPCScreenHandler.FollowonTopicsPanel", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.GuildClassChangePanel", "NPCScreenHandler.GuildRightPanel" }, { "NPCScreenHandler.GuildQuestPanel", "NPCScreenHandler.GuildRightPanel" },
+			{ "NPCScreenHandler.GuildCongratulationsPanel", "NPCScreenHandler.GuildRightPanel" },
+			{ "NPCScreenHandler.ArenaChallengeUnavailableReasonText", "NPCScreenHandler.ArenaPanel" },
+			{ "NPCScreenHandler.ArenaChallengeSelectPlayerPanel", "NPCScreenHandler.ArenaPanel" },
+			{ "InventoryScreenHandler.ItemNamingSubPanel", "InventoryScreenHandler.ItemNamingAndCarvingPanel" },
+			{ "InventoryScreenHandler.ItemCarvingSubPanel", "InventoryScreenHandler.ItemNamingAndCarvingPanel" },
+			{ "WorldInput.MultiChoiceInterActHeader", "WorldInput.MultiChoicePanel" },
+			{ "FightSceneManagement.MontypePanels*", "FightSceneManagement.FightIntroPanel" },
+			{ "FightSceneManagement.FightIntroWarning*", "FightSceneManagement.FightIntroPanel" },
 		};
 		// Handlers whose views are each a panel followed by its objects in the code's declarations (LogViewManager:
-		// quests, NPCs, mobs, maps, achievements); the panels and the objects before the first sit in the given object.
+		// quests, NPCs, mobs, maps, achievements; the NPC screen's dialogue, trainer, guild and arena panels; the
+		// inventory's tabs, shop, loot and quick-action panels); the panels and the objects before the first sit in the
+		// given object (null: the owner's canvas); a panel of the whole scene (the loading popup) starts no view.
 		static readonly Dictionary<string, string> views_in = new Dictionary<string, string> {
-			{ "LogViewManager", "WorldInput.PartyLogPanel" },
+			{ "LogViewManager", "WorldInput.PartyLogPanel" }, { "NPCScreenHandler", null }, { "InventoryScreenHandler", null },
 		};
 		// Lists whose length the code reads: options pages (OptionsHandler's page switches 0..8 and 0..6),
 		// help pages (HelpHandler names pages up to 75), one picture per spell/skill group (SpellReferencer's 12,
@@ -89,6 +107,19 @@ namespace Host
 			{ "DgnBuilder.min_setid", 2 }, { "DgnBuilder.max_setid", 2 }, { "DgnBuilder.min_tileid", 0 }, { "DgnBuilder.max_tileid", 143 },
 			{ "FightSceneManagement.arena_min_width", 16f }, { "FightSceneManagement.arena_min_height", 12f },
 			{ "InventoryScreenHandler.allow_for_constant_item_renaming", true },
+		};
+		// The handler that each input field and slider runs when it changes (the scene's change events), found by the
+		// field that each handler reads (Owner.Field: handler; a list's field passes its index, as OptionsHandler.name_changed(pl)).
+		static readonly Dictionary<string, string> change_handlers = new Dictionary<string, string> {
+			{ "CharCreationHandler.CandidateNameTextField", "name_changed" }, { "OptionsHandler.CandidateNameTextField", "name_changed" },
+			{ "InventoryScreenHandler.ItemProposedNameEntryField", "process_itemnamefield_change" }, { "MainMenuHandler.BackupnameField", "backupname_changed" },
+			{ "OptionsHandler.DifficultySlider", "difficulty_changed" }, { "OptionsHandler.MusicSlider", "music_vol_changed" },
+			{ "OptionsHandler.SoundSlider", "sound_vol_changed" }, { "OptionsHandler.FightSpeedSlider", "fightspeed_changed" },
+			{ "OptionsHandler.FightMessageFadeSlider", "fighttextfade_changed" }, { "OptionsHandler.FightMusicSlider", "fightmusicfactor_changed" },
+			{ "OptionsHandler.CPUPowerSlider", "CPUusage_changed" }, { "OptionsHandler.MapspeedSlider", "mapwalkspeed_changed" },
+			{ "OptionsHandler.MovestopSlider", "movestop_changed" }, { "OptionsHandler.DirBtnSlider", "dirbtnsize_changed" },
+			{ "OptionsHandler.GodXPSlider", "god_xpfactor_changed" }, { "OptionsHandler.GodMobStrengthSlider", "god_mobstrengthfactor_changed" },
+			{ "OptionsHandler.GodLootSlider", "god_lootcountfactor_changed" },
 		};
 		const int default_list_size = 100, sprite_list_size = 1000, clip_list_size = 100;
 		// Game components that the scene's prefab objects carry (the code asks those objects for them).
@@ -228,9 +259,8 @@ namespace Host
 			int size;
 			if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et)) {
 				int n = list_sizes.TryGetValue(name, out size) ? size : default_list_size;
-				GameObject parent = parent_for(name, owner);
 				for (int i = 0; i < n; i++) {
-					GameObject go = make_placeholder(name + "[" + i + "]", parent, name);
+					GameObject go = get_or_make(name + "[" + i + "]", owner);
 					items.Add(et == typeof(GameObject) ? go : (object)go.GetComponent(et));
 				}
 			}
@@ -274,7 +304,7 @@ namespace Host
 		{
 			string key = shared_names.Contains(name) || owner == null ? name : owner + "." + name;
 			if (!placeholders.TryGetValue(key, out GameObject go)) {
-				go = make_placeholder(name, parent_for(name, owner), name);
+				go = make_placeholder(name, parent_for(name, owner), name.Split('[')[0]);
 				placeholders[key] = go;
 			}
 			return go;
@@ -294,19 +324,27 @@ namespace Host
 			return canvas_root;
 		}
 
-		// "Owner.Panel" that the owner's object sits in (shown_in, views_in), or null: the owner's canvas.
+		// "Owner.Panel" that the owner's object sits in (shown_in, a button's text, views_in), or null: the owner's canvas.
 		string placement(string name, string owner)
 		{
 			foreach (KeyValuePair<string, string> kv in shown_in) {
 				string k = kv.Key;
 				if (k.EndsWith("*") ? (owner + "." + name).StartsWith(k.TrimEnd('*')) : k == owner + "." + name) return kv.Value;
 			}
-			if (!views_in.TryGetValue(owner, out string view)) return null;
-			string panel = null;
+			// a button's text sits in it: "XText" in "X", "XTexts[i]" in "Xs[i]"
+			string[] fi = name.Split('[');
+			string host = fi.Length == 2 && fi[0].EndsWith("Texts") ? fi[0].Substring(0, fi[0].Length - 5) + "s" : fi.Length == 1 && fi[0].EndsWith("Text") ? fi[0].Substring(0, fi[0].Length - 4) : null;
+			if (host != null && game.GetType(owner).GetField(host, BindingFlags.Instance | BindingFlags.Public) != null) return owner + "." + host + (fi.Length == 2 ? "[" + fi[1] : "");
+			// the lists right after a list of panels ("XPanels") sit in it index by index
+			bool views = views_in.TryGetValue(owner, out string view);
+			string panel = null, panels = null;
 			foreach (FieldInfo f in game.GetType(owner).GetFields(BindingFlags.Instance | BindingFlags.Public).OrderBy(f => f.MetadataToken)) {
-				if (f.FieldType != typeof(GameObject)) continue;
-				if (f.Name == name) return panel == null || name.EndsWith("Panel") ? view : owner + "." + panel;
-				if (f.Name.EndsWith("Panel")) panel = f.Name;
+				bool list = f.FieldType == typeof(List<GameObject>);
+				if (f.FieldType != typeof(GameObject) && !list) continue;
+				if (f.Name == fi[0]) return list && panels != null ? owner + "." + panels + "[" + fi[1] : !views ? null : panel == null || f.Name.EndsWith("Panel") ? view : owner + "." + panel;
+				if (!list) panels = null;
+				if (f.Name.EndsWith("Panel")) panel = shared_names.Contains(f.Name) ? null : f.Name;
+				if (f.Name.EndsWith("Panels")) panels = f.Name;
 			}
 			return null;
 		}
@@ -328,15 +366,6 @@ namespace Host
 		{
 			foreach (Component c in scene_components) {
 				if (c is T found) return found;
-			}
-			return null;
-		}
-
-		public GameObject Find(string name)
-		{
-			if (roots.TryGetValue(name, out GameObject go)) return go;
-			foreach (GameObject o in Engine.all_objects()) {
-				if (o.name == name) return o;
 			}
 			return null;
 		}
@@ -399,7 +428,9 @@ namespace Host
 		}
 
 		// "FieldName text", "ListField[i] text" or "Component.FieldName text": puts the text into that InputField, as a
-		// player typing would. A field whose object already carries an InputField (the game reads it as one) comes first.
+		// player typing would, or the number into that Slider (a field named ...Slider), as a player moving it would; then
+		// runs the field's change handler (change_handlers). A field whose object already carries an InputField or a
+		// Slider (the game reads it as one) comes first.
 		string type_text(string rest)
 		{
 			string[] parts = rest.Split(new[] { ' ' }, 2);
@@ -412,15 +443,23 @@ namespace Host
 					FieldInfo f = c.GetType().GetField(name_index[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 					if (f == null) continue;
 					object v = f.GetValue(c);
-					if (name_index.Length == 2 && v is IList list && int.TryParse(name_index[1], out int i) && i >= 0 && i < list.Count) v = list[i];
+					string index = "";
+					if (name_index.Length == 2 && v is IList list && int.TryParse(name_index[1], out int i) && i >= 0 && i < list.Count) { v = list[i]; index = " " + i; }
 					InputField input = v as InputField;
-					if (v is GameObject go && !go.TryGetComponent(out input) && pass == 1) input = go.GetComponent<InputField>();
-					if (input == null) continue;
-					input.text = text;
-					return "";
+					Slider slider = v as Slider;
+					if (v is GameObject go && !go.TryGetComponent(out input) && !go.TryGetComponent(out slider) && pass == 1) {
+						if (name_index[0].EndsWith("Slider")) slider = go.GetComponent<Slider>();
+						else input = go.GetComponent<InputField>();
+					}
+					if (input == null && slider == null) continue;
+					if (input != null) input.text = text;
+					else if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value)) slider.value = value;
+					else return "type: a slider takes a number\n";
+					string owner = c.GetType().Name;
+					return change_handlers.TryGetValue(owner + "." + name_index[0], out string handler) ? click(owner + "." + handler + index) : "";
 				}
 			}
-			return "type: no InputField " + parts[0] + "\n";
+			return "type: no InputField or Slider " + parts[0] + "\n";
 		}
 
 		// Every active Text whose text changed (or that came into view) since the last call.
