@@ -196,6 +196,96 @@ public partial class MonsterReferencer : MonoBehaviour {
 		add_monster_type (237, "snake", "snakes", 637, 5, "beast", false);
 		add_monster_type (238, "animated wardrobe", "animated wardrobes", 638, 10, "golem", false);
 		add_monster_type (239, "angel", "angels", 639, 22, "celestial", false);
+
+		add_monster_actions ();
+	}
+
+	//what some monster types do beyond advancing and hitting, as their names say: archers shoot and step back,
+	//acolytes and shamans cast and heal, trolls regenerate, the ant queen summons, floaters and griffins move foes...
+	//the actions that an ally can't take go to types that no player's skill or spell summons as an ally
+	private void add_monster_actions() {
+		monsteraction act;
+
+		act = add_action (7, "shoot", 2, 8, 0, "shoots an arrow at", "bow");   //archer
+		act.damages.Add("pierce@12@24");
+		act = add_action (7, "retreat", 1, 1, 100, "steps back", "");
+		act.output_min = 1; act.output_max = 2; act.output_id = 2;
+		act = add_action (180, "targeted shoot", 2, 8, 0, "aims an arrow at", "bow");   //evil ranger: spellcasters first
+		act.other_condition = "SPELLCASTER"; act.dam_range_max = 8;
+		act.damages.Add("pierce@46@92");
+
+		act = add_action (42, "ball", 1, 6, 200, "hurls a fire ball at", "fire");   //fire acolyte
+		act.dam_range_max = 1; act.playerimpactshown = true;
+		act.output_type.Add("hit optimal tile:false"); act.output_type.Add("fire ball");
+		act.damages.Add("fire@26@52");
+		act = add_action (182, "cross", 1, 4, 200, "sends out a cross of frost at", "freeze");   //frost acolyte
+		act.dam_range_max = 4; act.playerimpactshown = true;
+		act.output_type.Add("frost");
+		act.damages.Add("cold@46@92@0");
+		act = add_action (82, "blast", 1, 1, 200, "sprays poison at", "spit");   //bloated zombie
+		act.dam_range_max = 1; act.playerimpactshown = true;
+		act.output_type.Add("poison");
+		act.damages.Add("poison@18@36");
+		add_action (38, "burst", 1, 1, 300, "bursts", "");   //pest slime
+		add_action (65, "magic all enemy", 1, 6, 300, "casts a spell on all its foes", "");   //dark wizard
+		add_action (191, "magic all", 1, 6, 300, "invokes dark magic", "");   //dark invoker
+
+		add_action (205, "heal", 1, 99, 300, "heals", "");   //unicorn
+		act = add_action (33, "heal self", 1, 99, 300, "regenerates", "blessing");   //troll
+		act.other_condition = "half of health left"; act.output_min = 50; act.output_max = 100;
+		act = add_action (217, "heal other", 1, 99, 300, "heals an ally", "blessing");   //lizardman shaman
+		act.other_condition = "any_half of health left"; act.dam_range_max = 6; act.output_min = 150; act.output_max = 300;
+		act = add_action (131, "heal all", 1, 99, 300, "heals", "blessing");   //nether dwarf shaman
+		act.other_condition = "any_half of health left"; act.dam_range_max = 6; act.output_min = 150; act.output_max = 300;
+		act = add_action (232, "heal all other", 1, 99, 300, "heals an ally", "blessing");   //Shraz
+		act.other_condition = "any_half of health left"; act.dam_range_max = 6; act.output_min = 200; act.output_max = 400;
+		act = add_action (21, "buff self", 1, 99, 500, "roars with fury", "ogre");   //orc warlord
+		act.target_condition_displaytext = "Fury"; act.output_min = 300; act.output_max = 500;
+		act.damages.Add("accuracy@20@30");
+		act = add_action (70, "buff all", 1, 99, 500, "blesses its allies", "blessing");   //gnome shaman
+		act.target_condition_displaytext = "Shaman's blessing"; act.output_min = 300; act.output_max = 500;
+		act.damages.Add("accuracy@20@30");
+		act = add_action (64, "debuff enemies", 1, 6, 500, "wails", "ghost shout");   //banshee
+		act.target_condition_displaytext = "Banshee's wail"; act.output_min = 300; act.output_max = 500;
+		act.output_type.Add("ALL");
+		act.damages.Add("accuracy@-30@-20");
+		act = add_action (95, "dispel holychant", 1, 99, 300, "dispels the holy chant", "undead spell");   //archlich
+		act.other_condition = "holychant active";
+
+		act = add_action (77, "summon", 1, 99, 300, "summons a royal ant", "summoning");   //ant queen
+		act.output_id = 78; act.output_min = 1; act.output_max = 1; act.action_limit = 4;
+		act.output_type.Add("close by");
+
+		act = add_action (44, "move randomly", 1, 99, 0, "hops around", "");   //cute bunny
+		act.output_min = 1; act.output_max = 2;
+		act = add_action (235, "jump", 2, 5, 200, "drops down next to its prey", "");   //drop bear
+		act.other_condition = "adjacent"; act.output_min = 2; act.output_max = 5;
+		act.output_type.Add(""); act.output_type.Add("false");
+		act = add_action (219, "fly", 1, 1, 300, "snatches a foe and flies off", "");   //griffin
+		act.output_min = 3; act.output_max = 5; act.output_id = 2;
+		act = add_action (15, "whipaway", 1, 1, 300, "lashes out and hurls a foe away", "impact");   //angry tree
+		act.output_min = 3; act.output_max = 5;
+		add_action (27, "wobblearound", 1, 3, 300, "twists the space around it", "swirl");   //chaos kempa
+		add_action (51, "teleport player", 2, 6, 300, "drags", "teleport");   //floater
+		act = add_action (29, "die", 1, 99, 0, "fades away", "");   //apparition
+		act.other_condition = "fourth of health left";
+		add_action (54, "tell", 1, 99, 500, "laughs: your quest ends here!", "");   //Ryld
+	}
+
+	//one more action of monster type id (after "advance" and its melee attack), taken when the nearest foe is dist_min
+	//to dist_max away and the action has recharged; as likely as the others, aimed as well as the melee attack
+	private monsteraction add_action(int id, string type, int dist_min, int dist_max, int recharge, string text, string sound) {
+		monsteraction act = new monsteraction();
+		act.type = type;
+		act.distance_to_any_enemy_min = dist_min;
+		act.distance_to_any_enemy_max = dist_max;
+		act.chance_if_possible = 100;
+		act.recharge_needed = recharge;
+		act.actiontext = text;
+		act.soundid = sound;
+		act.accuracy = monstertypes[id].actions[1].accuracy;
+		monstertypes[id].actions.Add(act);
+		return act;
 	}
 
 	private void add_monster_type(int id, string name, string pluralname, int picid, int level, string kind, bool boss) {
@@ -329,7 +419,7 @@ public partial class MonsterReferencer : MonoBehaviour {
 		attack.accuracy = 60 + 12 * level;
 		attack.actiontext = verb;
 		attack.soundid = "physical";
-		attack.damages.Add(damagetype + "@" + (2 + 2 * level) + "@" + (4 + 4 * level));
+		attack.damages.Add(damagetype + "@" + (2 + 2 * level) + "@" + (4 + 4 * level) + (damagetype.Equals("cold") ? "@0" : ""));   //cold: no freeze
 		mon.actions.Add(attack);
 
 		//the party learns its resistances by fighting it; undead fear weapons against the undead
@@ -344,6 +434,11 @@ public partial class MonsterReferencer : MonoBehaviour {
 			mon.strengths_and_weaknesses.Add(new monsterdetail(false, 2, "vs. undead weapons"));
 		}
 		monstertypes.Add(mon);
+
+		//casters cast their spell from a distance too
+		if (kind.Equals("caster")) {
+			add_action (id, "shoot", 2, 6, 0, verb, "magicmissile").damages.Add(attack.damages[0]);
+		}
 	}
 
 	private void add_detail_for_resistance(monsterclass mon, int resistance, string element) {

@@ -168,7 +168,7 @@ public class FightTests
 		commence_manual(s, "orc mage party");
 		FightSceneManagement f = fight(s);
 		string said = "";
-		for (int i = 0; i < 400 && !said.Contains("casts a spell at"); i++) said += turn_of(s, -1) + s.Send("z");
+		for (int i = 0; i < 400 && !(said.Contains("casts a spell at") && f.players.Any(pl => pl.plhp < pl.plhpmax)); i++) said += turn_of(s, -1) + s.Send("z");   // a spell from afar may miss
 		Assert.Contains("casts a spell at", said);
 		Assert.Contains(f.players, pl => pl.plhp < pl.plhpmax);
 		Assert.Contains(Enumerable.Range(0, f.calculator.active_monsters_and_their_ID.Count), i => monster(s, i).posx < 12);
