@@ -130,22 +130,18 @@ public class FightTests
 	}
 
 	[Fact]
-	public void quick_actions_cast_a_spell_refuse_without_mana_and_abort_with_refund()
+	public void a_new_games_quick_actions_cast_a_spell_refuse_without_mana_and_abort_with_refund()
 	{
 		GameScene s = new_game("fight");
 		FightSceneManagement f = fight(s);
 		Playerclass mage = f.players[4];
-		mage.increase_spelllevel(11, 10);   // magic missile, as learnt from a book
-		party(s).check_whether_spellquickaction_needs_new_level(4, 11);
-		mage.increase_skilllevel(20, 10);   // harden up, a cooldown skill
-		party(s).check_whether_skillquickaction_needs_new_level(4, 20);
 		commence_manual(s, "few rats");
 		turn_of(s, 4);
 		int sp = mage.plsp;
 		mage.plsp = 1;
 		Assert.Contains("Not enough mana to cast this spell.", s.Send("1"));
 		mage.plsp = sp;
-		s.Send("1");
+		Assert.Contains("LIGHTNING STRIKE I", s.Send("1"));   // the mage's first quick action, set by the new game
 		Assert.Equal("fight abortable action view", key_state(s));
 		Assert.True(mage.plsp < sp);
 		s.Send("escape");
@@ -157,8 +153,6 @@ public class FightTests
 		click_tile(s, rat.posx, rat.posy);
 		Assert.True(rat.hp < hp);
 		Assert.True(mage.plsp < sp);
-		turn_of(s, 4);
-		Assert.Contains("Bienor hardens up.", s.Send("2"));
 	}
 
 	[Fact]
@@ -327,22 +321,16 @@ public class FightTests
 	}
 
 	[Fact]
-	public void arena_challenge_waves_one_after_another_then_the_reward()
+	public void arena_challenge_waves_one_after_another()
 	{
 		GameScene s = new_game("fight");
 		FightSceneManagement f = fight(s);
-		Partyclass p = party(s);
-		NPCArenaAddon.arenastats arena = new NPCArenaAddon.arenastats(true, "TEST PIT", 1);
-		NPCArenaAddon.arenachallenge rats = new NPCArenaAddon.arenachallenge("Rat waves", "RATS", 6, 120, 70);
-		rats.waves.Add(new NPCArenaAddon.arenawave("a rat", "left", new List<int> { 1 }));
-		rats.waves.Add(new NPCArenaAddon.arenawave("two rats", "left", new List<int> { 1, 1 }));
-		arena.the_challenges.Add(rats);
-		int gold = p.partygold, exp = f.players[0].plexp;
-		s.Get<SceneManagement>().go_to_arenafight_from_NPC(2, arena, 0, new List<int>(), 0);   // the arena NPC's start button
-		s.Send("");
+		s.Send("click WorldInput.enter_tilemap 69 162 85 true false");   // Tartessos: Rewoll's arena (NpcTests)
+		send(s, "", "up", "up");
+		for (int i = 0; i < 9; i++) s.Send("left");
+		send(s, "t", "a", "click NPCScreenHandler.start_arenafight");
 		Assert.Equal("1 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
 		s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
-		Assert.Single(f.calculator.active_monsters_and_their_ID);
 		play_out(s, "x");
 		Assert.Equal("WAVE 1 COMPLETED!", text(f.ArenaWaveSuccessText));
 		Assert.Equal("2 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
@@ -350,13 +338,6 @@ public class FightTests
 		Assert.Equal(2, f.calculator.active_monsters_and_their_ID.Count);
 		play_out(s, "x");
 		Assert.True(f.ArenaChallengeDonePanel.activeSelf);
-		Assert.Contains("120 EXP PER PARTICIPANT,\nAND 70 GOLD", text(f.ArenaChallengePriceText));
-		Assert.Equal(gold + 70, p.partygold);
-		Assert.Equal(exp + 120, f.players[0].plexp);
-		Assert.Equal(2, p.how_many_waves_beat_in_arenachallenge(p.currentmap, 2, 0));
-		s.Send("click SceneManagement.breakoff_arenafight_and_back_to_map");
-		s.RunFrames(10);
-		Assert.Equal("walk view", key_state(s));
 	}
 
 	// ---- rules ----

@@ -202,9 +202,11 @@ public class NpcTests
 		Assert.Contains("YOU FACE: WOLVES", text(s.Get<NPCScreenHandler>().ArenaChallengeText));
 		int gold = p.partygold;
 		s.Send("click NPCScreenHandler.start_arenafight");
-		s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
-		for (int i = 0; i < 300 && p.how_many_waves_beat_in_arenachallenge(69, 2, 0) < 1; i++) s.Send("");
-		Assert.Equal(1, p.how_many_waves_beat_in_arenachallenge(69, 2, 0));
+		for (int wave = 1; wave <= 2; wave++) {   // two waves of wolves
+			s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
+			for (int i = 0; i < 300 && p.how_many_waves_beat_in_arenachallenge(69, 2, 0) < wave; i++) s.Send("");
+		}
+		Assert.Equal(2, p.how_many_waves_beat_in_arenachallenge(69, 2, 0));
 		Assert.Equal(gold + 100, p.partygold);
 		Assert.Contains("150 EXP PER PARTICIPANT", text(s.Get<FightSceneManagement>().ArenaChallengePriceText));
 	}

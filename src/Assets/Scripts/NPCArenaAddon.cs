@@ -24,6 +24,7 @@ public class NPCArenaAddon
 		thearena=new arenastats(true,"THE SLAUGHTER HOUSE",5);
 		thechallenge=new arenachallenge("Shipped creatures","WOLVES",6,150,100);
 		thechallenge.waves.Add(new arenawave("wolves","left",create_intlist(0,0)));
+		thechallenge.waves.Add(new arenawave("wolves","left",create_intlist(0,0)));
 		thearena.the_challenges.Add(thechallenge);
 		return thearena;
 	}

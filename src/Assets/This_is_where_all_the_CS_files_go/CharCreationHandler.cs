@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public partial class CharCreationHandler : MonoBehaviour {
@@ -6,10 +5,6 @@ public partial class CharCreationHandler : MonoBehaviour {
     //takes the candidate (new... fields) into the first free party slot and rounds off the stats the roll doesn't give
     private void accept_person_and_supplement_stats() {
         int slot = player_initiated.IndexOf(false);
-        if (slot < 0) {
-            Debug.LogError("no free party slot left for " + newname);
-            return;
-        }
         player_outline candidate = new player_outline();
         candidate.plname = string.Empty + newname;
         candidate.plclass = class_Selected;
@@ -109,6 +104,7 @@ public partial class CharCreationHandler : MonoBehaviour {
             }
             players[pc].plexpfornextlevel = players[pc].what_exp_needed_for_next_level(0, settings.what_is_difficulty());
             game_data.calculate_playerstats(pc, false);
+            party.set_best_quickactions(pc);
             if (players[pc].plhp > 0) { //unused slots of a solo party stay down
                 players[pc].plhp = players[pc].plhpmax;
             }
