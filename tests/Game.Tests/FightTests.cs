@@ -320,26 +320,6 @@ public class FightTests
 		Assert.Equal("SHELTER", p.placename);
 	}
 
-	[Fact]
-	public void arena_challenge_waves_one_after_another()
-	{
-		GameScene s = new_game("fight");
-		FightSceneManagement f = fight(s);
-		s.Send("click WorldInput.enter_tilemap 69 162 85 true false");   // Tartessos: Rewoll's arena (NpcTests)
-		send(s, "", "up", "up");
-		for (int i = 0; i < 9; i++) s.Send("left");
-		send(s, "t", "a", "click NPCScreenHandler.start_arenafight");
-		Assert.Equal("1 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
-		s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
-		play_out(s, "x");
-		Assert.Equal("WAVE 1 COMPLETED!", text(f.ArenaWaveSuccessText));
-		Assert.Equal("2 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
-		s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
-		Assert.Equal(2, f.calculator.active_monsters_and_their_ID.Count);
-		play_out(s, "x");
-		Assert.True(f.ArenaChallengeDonePanel.activeSelf);
-	}
-
 	// ---- rules ----
 
 	[Fact]

@@ -1,27 +1,12 @@
-using System.Linq;
 using Host;
 using Xunit;
 using static Play;
 
-// The host as a player uses it (issue 11): typed text and moved sliders reach the handlers bound to them; the
+// The host as a player uses it: typed text reaches the handler bound to its field (names, sliders: MenuTests); the
 // printout holds only what is on screen.
 public class HostTests
 {
 	static void send_times(GameScene s, string key, int n) { for (int i = 0; i < n; i++) s.Send(key); }
-
-	[Fact]
-	public void typing_a_name_names_the_new_character()
-	{
-		GameScene s = start("host");
-		send(s, "n", "1", "c");
-		SceneManagement sm = s.Get<SceneManagement>();
-		for (int i = 0; i < 100 && !sm.keybindings.Any(b => b.is_active && b.effect_name.StartsWith("choose class ")); i++) s.Send("r");
-		s.Send(sm.keybindings.First(b => b.is_active && b.effect_name.StartsWith("choose class ")).current_key);
-		KeyBindingClass feat = sm.keybindings.FirstOrDefault(b => b.is_active && b.effect_name.StartsWith("choose feat "));
-		if (feat != null) s.Send(feat.current_key);
-		send(s, "a", "type CandidateNameTextField Zed");
-		Assert.Contains("[MemberNameTexts[0]] Zed", s.Send("click CharCreationHandler.AddToPartyBtn_clicked"));
-	}
 
 	[Fact]
 	public void typing_a_name_into_carving_names_the_item_and_a_one_letter_name_is_refused()
@@ -40,17 +25,6 @@ public class HostTests
 		send(s, "type ItemProposedNameEntryField Moon-fang", "click InventoryScreenHandler.execute_item_naming");
 		Assert.Equal("MOONFANG", item.overwritten_name);
 		Assert.True(party(s).partygold < gold);
-	}
-
-	[Fact]
-	public void a_moved_slider_is_shown_and_read_back_after_a_restart()
-	{
-		string dir = save_dir("host");
-		GameScene s = start_in(dir);
-		s.Send("o");
-		Assert.Contains("[DifficultyText] VERY HARD", s.Send("type DifficultySlider 5"));
-		s.Send("escape");
-		Assert.Contains("[DifficultyText] VERY HARD", start_in(dir).Send("o"));
 	}
 
 	[Fact]

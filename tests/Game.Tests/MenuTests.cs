@@ -28,7 +28,6 @@ public class MenuTests
 	static void type_name(GameScene scene, string name)
 	{
 		scene.Send("type CandidateNameTextField " + name);
-		scene.Send("click CharCreationHandler.name_changed");
 	}
 
 	static string unmask(string path)
@@ -150,7 +149,6 @@ public class MenuTests
 		scene.Send("click MainMenuHandler.backup_restore_button_clicked 0");
 		Assert.Contains("key_state: backup confirm panel", scene.Send("click MainMenuHandler.backup_now_clicked 0"));
 		scene.Send("type BackupnameField MY SAVE");
-		scene.Send("click MainMenuHandler.backupname_changed");
 		scene.Send("click MainMenuHandler.confirmed_backuprestore_action");
 		Assert.Contains("[Backupnamelabels[0]] A) MY SAVE", scene.Send("click MainMenuHandler.backup_restore_button_clicked 1"));
 		scene.Send("click MainMenuHandler.restore_now_clicked 0");
@@ -174,8 +172,11 @@ public class MenuTests
 		Assert.Contains("PAGE 1 OF 9", scene.Send("left"));
 		scene.Send("click OptionsHandler.daynight_off_clicked");
 		scene.Send("click OptionsHandler.autosave_disabled");
+		Assert.Contains("[DifficultyText] VERY HARD", scene.Send("type DifficultySlider 5"));
 		Assert.Contains("key_state: main menu", scene.Send("escape"));
-		SaveLoadScript settings = start_in(dir).Get<SaveLoadScript>();
+		scene = start_in(dir);
+		Assert.Contains("[DifficultyText] VERY HARD", scene.Send("o"));
+		SaveLoadScript settings = scene.Get<SaveLoadScript>();
 		Assert.Equal("off", settings.daynightcycle);
 		Assert.False(settings.autosave_eachmap);
 	}

@@ -191,20 +191,27 @@ public class NpcTests
 	}
 
 	[Fact]
-	public void arena_challenge_fought_and_rewarded()
+	public void arena_challenge_fought_wave_by_wave_and_rewarded()
 	{
 		GameScene s = in_tartessos();
 		Partyclass p = party(s);
+		FightSceneManagement f = s.Get<FightSceneManagement>();
 		talk_to(s, 2);
 		s.Send("a");
 		Assert.Equal("arena main view", key_state(s));
 		Assert.Contains("YOU FACE: WOLVES", text(s.Get<NPCScreenHandler>().ArenaChallengeText));
 		int gold = p.partygold;
-		s.Send("click NPCScreenHandler.start_arenafight");
-		for (int wave = 1; wave <= 2; wave++) {   // two waves of wolves
+		void fight_wave(int wave) {
 			s.Send("click FightSceneManagement.setup_and_commence_fight_for_challengewave");
 			for (int i = 0; i < 300 && p.how_many_waves_beat_in_arenachallenge(69, 2, 0) < wave; i++) s.Send("");
 		}
+		s.Send("click NPCScreenHandler.start_arenafight");
+		Assert.Equal("1 OF 2", text(f.ArenaWaveIntro_WaveCounterText));   // two waves of wolves
+		fight_wave(1);
+		Assert.Equal("WAVE 1 COMPLETED!", text(f.ArenaWaveSuccessText));
+		Assert.Equal("2 OF 2", text(f.ArenaWaveIntro_WaveCounterText));
+		fight_wave(2);
+		Assert.True(f.ArenaChallengeDonePanel.activeSelf);
 		Assert.Equal(2, p.how_many_waves_beat_in_arenachallenge(69, 2, 0));
 		Assert.Equal(gold + 100, p.partygold);
 		Assert.Contains("150 EXP PER PARTICIPANT", text(s.Get<FightSceneManagement>().ArenaChallengePriceText));
