@@ -66,7 +66,11 @@ namespace Host
 		// player choice with the arena (its views hide only the dialogue, guild and arena panels: show_dialoguescreen,
 		// ArenaBtn_clicked...), the reason why an arena challenge can't be fought shows when its player panel is hidden;
 		// the inventory's naming and carving sub-panels close with their panel (cancel_carve); the map's choice list has
-		// its header; the fight intro shows the monster types and the warning.
+		// its header; the fight intro shows the monster types and the warning. Objects that the code shows while it
+		// hides the panel they follow sit in the panel it shows them with: the NPC's trade, craft, book, guild and arena
+		// buttons in the dialogue (topic_clicked, display_followon_buttons...), the guild's entry view button beside its
+		// info view button, the crafter's wrong-type refusal beside the item's name and its execute button in the details
+		// (the enhancement view hides the details / the strength-dexterity panel as it shows them).
 		static readonly Dictionary<string, string> shown_in = new Dictionary<string, string> {
 			{ "LogViewManager.Main_*", "MainMenuHandler.MainAchievementsPanel" },
 			{ "CinematicsManager.SpeechLeftText", "CinematicsManager.SpeechLeftPanel" }, { "CinematicsManager.SpeechLeftName", "CinematicsManager.SpeechLeftPanel" },
@@ -82,6 +86,14 @@ namespace Host
 			{ "WorldInput.MultiChoiceInterActHeader", "WorldInput.MultiChoicePanel" },
 			{ "FightSceneManagement.MontypePanels*", "FightSceneManagement.FightIntroPanel" },
 			{ "FightSceneManagement.FightIntroWarning*", "FightSceneManagement.FightIntroPanel" },
+			{ "NPCScreenHandler.TrainBtn", "NPCScreenHandler.DialogueLeftPanel" }, { "NPCScreenHandler.ShopBtn", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.CraftBtn", "NPCScreenHandler.DialogueLeftPanel" }, { "NPCScreenHandler.CraftSecondaryBtn", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.CraftTertiaryBtn", "NPCScreenHandler.DialogueLeftPanel" }, { "NPCScreenHandler.BooksBtn", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.BooksSecondaryBtn", "NPCScreenHandler.DialogueLeftPanel" }, { "NPCScreenHandler.BooksTertiaryBtn", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.GuildBtn", "NPCScreenHandler.DialogueLeftPanel" }, { "NPCScreenHandler.ArenaBtn", "NPCScreenHandler.DialogueLeftPanel" },
+			{ "NPCScreenHandler.GuildEntryViewBtn", "NPCScreenHandler.GuildRightPanel" },
+			{ "InventoryScreenHandler.EnhItemWrongTypeWarningText", "InventoryScreenHandler.EnhanceActionsPanel" },
+			{ "InventoryScreenHandler.EnhanceExecuteButton", "InventoryScreenHandler.EnhanceDetailsPanel" },
 		};
 		// Handlers whose views are each a panel followed by its objects in the code's declarations (LogViewManager:
 		// quests, NPCs, mobs, maps, achievements; the NPC screen's dialogue, trainer, guild and arena panels; the

@@ -226,11 +226,7 @@ public partial class MonsterReferencer : MonoBehaviour {
 		act.dam_range_max = 1; act.playerimpactshown = true;
 		act.output_type.Add("poison");
 		act.damages.Add("poison@18@36");
-		add_action (38, "burst", 1, 1, 300, "bursts", "");   //pest slime
-		add_action (65, "magic all enemy", 1, 6, 300, "casts a spell on all its foes", "");   //dark wizard
-		add_action (191, "magic all", 1, 6, 300, "invokes dark magic", "");   //dark invoker
 
-		add_action (205, "heal", 1, 99, 300, "heals", "");   //unicorn
 		act = add_action (33, "heal self", 1, 99, 300, "regenerates", "blessing");   //troll
 		act.other_condition = "half of health left"; act.output_min = 50; act.output_max = 100;
 		act = add_action (217, "heal other", 1, 99, 300, "heals an ally", "blessing");   //lizardman shaman

@@ -227,9 +227,10 @@ public class NpcTests
 		talk_to(s, 15);
 		s.Send("c");
 		Assert.Equal("craft view", key_state(s));
+		Assert.Contains("THIS ENHANCEMENT CAN NOT BE APPLIED TO ITEMS OF THE TYPE 'ARMOR'", s.Send("click InventoryScreenHandler.equipmentslot_clicked 4"));
 		int tp = fighter.plleveluppoints, enhanced = fighter.playerequipment[3].res_dontuse2;
 		s.Send("click InventoryScreenHandler.equipmentslot_clicked 3");   // the dirk, a sword: "CUT IT", 33000 gold, 3 talent points
-		Assert.True(s.Get<InventoryScreenHandler>().EnhanceExecuteButton.activeSelf);
+		Assert.True(s.Get<InventoryScreenHandler>().EnhanceExecuteButton.activeInHierarchy);
 		s.Send("click InventoryScreenHandler.execute_enhancement_clicked");
 		Assert.Equal(50000 - 33000, p.partygold);
 		Assert.Equal(tp - 3, fighter.plleveluppoints);
