@@ -98,7 +98,12 @@ public class AchievementReferencer{
 		bool results = true;
 		bool count = do_achievements_contain_string ("defeat chaos lord_true", specialtag);
 		if ((!count) & (override_if_false == results)) {
-			set_achievement_to (index,"defeat chaos lord_true", specialtag);
+			index = give_indexof_achievement_with_name ("defeat chaos lord_false", specialtag);
+			if (index > -1) {
+				set_achievement_to (index,"defeat chaos lord_true", specialtag);
+			} else {
+				add_to_achievements ("defeat chaos lord_true", specialtag);
+			}
 		}
 		return count;
 	}
