@@ -667,7 +667,7 @@ public partial class FightCalculationsClass {
 				closest_every_non_linear = ((Mathf.Abs(x_cmid - xb_cmid) == 0) | (Mathf.Abs(y_cmid - yb_cmid) == 0))? false : true;
 			}
 			
-			if (needs_lineofsight==true && (calc_cmid < closest_los_distance | (calc_cmid == closest_los_distance && closest_los_non_linear == false))) {
+			if (needs_lineofsight==true && (calc_cmid < closest_los_distance | (calc_cmid == closest_los_distance && closest_los_non_linear == false)) && calc_lineofsightfactor(x_cmid, y_cmid, xb_cmid, yb_cmid, false) < 100) {
 				closest_los_distance = calc_cmid;
 				closest_los_monID = mc_cmid;
 				closest_los_non_linear = ((Mathf.Abs(x_cmid - xb_cmid) == 0) | (Mathf.Abs(y_cmid - yb_cmid) == 0))? false : true;
