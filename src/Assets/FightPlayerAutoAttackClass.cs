@@ -49,6 +49,7 @@ public class FightPlayerAutoAttackClass
         int closestdistance = f_scene.calculator.distancetonextmonster(pl);
         bool done_magic = false;
         bool worthless_tactics_move = false;
+        bool skill_initiated = false;
         int magicschoolprof = players[pl].what_is_spell_prof(14, true); // = healing bus
         int pryoschoolprof = players[pl].what_is_spell_prof(49, true); // = blessings
         int healingaura_prof = players[pl].what_is_spell_prof(47, true); // = heal aura
@@ -192,6 +193,7 @@ public class FightPlayerAutoAttackClass
                     f_scene.targettingnumber = 26;
                     f_scene.targettinglevel = f_scene.skill_ref.max_skilllevel_at_prof(26, players[pl].what_is_skill_prof(26, true));
                     f_scene.calculator.record_a_rechargeable_skilluse_in_skilldailytracker(pl, 26);
+                    skill_initiated = true;
                 }
                 else if (players[pl].what_is_skill_prof(27,true) > 0 & players[pl].what_is_tracker(27) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 27) == a))
                 {
@@ -200,12 +202,13 @@ public class FightPlayerAutoAttackClass
                     f_scene.targettingnumber = 27;
                     f_scene.targettinglevel = f_scene.skill_ref.max_skilllevel_at_prof(27, players[pl].what_is_skill_prof(27, true));
                     f_scene.calculator.record_a_rechargeable_skilluse_in_skilldailytracker(pl, 27);
+                    skill_initiated = true;
                 }
             }
         }
 
         // if we have magic power reserve then activate a magic attack spell (not for magic blocked players)
-        if (done_magic == false & (players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.fscalculator.is_there_magicblock_active_on_player(pl) == false))
+        if (done_magic == false & skill_initiated == false & (players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.fscalculator.is_there_magicblock_active_on_player(pl) == false))
         {
             string[] fracstuff = players[pl].plautomatic_main_tactic.Split('#');
             if (fracstuff[1].Equals("9") & (f_scene.calculator.shortest_distance_to_any_monstersnexttoplayer(pl) < f_scene.calculator.what_is_range_of_poison_dart(f_scene.spell_ref.max_spelllevel_at_prof(9, players[pl].what_is_spell_prof(9, true))) + 1) | fracstuff[1].Equals("9") == false)
@@ -396,7 +399,7 @@ public class FightPlayerAutoAttackClass
         }
         
         // IN THE ABSENCE OF OTHER TACTICS AND COOLDOWNS ETC, decide what to do for deciduous attack 
-        if (done_magic == false & (players[pl].plautomatic_main_tactic.Equals("attack")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.distancetonextmonster(pl) < 2|worthless_tactics_move == a|(players[pl].plautomatic_main_tactic.Equals("passive") & (f_scene.calculator.distancetonextmonster(pl) < 2) & players[pl].god_invisible != a)))
+        if (done_magic == false & (skill_initiated == a|players[pl].plautomatic_main_tactic.Equals("attack")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.distancetonextmonster(pl) < 2|worthless_tactics_move == a|(players[pl].plautomatic_main_tactic.Equals("passive") & (f_scene.calculator.distancetonextmonster(pl) < 2) & players[pl].god_invisible != a)))
         {
             bool stepclose = false;
             bool isdone = false;
@@ -496,7 +499,7 @@ public class FightPlayerAutoAttackClass
         
         
         // mana funnel (low prio skill that activates last, by which time most other options will likely be exhausted)
-        if (done_magic == false & (players[pl].plautomatic_main_tactic.Equals("mana funnel")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.fscalculator.is_there_magicblock_active_on_player(pl) == false))
+        if (done_magic == false & skill_initiated == false & (players[pl].plautomatic_main_tactic.Equals("mana funnel")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.fscalculator.is_there_magicblock_active_on_player(pl) == false))
         {
             int mfsprofbo = players[pl].what_is_skill_prof(31, true);
             if (mfsprofbo > 0 & players[pl].what_is_tracker(31) < 1)
