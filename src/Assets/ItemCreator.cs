@@ -1297,8 +1297,8 @@ public class ItemCreator : MonoBehaviour
                 break;
             case 66:
                 //bonuses: 1 electric, 2 fire, 3 cold, 4 magic, 5 poison.
-                int bonus_triple1 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
-                int bonus_triple2 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
+                int bonus_triple1 = UnityEngine.Random.Range(1, 6);
+                int bonus_triple2 = UnityEngine.Random.Range(1, 6);
                 bonus_triple1 = Mathf.Max(1, bonus_triple1);
                 bonus_triple2 = Mathf.Max(1, bonus_triple2);
                 bonus_triple1 = Mathf.Min(5, bonus_triple1); //bonus count starts at 1! not 0!
@@ -1334,8 +1334,8 @@ public class ItemCreator : MonoBehaviour
                 break;
             case 67:
                 //bonuses: 1 electric, 2 fire, 3 cold, 4 magic, 5 poison.
-                int bonus_triple3 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
-                int bonus_triple4 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
+                int bonus_triple3 = UnityEngine.Random.Range(1, 6);
+                int bonus_triple4 = UnityEngine.Random.Range(1, 6);
                 bonus_triple3 = Mathf.Max(1, bonus_triple3);
                 bonus_triple4 = Mathf.Max(1, bonus_triple4);
                 bonus_triple3 = Mathf.Min(5, bonus_triple3); //bonus count starts at 1! not 0!
@@ -1371,8 +1371,8 @@ public class ItemCreator : MonoBehaviour
                 break;
             case 68:
                 //bonuses: 1 electric, 2 fire, 3 cold, 4 magic, 5 poison.
-                int bonus_triple5 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
-                int bonus_triple6 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
+                int bonus_triple5 = UnityEngine.Random.Range(1, 6);
+                int bonus_triple6 = UnityEngine.Random.Range(1, 6);
                 bonus_triple5 = Mathf.Max(1, bonus_triple5);
                 bonus_triple6 = Mathf.Max(1, bonus_triple6);
                 bonus_triple5 = Mathf.Min(5, bonus_triple5); //bonus count starts at 1! not 0!
@@ -1408,8 +1408,8 @@ public class ItemCreator : MonoBehaviour
                 break;
             case 69:
                 //bonuses: 1 electric, 2 fire, 3 cold, 4 magic, 5 poison.
-                int bonus_triple7 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
-                int bonus_triple8 = (UnityEngine.Random.Range(0, 51) + 50) / 100;
+                int bonus_triple7 = UnityEngine.Random.Range(1, 6);
+                int bonus_triple8 = UnityEngine.Random.Range(1, 6);
                 bonus_triple7 = Mathf.Max(1, bonus_triple7);
                 bonus_triple8 = Mathf.Max(1, bonus_triple8);
                 bonus_triple7 = Mathf.Min(5, bonus_triple7); //bonus count starts at 1! not 0!
