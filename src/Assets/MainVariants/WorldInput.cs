@@ -78,19 +78,19 @@ public partial class WorldInput : MonoBehaviour {
 							setchosen = 3;
 						} else if ((party.currentmap == 38 && looktextkey == 12) || (party.currentmap == 81 && looktextkey == 12)) {
 							setchosen = 4;
-						} else if ((party.currentmap == 38 && looktextkey == 11) || (party.currentmap == 81 && looktextkey == 12)) {
+						} else if ((party.currentmap == 38 && looktextkey == 11) || (party.currentmap == 81 && looktextkey == 11)) {
 							setchosen = 5;
 						} else if ((party.currentmap == 0 && looktextkey == 12) || (party.currentmap == 67 && looktextkey == 12)) {
 							setchosen = 6;
-						} else if ((party.currentmap == 0 && looktextkey == 11) || (party.currentmap == 67 && looktextkey == 12)) {
+						} else if ((party.currentmap == 0 && looktextkey == 11) || (party.currentmap == 67 && looktextkey == 11)) {
 							setchosen = 7;
 						} else if ((party.currentmap == 30 && looktextkey == 12) || (party.currentmap == 94 && looktextkey == 12)) {
 							setchosen = 8;
 						} else if ((party.currentmap == 41 && looktextkey == 12)) {
 							setchosen = 9;
-						} else if ((party.currentmap == 36 && looktextkey == 11) || (party.currentmap == 93 && looktextkey == 12)) {
+						} else if ((party.currentmap == 36 && looktextkey == 11) || (party.currentmap == 93 && looktextkey == 11)) {
 							setchosen = 10;
-						} else if ((party.currentmap == 21 && looktextkey == 11) || (party.currentmap == 91 && looktextkey == 12)) {
+						} else if ((party.currentmap == 21 && looktextkey == 11) || (party.currentmap == 91 && looktextkey == 11)) {
 							setchosen = 11;
 						} else if ((party.currentmap == 43 && looktextkey == 12) || (party.currentmap == 86 && looktextkey == 12)) {
 							setchosen = 12;
