@@ -373,8 +373,9 @@ public partial class FightCalculationsClass {
 				}				
 			}
 			//make sure there is at least one tile free around it...
-			if (onefound_wtr == ret & needs_one_adjacent_tile_free_as_well == ret && free_neighbor_tiles_to_pos (tryx_wtr - startx, tryy_wtr - starty).Count < 1) {
+			if (onefound_wtr == ret & needs_one_adjacent_tile_free_as_well == ret && free_neighbor_tiles_to_pos (tryx_wtr, tryy_wtr).Count < 1) {
 				onefound_wtr = false;
+				result_wtr = new Int2 (0, 0);
 			}
 		}
 		return result_wtr;
