@@ -455,7 +455,7 @@ public partial class FightCalculationsClass{
 
 
 				if(players[pl].plsp<players[pl].plspmax & map_allows_for_sp_regen==true && is_ok_rhsfp==true){
-					int impact_rhsfp=fightspeedstep*players[pl].plspregen/diff_factor_rhsfp*players[pl].plspmax;
+					int impact_rhsfp=(int)(((float)(fightspeedstep*players[pl].plspregen))/diff_factor_rhsfp*players[pl].plspmax);
 					players[pl].plspsmallcount=players[pl].plspsmallcount+impact_rhsfp;
 					if(players[pl].plspsmallcount>25000){
 						spgain_rhsfp=players[pl].plspsmallcount/25000;
