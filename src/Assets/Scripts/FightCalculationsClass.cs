@@ -735,6 +735,7 @@ public partial class FightCalculationsClass {
 							deadly_pref = f_scene.take_damage_and_show_damagetext_and_vibrate(aid_pref+6, pdam_pref, "poison");
 							if(deadly_pref) {
 									this_one_dead_pref = true;
+									any_died_pref = true;
 									newmess_pref = all_allies[aid_pref].mc.bigsentencename+" ally dies from poison!";
 									f_scene.show_message_short_retainer(newmess_pref);
 			            			remove_an_ally(aid_pref);
@@ -747,6 +748,7 @@ public partial class FightCalculationsClass {
 					
 					if(deadly_pref) {
 						this_one_dead_pref = true;
+						any_died_pref = true;
 						newmess_pref = all_allies[aid_pref].mc.bigsentencename+" ally bleeds to death!";
 						f_scene.show_message_short_retainer(newmess_pref);
             			remove_an_ally(aid_pref);
@@ -842,6 +844,7 @@ public partial class FightCalculationsClass {
 						deadly_pref = f_scene.take_damage_and_show_damagetext_and_vibrate(aid_pref+6, dam_pref, "damage");
 						
 						if(deadly_pref) {
+							any_died_pref = true;
 							newmess_pref = all_allies[aid_pref].mc.bigsentencename+" ally dies from ongoing damage!";
 							f_scene.show_message_short_retainer(newmess_pref);
 	            			remove_an_ally(aid_pref);
