@@ -365,15 +365,15 @@ public partial class NPCContentAddon
 		oneimpact = new NPCclass.quest_impact ("leave", false);
 		oneimpact.overriding_text_to_show = "We will head to the castle when we have talked about all the essential things you need to know.\n\n";
 		oneimpact.quests_that_are_requirements_to_be_open = new List<int> () { 116 };
-		newtopic.flowon_topic_tags = new List<string> () { "portals" };
-		newtopic.flowon_topic_category = new List<int> () { 0 };
+		oneimpact.extra_topics_proposed = new List <string> () { "portals" };
+		oneimpact.extra_topics_categories = new List <int> () { 0 };
 		theNPC.quest_impacts_and_triggers.Add (oneimpact);
 
 		oneimpact = new NPCclass.quest_impact ("leave", false);
 		oneimpact.overriding_text_to_show = "We will head to the castle when we have talked about all the essential things you need to know.\n\n";
 		oneimpact.quests_that_are_requirements_to_be_open = new List<int> () { 117 };
-		newtopic.flowon_topic_tags = new List<string> () { "Parnosz" };
-		newtopic.flowon_topic_category = new List<int> () { 3 };
+		oneimpact.extra_topics_proposed = new List <string> () { "Parnosz" };
+		oneimpact.extra_topics_categories = new List <int> () { 3 };
 		theNPC.quest_impacts_and_triggers.Add (oneimpact);
 
 		oneimpact = new NPCclass.quest_impact ("portals", false);
