@@ -665,27 +665,27 @@ public class QuestReferencer : MonoBehaviour {
                                                 	
 	   //77
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #2",72,1));
                                                 	
 	   //78
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #3",72,1));
                                                 	
 	   //79
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #4",72,1));
                                                 	
 	   //80
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #5",72,1));
                                                 	
 	   //81
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #6",72,1));
                                                 	
 	   //82
        q = quest_data.Count;
-       quest_data.Add(new questclass(true,q,"arch lich entrance gate #1",72,1));	   
+       quest_data.Add(new questclass(true,q,"arch lich entrance gate #7",72,1));	   
 	   
 	   //83
        q = quest_data.Count;
@@ -1012,8 +1012,8 @@ public class QuestReferencer : MonoBehaviour {
        quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #2",90,2));
        quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #3",90,3));
        quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #4",90,4));
-	   quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #4",90,5));
-	   quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #4",90,6));
+	   quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #5",90,5));
+	   quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 trigger #6",90,6));
                                                 	
        quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 wall #1",90,1));
        quest_data.Add(new questclass(true,quest_data.Count,"DoC 2 riddle 1 wall #2",90,1));
