@@ -240,7 +240,7 @@ public partial class WorldInput: MonoBehaviour {
 		
 		private void set_next_mapmode_timeinterval() {going_through_timed_sequence=true;sequencetrigger=Time.time+0.02f;sequence_instructions="mapmode";}
 		public void more_zoomout_mapmode() {Debug.LogError("this should not be called...");mapmode_targetcamsize=(Mathf.Max(5000,mapmode_targetcamsize*1.1f))/100;mapmode_stage="reach_zoomtarget";set_next_mapmode_timeinterval();}
-		public void more_zoomin_mapmode() {mapmode_targetcamsize=(Mathf.Min(30,mapmode_targetcamsize*0.9f))/100;mapmode_stage="reach_zoomtarget";set_next_mapmode_timeinterval();}
+		public void more_zoomin_mapmode() {mapmode_targetcamsize=Mathf.Min(30,mapmode_targetcamsize*0.9f);mapmode_stage="reach_zoomtarget";set_next_mapmode_timeinterval();}
 		
 		
 		private void mapmode_update() {	bool benneeded=true;//can toggle this condition in favour of executing the quickflip again.
