@@ -230,7 +230,7 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 			if (all_allies[aid_upt].mc.is_it_an_undead){
 				dist_upt = Mathf.Abs(all_allies[aid_upt].posx-all_monsters[monID].posx)+Mathf.Abs(all_allies[aid_upt].posy-all_monsters[monID].posy);
 				if (dist_upt<=range_max&dist_upt>=range_min){//within range
-					result_upt = test_upt;
+					result_upt = aid_upt+6;
 				}
 			}
 			}
@@ -320,7 +320,7 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 										
 										
 		for (int tarpid = 0;tarpid<6;tarpid++){
-			if (players[tarpid].plhpmax/2>players[tarpid].plhp){
+			if (fight_playerdata[tarpid].status.Equals("alive")&players[tarpid].plhpmax/2>players[tarpid].plhp){
 				dist_pirhhh = Mathf.Abs(casterpos_pirhhh.x-fight_playerdata[tarpid].posx)+Mathf.Abs(casterpos_pirhhh.y-fight_playerdata[tarpid].posy);
 																
 				if (dist_pirhhh<=range_max){					
