@@ -452,7 +452,7 @@ public class FightQuickActionClass
         qlevel = Mathf.Max(1, Mathf.Min(16, qlevel));
         int oddstotal = odds[qlevel][0] + odds[qlevel][1] + odds[qlevel][2] + odds[qlevel][3] + odds[qlevel][4] + odds[qlevel][5] + odds[qlevel][6] + odds[qlevel][7];
         int roll = UnityEngine.Random.Range(1, oddstotal);
-        int tier = 6;
+        int tier = 7;
         while (tier > 0 && odds[qlevel][tier] < roll)
         {
             roll -= odds[qlevel][tier];
@@ -562,7 +562,7 @@ public class FightQuickActionClass
         qlevel = Mathf.Max(1, Mathf.Min(16, qlevel));
         int oddstotal = odds[qlevel][0] + odds[qlevel][1] + odds[qlevel][2] + odds[qlevel][3] + odds[qlevel][4] + odds[qlevel][5] + odds[qlevel][6] + odds[qlevel][7];
         int roll = UnityEngine.Random.Range(1, oddstotal);
-        int tier = 6;
+        int tier = 7;
         string weakeningtext = string.Empty;
         int golemsalive = f_scene.calculator.how_many_golem_allies_alive();
         if (golemsalive > 0)
@@ -2626,7 +2626,7 @@ public class FightQuickActionClass
         spellresult.timeleft = 450 + skilllevel * 25 / repeatbreaker;
         spellresult.timeleft = (spellresult.timeleft * 100) / (70 + 10 * f_scene.calculator.difficulty);
         spellresult.physdamageimpact_percent = -10 - skilllevel * 2;
-        spellresult.accuracyimpact_absolute = -12 + skilllevel * Mathf.Max(1, 4 - (f_scene.calculator.difficulty / 2));
+        spellresult.accuracyimpact_absolute = -12 - skilllevel * Mathf.Max(1, 4 - (f_scene.calculator.difficulty / 2));
         spellresult.crithitimpact_absolute = -2 - skilllevel / 2;
         spellresult.evadeimpact_absolute = -12 - skilllevel * (4 - (f_scene.calculator.difficulty / 2));
         spellresult.speedimpact_absolute = -5 - skilllevel * (4 - (f_scene.calculator.difficulty / 2));
