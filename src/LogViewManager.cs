@@ -589,7 +589,7 @@ public class LogViewManager : MonoBehaviour {
 				bool found = !(tmp_npc.any_trainer_capabilities[i].locked_until_eligible == literalbool);
 				int sk = tmp_npc.any_trainer_capabilities[i].skillid;
 				if (!found) {
-					if (party.have_I_unlocked_a_skilltraining_here (party.currentmap, npcid, sk)) {
+					if (party.have_I_unlocked_a_skilltraining_here (mapid, npcid, sk)) {
 						found = true;
 					}
 				}
