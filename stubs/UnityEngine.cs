@@ -423,6 +423,8 @@ namespace UnityEngine
 		// Set by the host (Unity sets it per device).
 		public static string persistentDataPath { get; set; } = ".";
 		public static bool runInBackground { get; set; }
+		// The host stands in for an Android device (see AndroidJavaObject below).
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static void OpenURL(string url) { Console.WriteLine("OPEN URL: " + url); }
 		public static void Quit() { Engine.quit_requested = true; }
@@ -433,6 +435,8 @@ namespace UnityEngine
 		public static int width { get { return 1920; } }
 		public static int height { get { return 1080; } }
 	}
+
+	public enum RuntimePlatform { Android = 11 }
 
 	public enum KeyCode { LeftShift = 304, RightShift = 303 }
 

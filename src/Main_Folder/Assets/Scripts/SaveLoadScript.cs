@@ -378,6 +378,10 @@ public partial class SaveLoadScript : XML_Parser
 
 	string GetInternalPath()
 	{
+		if(Application.platform != RuntimePlatform.Android)
+		{
+			return Application.persistentDataPath;
+		}
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		return jo.Call<AndroidJavaObject>("getFilesDir").Call<string>("getPath");	
