@@ -32,7 +32,7 @@ public class ManagersThatResizeStuff:MonoBehaviour{
         float height = thetarget.transform.GetComponent<RectTransform>().rect.height;//whole height
         float modheight = height - (((int)(height / 32)) * 32); //left over
 
-        if (modheight < 5)
+        if (modheight < makesmallerthreshold)
         {
             bottom = (modheight) / 2;
             top = (modheight) / 2;
