@@ -452,7 +452,6 @@ public partial class MapAddonData {
 		thismap.impacts_on_mapentry.Add(oneimpact);
 		
 		
-		thismap.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
 		oneimpact = new MapClass.mapentry_impact();
 		oneimpact.quests_that_are_requirements_to_be_completed_or_rewarded = create_intlist(new int[]{33});
 		oneimpact.deactivate_spawners = true;
