@@ -325,7 +325,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 						if (aborting_skillspellnumber == 50) {
 							accepting_player_input = false;
 							QA_script.execute_curseofthehunter_and_all_visuals (playeraborting, tcr_cof.targetid, thetilepos_cof, aborting_level, difficulty);
-							delayed_fightturn ();
+							extradelay_cof = true;
 						}else {
 							Debug.Log ("unsupported spell targetting for spellid: " + aborting_skillspellnumber);
 						}
