@@ -134,9 +134,9 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 20:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resfire_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resfire_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay();
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the fire resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the fire resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
                     Music_mgr.play_spell_sound("blessing");
                     turncode.fightturn();
@@ -170,9 +170,9 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 23:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resevil_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resevil_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay();
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the evil and lifedrain resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the evil and lifedrain resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
 
                     Music_mgr.play_spell_sound("blessing");
@@ -184,9 +184,9 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 25:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_rescold_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_rescold_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay();
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the cold and frost effect resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the cold and frost effect resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
                     Music_mgr.play_spell_sound("blessing");
                     turncode.fightturn();
@@ -197,18 +197,18 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 29:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_respoison_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_respoison_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay();
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the poison resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the poison resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
                     Music_mgr.play_spell_sound("blessing");
                     turncode.fightturn();
                     break;
                 case 33:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resmagic_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_resmagic_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay(); 
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the magic resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the magic resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
 
                     Music_mgr.play_spell_sound("blessing");
@@ -234,9 +234,9 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 40:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_reselec_spell(playeraborting,0, level_on_qa,true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_reselec_spell(pl_acting_on_qa,0, level_on_qa,true));
                     update_fightspelldisplay(); 
-                    show_message_short_retainer(players[playeraborting].playername + " boosts the lightning resistance of the party!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " boosts the lightning resistance of the party!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
 
                     Music_mgr.play_spell_sound("blessing");
@@ -318,10 +318,10 @@ public void act_on_quickactionclick(int qac) {
                     break;
                 case 53:
                     set_safety_state(); abortbutton_showing = false;
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_slow_spell(playeraborting, -1, aborting_level, true));
-                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_haste_spell(playeraborting, -1, aborting_level, true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_slow_spell(pl_acting_on_qa, -1, level_on_qa, true));
+                    calculator.active_fightspells.Add(QA_script.specify_fightspell_from_haste_spell(pl_acting_on_qa, -1, level_on_qa, true));
                     update_fightspelldisplay();
-                    show_message_short_retainer(players[playeraborting].playername + " casts TIME SHIFT!");
+                    show_message_short_retainer(players[pl_acting_on_qa].playername + " casts TIME SHIFT!");
                     calculator.record_spelluse_and_record_potential_gain(pl_acting_on_qa, spellid_on_qa);
                     Music_mgr.play_spell_sound("blessing");
                     turncode.fightturn();
