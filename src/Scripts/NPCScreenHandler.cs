@@ -473,8 +473,9 @@ public class NPCScreenHandler : MonoBehaviour
         eligible_arena_players = new List<int>();
         for (var i = 0; i < 6; i++)
         {
-            if (players[i].plhp > 0 && theNPC.arena_specs.the_challenges[arenachallenge_selected].classes_allowed
-                    .Contains(players[i].plclass))
+            if (players[i].plhp > 0 && (theNPC.arena_specs.the_challenges[arenachallenge_selected].classes_allowed
+                    .Count == 0 || theNPC.arena_specs.the_challenges[arenachallenge_selected].classes_allowed
+                    .Contains(players[i].plclass)))
             {
                 eligible_arena_players.Add(i);
             }
