@@ -764,7 +764,9 @@ public class Partyclass : Runesclass {
 			randinx = UnityEngine.Random.Range(0, invcount);
 			if(invins[randinx] > -1) {
 				 re.Add(invstrings[randinx]);
-				 artefactsfound[invins[randinx]] = "*delete*";
+				 if(this_is_real_REMOVE_ITEMS_FROM_ARRAY) {
+				 	artefactsfound[invins[randinx]] = "*delete*";
+				 }
 				 dealcount -= 1;
 				 invins[randinx] = -1;
 			}
@@ -790,7 +792,9 @@ public class Partyclass : Runesclass {
 			randinx = UnityEngine.Random.Range(0, stashcount);
 			if(stashins[randinx] > -1) {
 				 re.Add(stashstrings[randinx]);
-				 artefactsfound[stashins[randinx]] = "*delete*";
+				 if(this_is_real_REMOVE_ITEMS_FROM_ARRAY) {
+				 	artefactsfound[stashins[randinx]] = "*delete*";
+				 }
 				 dealcount -= 1;
 				 stashins[randinx] = -1;
 			}
@@ -1163,7 +1167,7 @@ public class Partyclass : Runesclass {
 		
 		int artcount = pla.artefactsfound.Count; //mapnotes
 		for (int t = pla.artefactsfound.Count-1; t > -1; t--) {
-			if(pla.artefactsfound[t].Contains("mapnote#" + mapid)) {
+			if(pla.artefactsfound[t].StartsWith("mapnote#" + mapid + "#")) {
 				pla.artefactsfound.RemoveAt(t);
 			}
 		}
