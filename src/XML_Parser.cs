@@ -286,6 +286,8 @@ public class XML_Parser : MonoBehaviour {
 							    static_3rd_stringparts[1].Equals("FALSE")){
 								continue;
 							}
+							bool earlier_specific_error = specific_error;
+							specific_error = false;
 							if (int.TryParse(static_3rd_stringparts[0], out helperresult)){
 								therdmdungeons_ctarr[helperresult] = read_rdm_level_from_string(static_3rd_stringparts[1]);
 							}else{
@@ -296,6 +298,7 @@ public class XML_Parser : MonoBehaviour {
 								therdmdungeons_ctarr[helperresult] = null;
 								Debug.LogWarning("could not read rdm dgn data for dgn "+static_3rd_stringparts[1]);
 							}
+							specific_error = specific_error || earlier_specific_error;
 						}
 					}
 				} else {
