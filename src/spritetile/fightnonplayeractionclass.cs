@@ -606,7 +606,7 @@ public class fightnonplayeractionclass {
 					f_scene.multipletargetmessage = string.Empty;
 					int mtarg_aa = tomoved_aa.Count;
 					for (int zz = 0; zz < mtarg_aa; zz++) {
-						damp_aa = calculator.specify_damageparameters_based_on_mon_action (action_aa, tomoved_aa [zz], monacter, true);
+						damp_aa = calculator.specify_damageparameters_based_on_mon_action (action_aa, tomoved_aa [zz], monacter+6, true);
 						damp_aa.sound_wanted_for_elemental_hit = false;
 						damp_aa.just_short_dam_message = true;
 						damp_aa.stacking_multimessage = true;
