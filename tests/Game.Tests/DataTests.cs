@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using Xunit;
 using static Play;
@@ -51,5 +52,39 @@ public class DataTests
 		Assert.Equal("insignia", stones.item_class);
 		Assert.Contains(stones.boosts, b => b.boost_type == "spell" && b.boost_ID == 43 && b.boost_impact == 5);
 		Assert.Contains("TREMOR spell +5", stones.fulltext);
+	}
+
+	[Fact]
+	public void the_end_fights_achievement_does_not_overwrite_another()
+	{
+		GameScene s = new_game("achievements");
+		SaveLoadScript save = s.Get<SaveLoadScript>();
+		save.check_species_defeats(1);   // as after a won fight: the species counts are written
+		Assert.False(save.is_endboss_achievement_triggered(true));   // as the end fight's victory asks it
+		Assert.True(save.is_endboss_achievement_triggered(false));
+		Assert.Contains("defeat 125 species_1", save.AchievementRef.achievements);
+	}
+
+	[Fact]
+	public void odd_items_get_elements_among_all_five()
+	{
+		ItemCreator creator = start("data").Get<ItemCreator>();
+		var rings = Enumerable.Range(0, 30).Select(i => creator.give_identified_item(new Lootclass(-1, "ring", "any", "<blank>", "odd", "<blank>", "all", 0, 1000000))).ToList();
+		Assert.Contains(rings, r => r.res_fire > 0 || r.res_cold > 0 || r.res_poison > 0);
+	}
+
+	[Fact]
+	public void a_bad_random_map_in_a_save_does_not_lose_the_next_ones()
+	{
+		GameScene s = start("data");
+		SaveLoadScript x = s.Get<SaveLoadScript>();
+		x.XMLData = new System.Text.StringBuilder();
+		x.append_xmldata_with_rdm_mapdata(new created_rdm_mapClass(10, 10));
+		x.static_stringparts = new[] { "randommaps_saved_map", "3|bad@4|" + x.XMLData + "@", "" };
+		x.file_tag_counter = 0;
+		var maps = x.check_tag_and_read_randommaps("randommaps_saved_map");
+		Assert.Null(maps[3]);
+		Assert.NotNull(maps[4]);
+		Assert.Equal(10, maps[4].mapwidth);
 	}
 }

@@ -396,4 +396,90 @@ public class FightTests
 		Assert.Contains("A samurai prefers DEATH over fleeing from a battle.", s.Send("f"));
 		Assert.Equal("alive", f.calculator.fight_playerdata[f.playeracting].status);
 	}
+
+	// ---- mended faults ----
+
+	[Fact]
+	public void the_closest_monster_in_sight_skips_one_behind_a_wall()
+	{
+		GameScene s = new_game("fight");
+		commence_manual(s, "few rats");
+		var c = fight(s).calculator;
+		int x = c.fight_playerdata[0].posx, y = c.fight_playerdata[0].posy;
+		monster(s, 0).posx = x + 2; monster(s, 0).posy = y;
+		Tile.SetTile(new Int2(x + 1, y), 1, 1, 224);   // a wall (lookthrough 100) before the nearer rat
+		monster(s, 1).posx = x + 1; monster(s, 1).posy = y + 2;
+		Assert.Equal(c.active_monsters_and_their_ID[1], c.closestmonster_ID(0, true));
+		Assert.Equal(c.active_monsters_and_their_ID[0], c.closestmonster_ID(0, false));
+	}
+
+	[Theory]
+	[InlineData("magicattack#11")]
+	[InlineData("mana funnel")]
+	public void an_adjacent_auto_player_bashes_with_a_shield_whatever_its_tactic(string tactic)
+	{
+		GameScene s = new_game("fight");
+		commence_manual(s, "few rats");
+		FightSceneManagement f = fight(s);
+		turn_of(s, 4);
+		Playerclass mage = f.players[4];
+		mage.playerequipment[5] = s.Get<ItemCreator>().give_identified_item(new Lootclass(-1, "shield", "any", "<blank>", "<blank>", "<blank>", "all", 0, 1000000));
+		mage.playerequipmenttracker[5] = "filled";
+		mage.plskilllevels[26] = 1; mage.plskilllevels[31] = 1;
+		mage.plautomatic_main_tactic = tactic;
+		monster(s, 0).posx = f.calculator.fight_playerdata[4].posx + 1; monster(s, 0).posy = f.calculator.fight_playerdata[4].posy;
+		int sp = mage.plsp;
+		s.Send("x");   // one auto action
+		Assert.Equal(1, f.calculator.give_fightstatsdata()[4][0]);   // the bash is an attack
+		Assert.Equal(sp, mage.plsp);   // no spell, no funnel
+	}
+
+	[Fact]
+	public void a_low_sp_regeneration_still_regenerates_in_a_fight()
+	{
+		GameScene s = new_game("fight");
+		meet(s, "few rats");
+		FightSceneManagement f = fight(s);
+		Playerclass mage = f.players[4];
+		mage.plspregen = 200;   // the lowest Gamedata gives
+		mage.plsp = mage.plspmax - 1;
+		mage.plspsmallcount = 24999;   // one short of a point
+		f.calculator.regenerate_hpsp_for_players(1, true);   // the slowest fight speed
+		Assert.Equal(mage.plspmax, mage.plsp);
+	}
+
+	[Fact]
+	public void summoning_at_a_high_level_reaches_the_strongest_demons_and_golems()
+	{
+		GameScene s = new_game("fight");
+		meet(s, "few rats");
+		FightSceneManagement f = fight(s);
+		var c = f.calculator;
+		for (int i = 0; i < 6; i++) f.QA_script.execute_summondemon_spell(4, 7);
+		List<string> demons = c.all_allies.Select(a => a.mc.mon_name).Concat(c.all_monsters.Select(m => m.mc.mon_name)).Where(n => n.Contains("demon")).ToList();
+		Assert.Equal(6, demons.Count);
+		Assert.All(demons, n => Assert.Equal("greater demon", n));
+		for (int i = 0; i < 16; i++) f.QA_script.execute_summongolem_spell(4, 8);
+		List<string> golems = c.all_allies.Select(a => a.mc.mon_name).ToList();
+		Assert.DoesNotContain("clay golem", golems);
+		Assert.Contains("Michelle", golems);
+	}
+
+	[Fact]
+	public void a_party_spell_from_a_quick_action_is_the_casters()
+	{
+		GameScene s = new_game("fight");
+		FightSceneManagement f = fight(s);
+		Playerclass cleric = f.players[5];
+		cleric.plsp = cleric.plspmax = 500;
+		commence_manual(s, "few rats");
+		turn_of(s, 5);
+		cleric.plquickactions[0] = new quickaction { actionname = "RESIST FIRE", actiontype = "spell", skillspellnumber = 20, skillspelllevel = 1 };
+		Assert.Contains(cleric.playername + " boosts the fire resistance of the party!", s.Send("1"));
+		Assert.Equal(5, f.calculator.active_fightspells.Last().caster_id);
+		turn_of(s, 5);
+		cleric.plquickactions[0] = new quickaction { actionname = "TIME SHIFT", actiontype = "spell", skillspellnumber = 53, skillspelllevel = 1 };
+		Assert.Contains(cleric.playername + " casts TIME SHIFT!", s.Send("1"));
+		Assert.Equal(5, f.calculator.active_fightspells.Last().caster_id);
+	}
 }

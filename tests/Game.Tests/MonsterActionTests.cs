@@ -88,4 +88,15 @@ public class MonsterActionTests
 		Assert.Contains("The floater drags " + f.players[pl].playername + "!", said);
 		Assert.Equal(1, f.calculator.precicedistance_monster_to_player(f.calculator.active_monsters_and_their_ID[0], pl));
 	}
+
+	[Fact]
+	public void an_allied_acolytes_fire_ball_is_the_allys_doing()
+	{
+		GameScene s = meet("pair of trolls");
+		FightSceneManagement f = fight(s);
+		Assert.True(f.summon_ally(42, 1, 1, "close by", 0));   // a fire acolyte at Dakkone's side
+		wait_until(s, t => t.Contains("The fire acolyte ally hurls a fire ball at"));
+		Assert.Equal(0, f.players[0].facts_damage_dealt);   // Dakkone only waited
+		Assert.Contains(monsters(s), m => m.last_player_to_hurt_him == 6);
+	}
 }

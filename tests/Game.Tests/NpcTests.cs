@@ -325,4 +325,40 @@ public class NpcTests
 		s.Send("click NPCScreenHandler.challenge_plus_clicked");
 		Assert.True(npc.ArenaChallengeFightBtn.activeSelf);
 	}
+
+	[Fact]
+	public void a_one_player_challenge_of_any_class_can_be_fought()
+	{
+		NPCArenaAddon.arenastats arena = new NPCArenaAddon().give_map69_arena2();
+		arena.the_challenges[0].how_many_players = 1;   // one chosen player, no class list: any class
+		GameScene s = in_tartessos();
+		NPCScreenHandler npc = s.Get<NPCScreenHandler>();
+		s.Get<NPCReferencer>().give_NPC(69, 2).arena_specs = arena;
+		talk_to(s, 2);
+		s.Send("a");
+		Assert.Contains("PLAYERS: 1 (OF ANY CLASS)", text(npc.ArenaChallengeText));
+		Assert.True(npc.ArenaChallengeSelectPlayerPanel.activeSelf);
+		Assert.True(npc.ArenaChallengeFightBtn.activeSelf);
+	}
+
+	[Fact]
+	public void wortas_job_leads_to_patrols_and_leave_to_portals()
+	{
+		GameScene s = new_game("npc");
+		s.Send("click WorldInput.enter_tilemap 71 181 130 true false");   // Wortas (map 71, NPC 3) stands at 174,133
+		s.Send("");
+		Partyclass p = party(s);
+		s.Send("up"); s.Send("up");
+		for (int i = 0; i < 20 && p.posx != 174; i++) s.Send("left");
+		s.Send("t");
+		Assert.Equal("dialogue", key_state(s));
+		Assert.Equal("Parnosz", followon(s, 2));   // "hellonew" starts quests 116-118
+		s.Send("click NPCScreenHandler.followon_question_clicked 2");   // "Parnosz": rewards 117, flows on to "leave"
+		s.Send("click NPCScreenHandler.followon_question_clicked 0");   // "leave" while 116 is open
+		Assert.Equal("portals", followon(s, 0));
+		s.Send("click NPCScreenHandler.topiccategory_clicked 0");
+		int job = s.Get<NPCScreenHandler>().QuestionBtnTexts.FindIndex(t => text(t) == "job");
+		s.Send("click NPCScreenHandler.topic_clicked " + job);
+		Assert.Equal("patrols", followon(s, 0));
+	}
 }

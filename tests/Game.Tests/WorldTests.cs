@@ -310,4 +310,59 @@ public class WorldTests
 		Assert.False(w.in_rest_mode);
 		Assert.True(w.party.totalgametime - time < 60);
 	}
+
+	[Fact]
+	public void zooming_in_on_the_whole_map_view()
+	{
+		GameScene s = new_game("world");
+		send(s, "m");
+		s.RunFrames(20);
+		Assert.Equal("map view", key_state(s));
+		float size = camsize(s);
+		s.Send("click WorldInput.more_zoomin_mapmode");
+		s.RunFrames(20);
+		Assert.Equal(size * 0.9f, camsize(s), 3);
+	}
+
+	[Fact]
+	public void the_second_monument_blesses_on_an_alternate_map()
+	{
+		GameScene s = new_game("world");
+		WorldInput w = world(s);
+		w.enter_tilemap_as_load(67, 29, 196, true, false);
+		s.RunFrames(3);
+		Tile.SetTile(new Int2(28, 196), 10, 10, 30);   // a monument with look key 11, as on map 0
+		Tile.SetTrigger(new Int2(28, 196), 10, 11);
+		w.party.register_new_quest_and_timestamp(39);
+		int paral = w.players[0].plbaseresparal;
+		send(s, "l", "l");
+		Assert.Equal(paral + 5, w.players[0].plbaseresparal);   // monument 7's blessing
+	}
+
+	[Fact]
+	public void entering_the_north_valley_rewards_its_done_quests()
+	{
+		GameScene s = new_game("world");
+		WorldInput w = world(s);
+		Partyclass p = w.party;
+		p.update_quest_as_fulfilled(175, true);   // done, not yet rewarded: the valley's entry rewards them
+		p.update_quest_as_fulfilled(176, true);
+		w.enter_tilemap_as_load(81, -1, -1, true, false);
+		Assert.Equal("rewarded", p.what_is_queststatus(175));
+		Assert.Equal("rewarded", p.what_is_queststatus(176));
+	}
+
+	[Fact]
+	public void clearing_a_maps_traces_keeps_the_notes_of_maps_10_and_100()
+	{
+		GameScene s = new_game("world");
+		Partyclass p = party(s);
+		p.add_mapnote_to_this_map(1, 5, 5, "red", "gone");
+		p.add_mapnote_to_this_map(10, 5, 5, "blue", "kept");
+		p.add_mapnote_to_this_map(100, 5, 5, "blue", "kept too");
+		p.clear_any_map_knowledge_or_traces(1, false);
+		Assert.DoesNotContain("mapnote#1#5#5#red#gone", p.artefactsfound);
+		Assert.Contains("mapnote#10#5#5#blue#kept", p.artefactsfound);
+		Assert.Contains("mapnote#100#5#5#blue#kept too", p.artefactsfound);
+	}
 }
