@@ -1,600 +1,587 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
+using SpriteTile;
 
-public partial class InventoryScreenHandler : ManagersThatResizeStuff
-{
-    private void show_current_enhancement()
-    {
-        if (enhancer_specs.enhancements.Count > enhancing_selected_enhancement)
-        {
-            enhancement_specs = enhancer_specs.enhancements[enhancing_selected_enhancement];
+public partial class InventoryScreenHandler : ManagersThatResizeStuff {
 
-            EnhancementsCounterText.GetComponent<Text>().text = "ENHANCEMENT " + (enhancing_selected_enhancement + 1) + " of " + enhancer_specs.enhancements.Count;
-            EnhancementNextBtn.SetActive(enhancer_specs.enhancements.Count > 1);
-
-            EnhancementNameText.GetComponent<Text>().text = "" + enhancement_specs.enh_name;
-
-            int maxlevel = enhancement_specs.enh_maxlevel;
-            if (DM.GetComponent<SaveLoadScript>().god_doubleenhancements == true)
-            {
-                maxlevel = 2 + maxlevel;
-            }
-            EnhancementMaxLevelText.GetComponent<Text>().text = "" + maxlevel;
-
-            EnhancementItemtypeText.GetComponent<Text>().text = "" + give_enhancement_classnames(enhancement_specs.enh_itemclasses);
-
-            if (enhancing_is_unlocked.Count > enhancing_selected_enhancement)
-            {
-
-                if (enhancing_is_unlocked[enhancing_selected_enhancement] == false)
-                {
-                    EnhancementCostPanel.SetActive(false);
-                    EnhancementReqEffectsText.GetComponent<Text>().text = "";
-                    EnhancementEffectsText.GetComponent<Text>().text = "";
-                    EnhancementNotUnlockedText.SetActive(true);
-                }
-                else
-                {
-                    EnhancementCostPanel.SetActive(true);
-                    EnhancementNotUnlockedText.SetActive(false);
-
-                    if (enhancement_specs.str_req_inc > 0 & enhancement_specs.dex_req_inc > 0)
-                    {
-                        EnhancementReqEffectsText.GetComponent<Text>().text = "INCR. STR/DEX REQ'T BY " + enhancement_specs.str_req_inc + "/" + enhancement_specs.dex_req_inc;
-                    }
-                    else if (enhancement_specs.str_req_inc == 0 & enhancement_specs.dex_req_inc > 0)
-                    {
-                        EnhancementReqEffectsText.GetComponent<Text>().text = "INCREASES DEX REQ'T BY " + enhancement_specs.dex_req_inc;
-                    }
-                    else if (enhancement_specs.str_req_inc > 0 & enhancement_specs.dex_req_inc == 0)
-                    {
-                        EnhancementReqEffectsText.GetComponent<Text>().text = "INCREASES STR REQ'T BY " + enhancement_specs.str_req_inc;
-                    }
-                    else
-                    {
-                        EnhancementReqEffectsText.GetComponent<Text>().text = "";
-                    }
-
-                    string effset = "";
-                    int effect_count = 0;
-
-                    foreach (string effindi in enhancement_specs.effects)
-                    {
-                        string[] efftypes = effindi.Split('@');
-                        int numeffnumA = 0;
-                        int numeffnumB = 0;
-                        int numeffnumC = 0;
-
-                        if (efftypes[0].Equals("range") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable RANGE effect in enhancement: " + effindi);
-                            }
-                            else
-                            {
-                                effect_count = effect_count + 1;
-                                effset = effset + "INCREASES RANGE BY " + numeffnumA;
-                            }
-                        }
-                        else if (efftypes[0].Equals("acc") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable ACCURACY effect in enhancement: " + effindi);
-                            }
-                            else
-                            {
-                                effect_count = effect_count + 1;
-                                effset = effset + "BOOSTS ACCURACY BY " + numeffnumA;
-                            }
-                        }
-                        else if (efftypes[0].Equals("evade") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable EVADE effect in enhancement: " + effindi);
-                            }
-                            else
-                            {
-                                effect_count = effect_count + 1;
-                                effset = effset + "BOOSTS EVASION BY " + numeffnumA;
-                            }
-                        }
-                        else if (efftypes[0].Equals("phys") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable PHYS DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "% PHYSICAL DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("physgap") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable PHYS DAM GAP effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "LIFTS PHYS MIN DAMAGE\n" + numeffnumA + "% CLOSER TO MAX DAM";
-                        }
-                        else if (efftypes[0].Equals("str") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable STR effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " STRENGTH";
-                        }
-                        else if (efftypes[0].Equals("dex") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable DEX effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " DEXTERITY";
-                        }
-                        else if (efftypes[0].Equals("speed") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable SPEED effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " SPEED";
-                        }
-                        else if (efftypes[0].Equals("lifesteal") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable LIFESTEAL effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + "% LIFESTEAL";
-                        }
-                        else if (efftypes[0].Equals("undead") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false)
-                            {
-                                Debug.LogError("unparseable UNDEAD effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + "% DAM VS. UNDEAD";
-                        }
-                        else if (efftypes[0].Equals("fire") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable FIRE DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " FIRE DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("elec") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable ELEC DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " LIGHTNING DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("magic") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable MAGIC DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " MAGIC DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("cold") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false
-                                |
-                                int.TryParse(efftypes[3], out numeffnumC) == false)
-                            {
-                                Debug.LogError("unparseable COLD DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " COLD\nDAMAGE, AND SLOWS " + numeffnumC;
-                        }
-                        else if (efftypes[0].Equals("poison") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable POISON DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " POISON DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("drain") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable DRAIN DAM effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "ADDS " + numeffnumA + "-" + numeffnumB + " LIFEDRAIN DAMAGE";
-                        }
-                        else if (efftypes[0].Equals("resevil") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable RES EVIL effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " LIFEDRAIN RESIST\n(MAX: " + numeffnumB + ")";
-                        }
-                        else if (efftypes[0].Equals("resfire") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable RES FIRE effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " FIRE RESIST\n(MAX: " + numeffnumB + ")";
-                        }
-                        else if (efftypes[0].Equals("rescold") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable RES COLD effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " COLD RESIST\n(MAX: " + numeffnumB + ")";
-                        }
-                        else if (efftypes[0].Equals("reselec") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable RES ELEC effect in enhancement: " + effindi);
-                            }
-
-                            effect_count = effect_count + 1;
-                            effset = effset + "+" + numeffnumA + " LIGHTNING RESIST\n(MAX: " + numeffnumB + ")";
-                        }
-                        else if (efftypes[0].Equals("HP") == true | efftypes[0].Equals("hp") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable HP effect in enhancement: " + effindi);
-                            }
-                            else
-                            {
-                                effect_count = effect_count + 1;
-                                effset = effset + "BOOSTS HEALTH BY " + numeffnumA + "%\n(AND IMPROVES REGEN)";
-                            }
-                        }
-                        else if (efftypes[0].Equals("AC") == true)
-                        {
-                            if (int.TryParse(efftypes[1], out numeffnumA) == false
-                                |
-                                int.TryParse(efftypes[2], out numeffnumB) == false)
-                            {
-                                Debug.LogError("unparseable AC effect in enhancement: " + effindi);
-                            }
-                            else
-                            {
-                                effect_count = effect_count + 1;
-                                if (numeffnumA > 0)
-                                {
-                                    effset = effset + "ADDS " + numeffnumA + "% ARMOR\n(MIN: " + numeffnumB + "/" + numeffnumB + "/" + numeffnumB + ")";
-                                }
-                                else
-                                {
-                                    effset = effset + "ADDS " + numeffnumB + "/" + numeffnumB + "/" + numeffnumB + " ARMOR)";
-                                }
-                            }
-                        }
-                        else
-                        {
-                            Debug.LogError("unknown effect in enhancement: " + effindi);
-                        }
-
-                        effset = effset + "\n";
-                    }
+	public InvFunctions inv_functions;
+	public bool allow_for_constant_item_renaming;
 
 
-                    if (effect_count < 3)
-                    {
-                        effset = "\n" + effset;
-                    }
+    public List<GameObject> to_be_sized_medium_buttons;
+    public List<GameObject> to_be_sized_big_buttons;
+    public List<GameObject> to_be_sized_big_buttons_LARGE;
 
+	public bool am_I_in_fight;
+	public bool waiting_on_timer;
+	public float waiting_timertrigger;
+	public string waiting_for_what;
 
-                    EnhancementEffectsText.GetComponent<Text>().text = "" + effset;
+    public GameObject LoadingPopupPanel;
+    public GameObject LoadingPopupHintLabel;
+    public GameObject GodRestockBtn;
 
-                    EnhancementGoldCostText.GetComponent<Text>().text = "" + enhancement_specs.cost_gold;
-                    EnhancementTPCostText.GetComponent<Text>().text = "" + enhancement_specs.cost_TP;
-                    if (enhancement_specs.cost_hp_perc_min.y > 0 & enhancement_specs.cost_sp_perc_min.y > 0)
-                    {
-                        EnhancementExtraCostText.GetComponent<Text>().text = "SACRIFICE " + enhancement_specs.cost_hp_perc_min.x + "%/" + enhancement_specs.cost_sp_perc_min.x + "% OF MAX\nHEALTH/MANA (MIN: " + enhancement_specs.cost_hp_perc_min.y + "/" + enhancement_specs.cost_sp_perc_min.y + ")";
-                    }
-                    else if (enhancement_specs.cost_hp_perc_min.y == 0 & enhancement_specs.cost_sp_perc_min.y > 0)
-                    {
-                        EnhancementExtraCostText.GetComponent<Text>().text = "SACRIFICE " + enhancement_specs.cost_sp_perc_min.x + "% OF OWNER'S\nMAX MANA (MINIMUM: " + enhancement_specs.cost_sp_perc_min.y + ")";
-                    }
-                    else if (enhancement_specs.cost_hp_perc_min.y > 0 & enhancement_specs.cost_sp_perc_min.y == 0)
-                    {
-                        EnhancementExtraCostText.GetComponent<Text>().text = "SACRIFICE " + enhancement_specs.cost_hp_perc_min.x + "% OF OWNER'S\nMAX HEALTH (MINIMUM: " + enhancement_specs.cost_hp_perc_min.y + ")";
-                    }
-                    else
-                    {
-                        EnhancementExtraCostText.GetComponent<Text>().text = "";
-                    }
-                }
-            }
-            else
-            {
-                Debug.LogError("did not track enough unlocked bools. index: " + enhancing_selected_enhancement + " and array count: " + enhancing_is_unlocked.Count);
-            }
-        }
-        else
-        {
-            Debug.LogError("invalid enchantment index: " + enhancing_selected_enhancement);
-        }
-    }
+	public string displaymode;
+	public string subdisplaymode_stats;
+	public string subdisplaymode_abilities;
+	public string shop_or_loot_mode;
+	private int inv_firstshowing;
+	private int stash_firstshowing;
+	private int pl;
+	private int activeitemID;
+	private bool does_id_btn_relate_to_equipment;
+	private bool does_carve_btn_relate_to_equipment;
+
+	private NPCclass.shopstats shop;
+	private string shopprefix;
+	private int shop_firstshowing;
+	private int shop_activeitemID;
+	private int loot_firstshowing;
+	private int loot_activeitemID;
+	private string pre_specials_state;
+	private List<string> leveluphelptexts;
+	private int seeclass_itemID;
+	private int spellbookshown_index;
+	public GameObject Loot_bookheader;
+	public GameObject Loot_bookPlusBtn;
+	public GameObject Loot_bookMinusBtn;
+	public GameObject Loot_bookpic;
+	public GameObject Loot_booktitle;
+
+	[HideInInspector] private Gamedata game_data;
+	[HideInInspector] private PopupManager Popup_Mgr;
+
+	[HideInInspector] private ItemReferencer item_ref;
+	[HideInInspector] public ItemCreator item_creator;
+	[HideInInspector] public InsigniaCreator insignia_creator;
+	[HideInInspector] private ImageReferencer pic_ref;
+	[HideInInspector] private NameReferencer name_ref;
+	[HideInInspector] private MapData map_ref;
+	[HideInInspector] private NPCReferencer NPC_ref;
+	[HideInInspector] private SkillReferencer skill_ref;
+	[HideInInspector] private SpellReferencer spell_ref;
+	[HideInInspector] private WeaponactionsReferencer waction_ref;
+	[HideInInspector] private MusicMgr Music_mgr;
+	[HideInInspector] private WikiManager Wiki_mgr;
+
+	[HideInInspector] private Partyclass party;
+	[HideInInspector] private List<Playerclass> players;
+	private List<int> spellsinthisgroupandtheirID;
+	private List<int> skillsinthisgroupandtheirID;
+	private int activespellorskill_ID;
+	private int spellskillgrouparray_lastID;
+	private int raisespelleffect;
+
+	public List<GameObject> playerpics;
+	public List<GameObject> playeroverlaypics;
+	public List<GameObject> equipmentslot_pics;
+	public List<GameObject> equipmentslot_blankpics;
+	public List<GameObject> equipmentslot_frames;
+	public GameObject InventorySelectPanel;
+	public GameObject InvViewBtn;
+	public GameObject StashViewBtn;
+	public GameObject InventorySortPanel;
+	public GameObject InventoryChangePanel;
+	public GameObject PartyItemsPlusBtn;
+	public GameObject PartyItemsMinusBtn;
+	public GameObject PartyItemsText;
+	public GameObject PartyItemsEndBtn;
+	public GameObject PersonSelectPanel;
+	public GameObject InventoryBigContentPanel;
+	public List<GameObject> invstash_slot_pics;
+	public List<GameObject> invstash_frame_pics;
+	public GameObject TalentpointPanel;
+	public GameObject TPOwnerImage;
+	public GameObject TPOwnerText;
+	public GameObject RaiseSTRText;
+	public GameObject RaiseSTRBtn;
+	public GameObject RaiseDEXText;
+	public GameObject RaiseDEXBtn;
+	
+	public GameObject BookStorePanel;
+	public GameObject BookStoreOwnerImage;
+	public GameObject BookStoreNameText;
+	public GameObject BookStoreSwapPointsText;
+	public GameObject BookStoreSpellgroupText;
+	public GameObject BookStoreSpellgroupImage;
+	public GameObject BookStoreSpellText;
+	public GameObject BookStoreSpellImage;
+	public List<GameObject> BookStoreOwnerBookframes;
+	public List<GameObject> BookStoreOwnerBookImages;
+	public List<GameObject> BookStoreOwnerExclamations;
+	public List<GameObject> BookStoreOwnerTicks;
+	public GameObject BookStoreMoveToNextWantedBtn;
+	public List<GameObject> BookStorePartyBookframes;
+	public List<GameObject> BookStorePartyBookImages;
+	public List<GameObject> BookStorePartyExclamations;
+	public GameObject BookStoreMoveToNextNeededBtn;
+	public GameObject BookStoreBookSelectedText;
+	public GameObject BookStoreResultYouHaveAlready;
+	public GameObject BookStoreResultNeitherHas;
+	public GameObject BookStoreResultPartyHasntText;
+	public GameObject BookStoreResultNotInterested;
+	public GameObject BookStoreResultNotEnoughGoldText;
+	public GameObject BookStoreResultNotEnoughPointsText;
+	public GameObject BookStoreResultGoldOKText;
+	public GameObject BookStoreResultPointsOKText;
+	public GameObject BookStoreResultYouCanGetPointsText;
+	public GameObject BookStoreExecuteTakeBtn;
+	public GameObject BookStoreExecuteGiveBtn;
+
+	private NPCBookstoreAddon.bookstorestats bookstore_specs;
+	private NPCBookstoreAddon.book_wanted_details thebookwanted;
+	private NPCBookstoreAddon.book_offered_details thebookoffered;
+	private List<Int2> books_offered;
+	private List<bool> bookoffered_is_unlocked;
+	private int bookstore_ownerID;
+	private int bookstore_karmabalance;
+	private int bookstore_spellgroup;
+	private int bookstore_spell;
+	private int book_selected;
+	private List<Int2> next_party_needs;
+	private int index_of_next_party_needs;
+	private List<Int2> next_store_wants_unfulfilled;
+	private int index_of_next_store_wants;
+	private List<Int2> bookstore_books_already_given;
+	private List<System.Collections.Generic.List<int>> spellids_by_group_and_order;
 
 
 
-    private void show_equipment_for_enhancing_choice()
-    {
-        if (enhancing_activeplayer > -1 & enhancing_activeplayer < 6)
-        {
-            if (players[enhancing_activeplayer].plhp < 1)
-            {
-                Debug.LogError("dead player enhancing: " + enhancing_activeplayer);
-            }
-            else
-            {
-                pl = enhancing_activeplayer;
-                show_playerequipment();
-            }
-        }
-        else
-        {
-            Debug.LogError("not a valid player: " + enhancing_activeplayer);
-        }
-    }
+	private NPCclass.enhancerstats enhancer_specs;
+	private NPCclass.enhancement enhancement_specs;
+	private List<bool> enhancing_is_unlocked;
+	private int enhancing_activeplayer;
+	private int enhancing_activeitem;
+	private int enhancing_selected_enhancement;
+	private bool enhancing_will_it_unequip;
+	public GameObject DimTraderHeaderPanel;
+	public GameObject DimTraderOwnerImage;
+	public GameObject DimTraderOwnerText;
+	public GameObject DimTraderGoldText;
+	public GameObject DimTraderItemImage;
+	public GameObject DimTraderPriceText;
+	public GameObject BuyDimTraderBtn;
 
-    private void show_enhancing_right_side()
-    {
-        pl = enhancing_activeplayer;
-        enhancing_will_it_unequip = false;
+	public GameObject DimTakerHeaderPanel;
+	public GameObject DimTakerOwnerImage;
+	public GameObject DimTakerOwnerText;
+	public GameObject DimTakerTPText;
+	public GameObject DimTakerItemImage;
+	public GameObject DimTakerHandoverBtn;
+	public GameObject DimTakerResultText;
+	public GameObject EnhancerPanel;
+	public GameObject EnhancerImage;
+	public GameObject EnhancerNameText;
+	public GameObject EnhancementsCounterText;
+	public GameObject EnhancementNextBtn;
+	public GameObject EnhancementNameText;
+	public GameObject EnhancementMaxLevelText;
+	public GameObject EnhancementItemtypeText;
+	public GameObject EnhancementReqEffectsText;
+	public GameObject EnhancementEffectsText;
+	public GameObject EnhancementNotUnlockedText;
+	public GameObject EnhancementCostPanel;
+	public GameObject EnhancementGoldCostText;
+	public GameObject EnhancementTPCostText;
+	public GameObject EnhancementExtraCostText;
+	public GameObject EnhancingInfoPanel;
+	public GameObject EnhanceActionsPanel;
+	public GameObject EnhItemImage;
+	public GameObject EnhItemNameText;
+	public GameObject EnhItemPickOneLabel;
+	public GameObject EnhItemNotUnlockedLabel;
+	public GameObject EnhanceDetailsPanel;
+	public GameObject EnhItemEnhCountText;
+	public GameObject EnhItemTooManyWarningText;
+	public GameObject EnhItemWrongTypeWarningText;
+	public GameObject EnhItemGoldPanel;
+	public GameObject EnhItemGoldText;
+	public GameObject EnhItemGoldGreenStatementText;
+	public GameObject EnhItemGoldRedStatementText;
+	public GameObject EnhItemTPPanel;
+	public GameObject EnhItemTPText;
+	public GameObject EnhItemTPGreenStatementText;
+	public GameObject EnhItemTPRedStatementText;
+	public GameObject EnhItemHPPanel;
+	public GameObject EnhItemHPText;
+	public GameObject EnhItemHPGreenStatementText;
+	public GameObject EnhItemHPRedStatementText;
+	public GameObject EnhItemSPPanel;
+	public GameObject EnhItemSPText;
+	public GameObject EnhItemSPGreenStatementText;
+	public GameObject EnhItemSPRedStatementText;
+	public GameObject EnhItemStrDexPanel;
+	public GameObject EnhItemNewStrDexText;
+	public GameObject EnhItemNewStrDexGreenStatementText;
+	public GameObject EnhItemNewStrDexYellowStatementText;
+	public GameObject EnhanceExecuteButton;
 
-        if (enhancing_is_unlocked[enhancing_selected_enhancement] == false)
-        {
-            EnhItemImage.GetComponent<Image>().sprite = pic_ref.questionmark;
-            EnhItemNameText.GetComponent<Text>().text = "NOT AVAILABLE";
+	public GameObject RaiseSpellInfoPanel;
+	public GameObject RaiseSpellImage;
+	public GameObject RaiseSpellText;
+	public GameObject RaiseSpellBtn;
+	public GameObject RaiseSpellCurrentText;
+	public GameObject RaiseSpellCurrentLabel;
+	public List<GameObject> SpellBooks;
 
-            EnhItemNotUnlockedLabel.SetActive(true);
-            EnhItemPickOneLabel.SetActive(false);
+	public GameObject RaiseSkillInfoPanel;
+	public GameObject RaiseSkillImage;
+	public GameObject RaiseSkillCurrentText;
+	public GameObject RaiseSkillLabel;
+	public GameObject RaiseSkillCurrentLabel;
+	public GameObject SkillTrainerLabel;
+	public GameObject TrainerImage;
+	public GameObject TrainerPlusBtn;
+	public GameObject TrainerMinusBtn;
+	public GameObject TrainerText;
+	private int currenttrainer;
 
-            EnhanceDetailsPanel.SetActive(false);
-            EnhItemTooManyWarningText.SetActive(false);
-            EnhItemWrongTypeWarningText.SetActive(false);
-            EnhanceExecuteButton.SetActive(false);
-        }
-        else if (enhancing_activeitem == -1)
-        {
-            EnhItemImage.GetComponent<Image>().sprite = pic_ref.questionmark;
-            EnhItemNameText.GetComponent<Text>().text = "CHOOSE AN ITEM";
-            EnhItemPickOneLabel.SetActive(true);
+	private List<npctrainerdata> trainerdata;
 
-            EnhItemNotUnlockedLabel.SetActive(false);
+	private List<highlight_trackerclass> highlights_active = new List<highlight_trackerclass>();
 
-            EnhanceDetailsPanel.SetActive(false);
-            EnhItemTooManyWarningText.SetActive(false);
-            EnhItemWrongTypeWarningText.SetActive(false);
-            EnhanceExecuteButton.SetActive(false);
-        }
-        else if (enhancing_activeplayer > -1 & enhancing_activeplayer < 6)
-        {
-            EnhItemImage.GetComponent<Image>().sprite = equipmentslot_pics[enhancing_activeitem].GetComponent<Image>().sprite;
-            EnhItemNameText.GetComponent<Text>().text = "" + players[pl].playerequipment[enhancing_activeitem].fullname;
 
-            int total_enhancements_allowed = enhancement_specs.enh_maxlevel;
-            if (DM.GetComponent<SaveLoadScript>().god_doubleenhancements == true)
-            {
-                total_enhancements_allowed = 2 + total_enhancements_allowed;
-            }
+	public GameObject WeaponDetailPanel;
+	public GameObject WeaponImage;
+	public GameObject WeaponText;
+	public GameObject WeaponSkillTypeText;
+	public GameObject WeaponSkillText;
+	public GameObject WeaponActionOutlookText;
 
-            if (item_creator.is_this_class_allowed(enhancement_specs.enh_itemclasses, players[pl].playerequipment[enhancing_activeitem].item_class) == false)
-            {
-                EnhItemWrongTypeWarningText.SetActive(true);
-                EnhItemWrongTypeWarningText.GetComponent<Text>().text = "THIS ENHANCEMENT CAN NOT BE APPLIED TO ITEMS OF THE TYPE '" + players[pl].playerequipment[enhancing_activeitem].item_class.ToUpper() + "'";
+	public GameObject EquipmentPanel;
+	public GameObject ItemNarrativePanel;
+	public GameObject ItemNarrativeText;
+	private int normal_fontsize_for_item;
+	private int big_fontsize_for_item;
+	private bool fontsizes_set;
+	private bool fonts_are_widthrestricted;
+	public GameObject ItemButtonPanel;
+	public GameObject EquipBtn;
+	public GameObject RemoveBtn;
+	public GameObject ToStashBtn;
+	public GameObject SeeClassBtn;
+	public GameObject ToInvBtn;
+	public GameObject CompareBtn;
+	public GameObject ItemPossibleText;
+	public GameObject SwapBtn;
+	public GameObject EquipAsSecondBtn;
+	public GameObject SpellNarrativePanel;
+	public GameObject SpellNarrativeImage;
+	public GameObject SpellNarrativeNameText;
+	public GameObject SpellNarrativeBodyText;
+	public GameObject SpellNarrativeCostText;
+	public GameObject SpellBookNameLabel;
+	public GameObject SkillNarrativePanel;
+	public GameObject SkillNarrativeImage;
+	public GameObject SkillNarrativeNameText;
+	public GameObject SkillNarrativeBodyText;
+	public GameObject SkillNarrativeChargingText;
+	public GameObject InvModeSelectPanel;
+	public GameObject StatsBtn;
+	public GameObject AbilitiesBtn;
+	public GameObject ShopBtn;
+	public GameObject LootBtn;
+	public GameObject AbilitiesModeSelectPanel;
+	public GameObject SkillsBtn;
+	public GameObject WeaponBtn;
+	public GameObject SpellsBtn;
+	private string ach_check_skill = "";
 
-                EnhItemPickOneLabel.SetActive(false);
-                EnhItemNotUnlockedLabel.SetActive(false);
+	public GameObject ShopHeaderPanel;
+	public GameObject ShopOwnerImage;
+	public GameObject ShopOwnerText;
+	public GameObject ShopSpecialsBtn;
+	public GameObject ShopGoldText;
+	public GameObject ShopItemImage;
+	public GameObject ShopPriceText;
+	public GameObject IdentifyBtn;
+	public GameObject ShopIdentifyPriceText;
+	public GameObject ShopIdentifyCannotText;
+	public GameObject BuyBtn;
+	public GameObject SellBtn;
+	public GameObject CompareShopBtn;
+	public GameObject ShopSeeClassBtn;
+	public GameObject ShopItemPossibleText;
+	public GameObject CarveBtn;
+	public GameObject CarveText;
+	public GameObject NameItBtn;
+	public GameObject CarveItBtn;
+	public GameObject CancelNameItBtn;
+	public GameObject HoldItemBtn;
+	public GameObject HoldItemBtnText;
+	public GameObject ItemNamingAndCarvingPanel;
+	public GameObject ItemNamingSubPanel;
+	public GameObject ItemProposedNameEntryField;
+	private string item_proposed_name;
+	public GameObject NamingCostLabel;
+	public GameObject ItemCarvingSubPanel;
+	public GameObject CarvingCarverImage;
+	public GameObject CarvingCarverText;
+	public GameObject CarvingCarverLevelsText;
+	public GameObject CarvingTrinketText;
+	public GameObject CarvingTrinketLevelsText;
+	public GameObject CarvingCostLabel;
+	public GameObject CarvingCostText;
+	public List<GameObject> RuneImages;
+	public GameObject CarvingCombinationsText;
+	public GameObject CarvingCombinationsNextBtn;
+	public GameObject CarvingCombinationsSetBtn;
+	public GameObject CarvingCurrentComboText;
+	public GameObject CarvingCurrentLevelText;
+	private int CarvingComboLevel;
+	public GameObject CarvingCurrentLevelPlusBtn;
+	public GameObject CarvingCurrentLevelMinusBtn;
+	private List<int> known_rune_recipes;
+	private List<int> current_rune_combination;
+	private int rune_recipe_showing;
+	public GameObject ShopContentPanel;
+	public List<GameObject> shopslot_pics;
+	public List<GameObject> shopslot_frames;
+	public GameObject ShopSortPanel;
+	public GameObject ShopChangePanel;
+	public GameObject ShopItemspageText;
+	public GameObject ShopItemsPlusBtn;
+	public GameObject ShopItemsMinusBtn;
+	public List<Itemclass> shopitems;
 
-                EnhanceDetailsPanel.SetActive(false);
-                EnhItemTooManyWarningText.SetActive(false);
-                EnhanceExecuteButton.SetActive(false);
-            }
-            else if (total_enhancements_allowed <= players[pl].playerequipment[enhancing_activeitem].res_dontuse2)
-            {
-                EnhItemWrongTypeWarningText.SetActive(false);
+	public GameObject InvStatsModePanel;
+	public GameObject StatsModeSelectPanel;
+	public GameObject CharBtn;
+	public GameObject AttackBtn;
+	public GameObject ResistancesBtn;
 
-                EnhItemEnhCountText.GetComponent<Text>().text = "" + players[pl].playerequipment[enhancing_activeitem].res_dontuse2;
+	public GameObject CharDetailsPanel;
+	public GameObject Char_GodGoldBtn;
+	public GameObject Char_classtext;
+	public GameObject Char_God_Invisible_Tickedbox;
+	public GameObject Char_hptext;
+	public GameObject Char_sptext;
+	public GameObject Char_goldtext;
+	public GameObject Char_strtext;
+	public GameObject Char_dextext;
+	public GameObject Char_speedtext;
+	public GameObject Char_evadetext;
+	public GameObject Char_ACslicetext;
+	public GameObject Char_ACpiercetext;
+	public GameObject Char_ACforcetext;
+	public GameObject LevelUpBtn;
+	public GameObject GodLevelUpBtn;
+	public GameObject FeatText;
 
-                EnhanceDetailsPanel.SetActive(true);
-                EnhItemGoldPanel.SetActive(false);
-                EnhItemTPPanel.SetActive(false);
-                EnhItemHPPanel.SetActive(false);
-                EnhItemSPPanel.SetActive(false);
-                EnhItemStrDexPanel.SetActive(false);
+	public GameObject AttackDetailsPanel;
+	public GameObject AttacktimeText;
+	public GameObject AccuracyText;
+	public GameObject SliceText;
+	public GameObject PierceText;
+	public GameObject ForceText;
+	public GameObject UndeadText;
+	public GameObject ElecText;
+	public GameObject FireText;
+	public GameObject ColdText;
+	public GameObject PoisonText;
+	public GameObject MagicText;
+	public GameObject DrainText;
+	public GameObject LifeStealText;
+	public GameObject StoneText;
+	public GameObject CriticalText;
+	public GameObject BleedText;
+	public GameObject StunText;
+	public GameObject ParalyseText;
+	public GameObject BonusHPText;
+	public GameObject BonusSPText;
+	public GameObject BonusSpeedText;
 
-                EnhItemPickOneLabel.SetActive(false);
-                EnhItemNotUnlockedLabel.SetActive(false);
-                EnhItemTooManyWarningText.SetActive(true);
-                EnhanceExecuteButton.SetActive(false);
-            }
-            else
-            {
-                bool ok_pass = true;
+	public GameObject ResistDetailsPanel;
+	public GameObject ResElecText;
+	public GameObject ResFireText;
+	public GameObject ResColdText;
+	public GameObject ResPoisonText;
+	public GameObject ResMagicText;
+	public GameObject ResDrainText;
+	public GameObject ResStoneText;
+	public GameObject ResCritText;
+	public GameObject ResSleepText;
+	public GameObject ResParaText;
 
-                EnhanceDetailsPanel.SetActive(true);
+	public GameObject LootChangePanel;
+	public GameObject LootItemspageText;
+	public GameObject LootItemsPlusBtn;
+	public GameObject LootItemsMinusBtn;
+	public GameObject LootTakeAllBtn;
+	public GameObject LootContentPanel;
+	public List<GameObject> lootslot_pics;
+	public List<GameObject> lootslot_frames;
+	public List<Itemclass> lootitems;
+	public int lootgoldgain;
+	public List<Int2> loot_spellbooks;
+	public GameObject LootActionPanel;
+	public GameObject LootToInvBtn;
+	public GameObject LootToStashBtn;
+	public GameObject CompareLootBtn;
+	public GameObject LootSeeClassBtn;
+	public GameObject LootItemPossibleText;
 
-                EnhItemPickOneLabel.SetActive(false);
-                EnhItemNotUnlockedLabel.SetActive(false);
-                EnhItemTooManyWarningText.SetActive(false);
-                EnhItemWrongTypeWarningText.SetActive(false);
+	public GameObject SpellGroupSelectPanel;
+	public GameObject SpellGroupNameText;
+	public GameObject SpellGroupImage;
+	public GameObject SpellGroupNextBtn;
+	public GameObject SpellGroupPrevBtn;
+	private int current_spellgroup;
 
-                EnhItemEnhCountText.GetComponent<Text>().text = "" + players[pl].playerequipment[enhancing_activeitem].res_dontuse2 + " (OK)";
+	public GameObject SkillGroupSelectPanel;
+	public GameObject SkillGroupNameText;
+	public GameObject SkillGroupImage;
+	public GameObject SkillGroupNextBtn;
+	public GameObject SkillGroupPrevBtn;
+	private int current_skillgroup;
 
-                EnhItemGoldPanel.SetActive(true);
-                EnhItemGoldText.GetComponent<Text>().text = "" + party.partygold;
-                if (enhancement_specs.cost_gold > party.partygold)
-                {
-                    ok_pass = false;
-                    EnhItemGoldGreenStatementText.GetComponent<Text>().text = "";
-                    EnhItemGoldRedStatementText.GetComponent<Text>().text = "(SHORT)";
-                }
-                else
-                {
-                    EnhItemGoldGreenStatementText.GetComponent<Text>().text = "(OK to pay " + enhancement_specs.cost_gold + ")";
-                    EnhItemGoldRedStatementText.GetComponent<Text>().text = "";
-                }
+	public GameObject SpellsSkillsPanel;
+	public List<GameObject> SpellSkillslot_image;
+	public List<GameObject> SpellSkillslot_text;
 
-                if (enhancement_specs.cost_TP < 1)
-                {
-                    EnhItemTPPanel.SetActive(false);
-                }
-                else
-                {
-                    EnhItemTPPanel.SetActive(true);
-                    EnhItemTPText.GetComponent<Text>().text = "" + players[pl].plleveluppoints;
-                    if (enhancement_specs.cost_TP > players[pl].plleveluppoints)
-                    {
-                        ok_pass = false;
-                        EnhItemTPGreenStatementText.GetComponent<Text>().text = "";
-                        EnhItemTPRedStatementText.GetComponent<Text>().text = "(SHORT)";
-                    }
-                    else
-                    {
-                        EnhItemTPGreenStatementText.GetComponent<Text>().text = "(OK to sacrifice " + enhancement_specs.cost_TP + ")";
-                        EnhItemTPRedStatementText.GetComponent<Text>().text = "";
-                    }
-                }
+	public GameObject QuickactionsBtn;
+	public GameObject WeaponActionChoicePanel;
+	public List<GameObject> WeaponActionPanels;
+	public List<GameObject> WeaponActionNames;
+	public List<GameObject> WeaponActionChoiceBtns;
+	public List<GameObject> WeaponActionTickedImages;
+	public List<GameObject> WeaponActionRedcrossImages;
+	public List<GameObject> WeaponActionTexts;
 
-                if (enhancement_specs.cost_hp_perc_min.y < 1)
-                {
-                    EnhItemHPPanel.SetActive(false);
-                }
-                else
-                {
-                    EnhItemHPPanel.SetActive(true);
-                    EnhItemHPText.GetComponent<Text>().text = "" + players[pl].plbasehpmax;
-                    int required_hp = Mathf.Max(enhancement_specs.cost_hp_perc_min.y, enhancement_specs.cost_hp_perc_min.x * players[pl].plbasehpmax / 100);
-                    if (required_hp >= players[pl].plbasehpmax)
-                    {
-                        ok_pass = false;
-                        EnhItemHPGreenStatementText.GetComponent<Text>().text = "";
-                        EnhItemHPRedStatementText.GetComponent<Text>().text = "(SHORT)";
-                    }
-                    else
-                    {
-                        EnhItemHPGreenStatementText.GetComponent<Text>().text = "(OK to sacrifice " + required_hp + ")";
-                        EnhItemHPRedStatementText.GetComponent<Text>().text = "";
-                    }
-                }
+	public GameObject ComparisonPanel;
+	public GameObject CompareLeftHeader;
+	public GameObject CompareLeftitemText;
+	public GameObject CompareRightitemText;
+	public GameObject CompareLeftitemImage;
+	public GameObject CompareRightitemImage;
+	public List<GameObject> CompareLeftTexts;
+	public List<GameObject> CompareRightTexts;
+	public List<GameObject> CompareResultPanels;
+	public List<GameObject> CompareLeftPlusses;
+	public List<GameObject> CompareEquals;
+	public List<GameObject> CompareRightPlusses;
+	private string ring_compared = "left";
+	private string swapweapon_compared = "left";
+	private Itemclass leftitem;
+	private Itemclass rightitem;
 
-                if (enhancement_specs.cost_sp_perc_min.y < 1)
-                {
-                    EnhItemSPPanel.SetActive(false);
-                }
-                else
-                {
-                    EnhItemSPPanel.SetActive(true);
-                    EnhItemSPText.GetComponent<Text>().text = "" + players[pl].plbasespmax;
-                    int required_sp = Mathf.Max(enhancement_specs.cost_sp_perc_min.y, enhancement_specs.cost_sp_perc_min.x * players[pl].plbasespmax / 100);
-                    if (required_sp >= players[pl].plbasespmax)
-                    {
-                        ok_pass = false;
-                        EnhItemSPGreenStatementText.GetComponent<Text>().text = "";
-                        EnhItemSPRedStatementText.GetComponent<Text>().text = "(SHORT)";
-                    }
-                    else
-                    {
-                        EnhItemSPGreenStatementText.GetComponent<Text>().text = "(OK to sacrifice " + required_sp + ")";
-                        EnhItemSPRedStatementText.GetComponent<Text>().text = "";
-                    }
-                }
+	public GameObject CompareOtherRingBtn;
+	public GameObject CompareOtherWeaponBtn;
 
-                if (enhancement_specs.str_req_inc < 1 & enhancement_specs.dex_req_inc < 1)
-                {
-                    EnhItemStrDexPanel.SetActive(false);
-                }
-                else
-                {
-                    EnhItemStrDexPanel.SetActive(true);
-                    int newstr = players[pl].playerequipment[enhancing_activeitem].str_req + enhancement_specs.str_req_inc;
-                    int newdex = players[pl].playerequipment[enhancing_activeitem].dex_req + enhancement_specs.dex_req_inc;
-                    EnhItemNewStrDexText.GetComponent<Text>().text = "" + newstr + "/" + newdex;
-                    enhancing_will_it_unequip = players[pl].plrealDEX < newdex | players[pl].plrealSTR < newstr;
-                    EnhItemNewStrDexGreenStatementText.SetActive(enhancing_will_it_unequip == false);
-                    EnhItemNewStrDexYellowStatementText.SetActive(enhancing_will_it_unequip == true);
-                }
-                EnhanceExecuteButton.SetActive(ok_pass);
-            }
-        }
-    }
+	public GameObject SortingPanel;
+	public GameObject SortNowBtn;
+	public GameObject SortReverseTick;
+	public List<GameObject> SortPrimaryTick;
+	public List<GameObject> SortSecondaryTick;
+	public GameObject SortTargetName;
 
-    private void equipment_id_click_to_be_considered_for_crafting(int equ_id)
-    {
+	public GameObject LootIntroPanel;
+	public GameObject LootItemsfoundText;
+	public GameObject LootGoldfoundText;
+	public GameObject LootNoSpellbooksText;
 
-        pl = enhancing_activeplayer;
-        if (players[pl].playerequipmenttracker[equ_id].Equals("filled") == false)
-        {
-            enhancing_activeitem = -1;
-            Debug.Log("you clicked on unfilled equ_slot " + equ_id + ", resetting enhancing id to -1");
-        }
-        else
-        {
-            enhancing_activeitem = equ_id;
-        }
+	public GameObject ShopSpecialsPanel;
+	public GameObject SpecialShopOwnerImage;
+	public GameObject SellStashChoiceBtn;
+	public GameObject SellStashSelectedImage;
+	public GameObject SellInvChoiceBtn;
+	public GameObject SellInvSelectedImage;
+	public GameObject IdAllChoiceBtn;
+	public GameObject IdAllSelectedImage;
+	public GameObject SellBlandChoiceBtn;
+	public GameObject SellBlandSelectedImage;
+	public GameObject SellCursedChoiceBtn;
+	public GameObject SellCursedSelectedImage;
+	public GameObject SpecialPleaseselectText;
+	public GameObject SpecialOutcomeText;
+	public GameObject SpecialDoItBtn;
+	public GameObject SpecialPartygoldText;
+	public GameObject Particles_gold_shopspecial;
+	private string SpecialsChoiceSelected;
 
-        show_enhancing_right_side();
-    }
+	public GameObject ShopItemHoldingPanel;
+	public GameObject ShopItemHoldingCostText;
+	public GameObject ShopItemHoldingForfeitText;
+	public GameObject ShopItemHoldingForfeitItemText;
+	public GameObject ShopItemHoldingGoldText;
+	public GameObject ShopItemHoldingShopOwnerImage;
+	public GameObject Particles_gold_fromshop_to_party;
+	public GameObject Particles_gold_fromparty_to_shop;
+	public GameObject LootWarningPanel;
+
+	public GameObject LevelUpPanel;
+	public GameObject LevelUpHeaderText;
+	public GameObject LevelUpLevelText;
+	public GameObject LevelUpClasslevelText;
+	public GameObject LevelUpHPText;
+	public GameObject LevelUpSPText;
+	public GameObject LevelUpTPText;
+	public GameObject LevelUpHelpText;
+	public GameObject LevelUpExtraImage;
+	public GameObject LevelUpExtraText;
+
+	public GameObject QuickActionsPanel;
+	[HideInInspector] private List<string> QAChoice_type;
+	[HideInInspector] private List<int> QAChoice_id;
+	[HideInInspector] private List<int> QAChoice_prof;
+	private int QApl;
+	private int newQAchosen;
+	private int QAChoice_displaystart;
+	public List<GameObject> QAplayerpics;
+	public List<GameObject> QAplayeroverlaypics;
+	public GameObject CurrentQAText;
+	public GameObject WhichQASlotGlowText;
+	public List<GameObject> QABtns;
+	public List<GameObject> QABtnImages;
+	public GameObject QADetailsHeader;
+	public List<GameObject> QAChoicePanels;
+	public List<GameObject> QAChoiceSpellSkillImage;
+	public List<GameObject> QAChoiceSpellSkillImageSelectOverlay;
+	public List<GameObject> QAChoiceNameText;
+	public List<GameObject> QAChoiceDescriptionText;
+	public GameObject QAChoiceIndexText;
+	public GameObject QAChoicePlusBtn;
+	public GameObject QAChoiceMinusBtn;
+
+
+	public GameObject DM;
+	public GameObject SceneMgr;
+
+	private System.Collections.Generic.Dictionary<string, string> enhancement_itemclasses_text = new Dictionary<string, string>();
+
+	[HideInInspector] public Dictionary<string, int> itemslot_for_itemclass;
+
+	private int remembered_npcid;
+	private int dim_trade_cost = 1;
+
+
+	public InventoryScreenHandler() {
+
+	}
+
+
+	private void define_bookstore_data() {
+		books_offered = bookstore_specs.simple_list_of_offers();
+
+		bookstore_books_already_given = party.what_books_wanted_already_given(party.currentmap, bookstore_ownerID);
+		bookstore_karmabalance = party.what_karma_balance_in_bookstore(party.currentmap, bookstore_ownerID);
+
+		// what does this bookstore want that it doesn't have yet? (It may have some but not in required quantity)
+		next_store_wants_unfulfilled = bookstore_specs.what_wants_remain(bookstore_books_already_given);
+
+		next_party_needs = party.what_spellbooks_of_these_I_still_need(books_offered);
+		index_of_next_store_wants = next_store_wants_unfulfilled.Count-1;
+		index_of_next_party_needs = next_party_needs.Count-1;
+	}
+
+	private bool has_this_WANT_been_fulfilled(int spellid, int level) {
+		bool answer = false;
+		foreach(Int2 seeing_this in bookstore_books_already_given) {
+			if (seeing_this.x == spellid && seeing_this.y == level) {
+				answer = true;
+			}
+		}
+		return answer;
+	}
 }
