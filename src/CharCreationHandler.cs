@@ -214,8 +214,6 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     public void name_changed() {
-        bool yes = true;
-
         newname = CandidateNameTextField.GetComponent<InputField>().text;
         CandidateNameTextField.GetComponent<InputField>().text = newname;
 
@@ -232,7 +230,7 @@ public partial class CharCreationHandler : MonoBehaviour {
                 CandidateNameWarning.GetComponent<Text>().text = "DUPLICATE";
             } else {
                 AddToPartyBtn.SetActive(!making_solo_party);
-                StartSoloBtn.SetActive(making_solo_party == yes);
+                StartSoloBtn.SetActive(making_solo_party == true);
                 CandidateNameWarning.GetComponent<Text>().text = string.Empty;
             }
 
@@ -1283,16 +1281,14 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     public void partySortUpBtn_clicked(int slot) {
-        bool yes = true;
-
         Music_mgr.play_UIbeep_sound();
-        if (player_initiated[slot] == yes && !player_initiated[slot-1]) {
+        if (player_initiated[slot] == true && !player_initiated[slot-1]) {
             player_outline data_to_be_swapped = theplayers[slot];
             theplayers[slot - 1] = data_to_be_swapped;
             player_initiated[slot] = false;
             player_initiated[slot - 1] = true;
             display_partysortpanel();
-        } else if (player_initiated[slot] == false && player_initiated[slot - 1] == yes) {
+        } else if (player_initiated[slot] == false && player_initiated[slot - 1] == true) {
             player_outline data_to_be_swapped = theplayers[slot-1];
             theplayers[slot] = data_to_be_swapped;
             player_initiated[slot - 1] = false;
@@ -1309,16 +1305,14 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     public void partySortDownBtn_clicked(int slot) {
-        bool yes = true;
-
         Music_mgr.play_UIbeep_sound();
-        if (player_initiated[slot] == yes && !player_initiated[slot + 1]) {
+        if (player_initiated[slot] == true && !player_initiated[slot + 1]) {
             player_outline data_to_be_swapped = theplayers[slot];
             theplayers[slot + 1] = data_to_be_swapped;
             player_initiated[slot] = false;
             player_initiated[slot + 1] = true;
             display_partysortpanel();
-        } else if (player_initiated[slot] == false && player_initiated[slot + 1] == yes) {
+        } else if (player_initiated[slot] == false && player_initiated[slot + 1] == true) {
             player_outline data_to_be_swapped = theplayers[slot + 1];
             theplayers[slot] = data_to_be_swapped;
             player_initiated[slot + 1] = false;
@@ -1391,24 +1385,21 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     private void display_partysortpanel() {
-        bool yes = true;
-        bool no = false;
-
         HeaderText.GetComponent<Text>().text = "CLICK ON A PIC TO SEE STATS";
-        bool lastcreator = no;
+        bool lastcreator = false;
         for (int i = 0; i < 6; i++) {
             SlotUPBtns[i].SetActive(i>0);
             SlotDownBtns[i].SetActive(i < 5);
             if (player_initiated[i]) {
-                MemberPics[i].SetActive(yes);
+                MemberPics[i].SetActive(true);
                 MemberPics[i].GetComponent<Image>().sprite = pic_ref.give_playerclass_pic(theplayers[i].plclass, theplayers[i].picindex);
                 MemberNameTexts[i].GetComponent<Text>().text = string.Empty + theplayers[i].plname;
-                SlotDeleteBtns[i].SetActive(yes);
+                SlotDeleteBtns[i].SetActive(true);
             } else {
-                MemberPics[i].SetActive(no);
+                MemberPics[i].SetActive(false);
                 MemberNameTexts[i].GetComponent<Text>().text = "--FREE--";
-                SlotDeleteBtns[i].SetActive(no);
-                lastcreator = yes;
+                SlotDeleteBtns[i].SetActive(false);
+                lastcreator = true;
             }
         }
         JourneyOnwardBtn.SetActive(!lastcreator);
@@ -1655,8 +1646,7 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     private bool already_a_Zomok_apprentice() {
-        bool yesno = false;
-        return yesno;
+        return false;
     }
 
     public void rollJustFeatsBtn_clicked() {
@@ -1719,7 +1709,6 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     private void roll_new_feats() {
-        bool always = true;
         the_feats_selectable = new List<int>();
         int safetythrottle = 1;
         while(the_feats_selectable.Count<4 & safetythrottle<10000) {
@@ -1733,7 +1722,7 @@ public partial class CharCreationHandler : MonoBehaviour {
                     wish = UnityEngine.Random.Range(0, totalfeatchances);
                     i = 0;
                 }
-                if (feat_data[i].chance >= wish && feat_data[i].chance < 1 | already_a_Zomok_apprentice() == always & feat_data[i].title.Equals("ZOMOK APPRENTICE")) {
+                if (feat_data[i].chance >= wish && feat_data[i].chance < 1 | already_a_Zomok_apprentice() == true & feat_data[i].title.Equals("ZOMOK APPRENTICE")) {
                     wish = UnityEngine.Random.Range(0, totalfeatchances);
                     i = 0;
                 }

@@ -5,7 +5,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 
 	void progress_second_node_corruption()
 	{
-		bool doo = true;
 		float timenext = 0f;
 		going_through_timed_sequence = true;
 		bool dojump = false;
@@ -15,7 +14,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 			for (int i=0;i<6;i++) {
 				actors[i+2].picture = new SpriteTile.Int2(9,players[i].plclass);
 				actors[i+2].speaker_image = players[i].plclass+7;
-				if (party.god_singleplayerrun==doo & i<1) {
+				if (party.god_singleplayerrun==true & i<1) {
 					actors[i+2].picture = new SpriteTile.Int2(11,181);
 					actors[i+2].speaker_image = 291;
 				} else if (players[i].plpic_index>0) {
@@ -427,7 +426,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 
 	void progress_endfight()
 	{
-		bool doo = true;
 		float timenext = 0f;
 		going_through_timed_sequence = true;
 		bool dojump = false;
@@ -438,7 +436,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 			for (i=0;i<6;i++) {
 				actors[i+2].picture = new SpriteTile.Int2(9,players[i].plclass);
 				actors[i+2].speaker_image = players[i].plclass+7;
-				if (party.god_singleplayerrun==doo & i<1) {
+				if (party.god_singleplayerrun==true & i<1) {
 					actors[i+2].picture = new SpriteTile.Int2(11,181);
 					actors[i+2].speaker_image = 291;
 				} else if (players[i].plpic_index>0) {
@@ -534,7 +532,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 
 	void progress_aftermath()
 	{
-		bool doo = true;
 		float timenext = 0f;
 		going_through_timed_sequence = true;
 		bool dojump = false;
@@ -544,7 +541,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 			for (int i=0;i<6;i++) {
 				actors[i+2].picture = new SpriteTile.Int2(9,players[i].plclass);
 				actors[i+2].speaker_image = players[i].plclass+7;
-				if (party.god_singleplayerrun==doo & i<1) {
+				if (party.god_singleplayerrun==true & i<1) {
 					actors[i+2].picture = new SpriteTile.Int2(11,181);
 					actors[i+2].speaker_image = 291;
 				} else if (players[i].plpic_index>0) {
@@ -643,7 +640,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 
 	void progress_tothecastle()
 	{
-		bool doo = true;
 		float timenext = 0f;
 		going_through_timed_sequence = true;
 		bool dojump = false;
@@ -653,7 +649,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
 			for (int i=0;i<6;i++) {
 				actors[i+2].picture = new SpriteTile.Int2(9,players[i].plclass);
 				actors[i+2].speaker_image = players[i].plclass+7;
-				if (party.god_singleplayerrun==doo & i<1) {
+				if (party.god_singleplayerrun==true & i<1) {
 					actors[i+2].picture = new SpriteTile.Int2(11,181);
 					actors[i+2].speaker_image = 291;
 				} else if (players[i].plpic_index>0) {

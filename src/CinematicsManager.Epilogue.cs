@@ -8,7 +8,6 @@ using SpriteTile;
 public partial class CinematicsManager : ManagersThatResizeStuff {
 
     private void progress_epilogue() {
-        bool runsingleplayer = true;
         bool multi_step;
         float event_step_timer = 0f;
         going_through_timed_sequence = true;
@@ -21,7 +20,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff {
                 for (int i = 0; i < 6; ++i) {
                     this.actors[i].picture = new SpriteTile.Int2(9, this.players[i].plclass);
                     actors[i].speaker_image = players[i].plclass + 7;
-                    if (party.god_singleplayerrun == runsingleplayer & i<1) {
+                    if (party.god_singleplayerrun == true & i<1) {
                         //adjusting which actors are drawn
                         actors[i].picture = new Int2(11, 181);
                         actors[i].speaker_image = 291;

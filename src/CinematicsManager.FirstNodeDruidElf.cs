@@ -7,7 +7,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 {
 	private void progress_druid_meets_archmage()
 	{
-		bool b_gm = true;
 		float sleeplength = 0f;
 		going_through_timed_sequence = true;
 		bool trigger_instant_step = false;
@@ -20,7 +19,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 					// default
 					actors[x + 2].picture = new Int2(9, players[x].plclass); // default
 					actors[x + 2].speaker_image = (players[x].plclass + 7);
-					if ((party.god_singleplayerrun == b_gm) && (x < 1)) // is GM
+					if ((party.god_singleplayerrun == true) && (x < 1)) // is GM
 					{
 						actors[x + 2].picture = new Int2(11, 181);
 						actors[x + 2].speaker_image = 291;
@@ -267,7 +266,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 
 	private void progress_elf_revival()
 	{
-		bool b_gm = true;
 		float sleeplength = 0f;
 		going_through_timed_sequence = true;
 		bool trigger_instant_step = false;
@@ -289,7 +287,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 					// default
 					actors[x + 2].picture = new Int2(9, players[x].plclass); // default
 					actors[x + 2].speaker_image = (players[x].plclass + 7);
-					if ((party.god_singleplayerrun == b_gm) && (x < 1)) // is GM
+					if ((party.god_singleplayerrun == true) && (x < 1)) // is GM
 					{
 						actors[x + 2].picture = new Int2(11, 181);
 						actors[x + 2].speaker_image = 291;
@@ -485,7 +483,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 
 	private void progress_first_node()
 	{
-		bool b_gm = true;
 		float sleeplength = 0f;
 		going_through_timed_sequence = true;
 		bool trigger_instant_step = false;
@@ -499,7 +496,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 					// default
 					actors[x + 2].picture = new Int2(9, players[x].plclass); // default
 					actors[x + 2].speaker_image = (players[x].plclass + 7);
-					if ((party.god_singleplayerrun == b_gm) && (x < 1)) // is GM
+					if ((party.god_singleplayerrun == true) && (x < 1)) // is GM
 					{
 						actors[x + 2].picture = new Int2(11, 181);
 						actors[x + 2].speaker_image = 291;
@@ -572,7 +569,6 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 
 	private void progress_first_node_corruption()
 	{
-		bool b_gm = true;
 		float sleeplength = 0f;
 		going_through_timed_sequence = true;
 		bool trigger_instant_step = false;
@@ -585,7 +581,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 					// default
 					actors[x + 2].picture = new Int2(9, players[x].plclass); // default
 					actors[x + 2].speaker_image = (players[x].plclass + 7);
-					if ((party.god_singleplayerrun == b_gm) && (x < 1)) // is GM
+					if ((party.god_singleplayerrun == true) && (x < 1)) // is GM
 					{
 						actors[x + 2].picture = new Int2(11, 181);
 						actors[x + 2].speaker_image = 291;

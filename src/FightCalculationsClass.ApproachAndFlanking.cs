@@ -10,7 +10,6 @@ public partial class FightCalculationsClass : MonoBehaviour {
 	//which path should monster move to approach current enemy
 	public Int2 how_to_approach (int startx,int starty, int targetx, int targety, bool am_I_player = false){
 
-		bool yes =true;
 		if (f_scene.deebug_movedecisions){Debug.Log("pointing from "+startx+","+starty+" to "+targetx+","+targety);}
 		result_hta = new Int2(0,0);
 
@@ -102,7 +101,7 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 
 			//KILLER MOVE
 			//monster stands 1 point diagonally from the target and 2 players are next to it
-			if (Mathf.Abs(distx_hta)==1&Mathf.Abs(disty_hta)==1&am_I_player==yes){
+			if (Mathf.Abs(distx_hta)==1&Mathf.Abs(disty_hta)==1&am_I_player==true){
 				xstep_hta = distx_hta;
 				ystep_hta = disty_hta;
 				if (is_player_here(targetx-xstep_hta,targety) &is_player_here(targetx,targety-ystep_hta)){
@@ -124,7 +123,7 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 					}
 				}
 			}
-			else if (am_I_player==yes &
+			else if (am_I_player==true &
 				((Mathf.Abs(distx_hta)==2&Mathf.Abs(disty_hta)==1)|(Mathf.Abs(distx_hta)==1&Mathf.Abs(disty_hta)==2))){
 				if (Mathf.Abs(distx_hta)>Mathf.Abs(disty_hta)){//when monster stands left or right from attacked and wants to attack down or up
 					if (fight_movement_possible(startx+distx_hta/2,starty)&is_player_here(startx+distx_hta,starty)&is_player_here(startx+distx_hta/2,starty+disty_hta)){//free spot between and players around it
@@ -151,7 +150,7 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 					}
 				}
 			}
-			else if (am_I_player==yes &
+			else if (am_I_player==true &
 				((Mathf.Abs(distx_hta)==2&Mathf.Abs(disty_hta)==0)|(Mathf.Abs(distx_hta)==0&Mathf.Abs(disty_hta)==2))){
 				if (Mathf.Abs(distx_hta)>Mathf.Abs(disty_hta)){//when monster stands left or right from attacked and wants to attack down or up
 					if (is_player_here(startx+distx_hta/2,starty)){//a player stands between
@@ -208,9 +207,9 @@ if (Mathf.Abs(disty_hta)>Mathf.Abs(targety-tryy_hta)){rate_hta =3;
 	
 	
 	//choose an undead player or ally in monster range
-	public int undead_playertarget(int monID,int range_min,int range_max){bool yes=true;
+	public int undead_playertarget(int monID,int range_min,int range_max){
 		result_upt = -1;
-		if (anyone_alive(false) == yes&all_monsters.Count>monID){
+		if (anyone_alive(false) == true&all_monsters.Count>monID){
 			checkcount_upt = 0;
 		while ((result_upt < 0& checkcount_upt <200)|checkcount_upt<12){
 			test_upt = Random.Range(0,6+active_allies_and_their_ID.Count);

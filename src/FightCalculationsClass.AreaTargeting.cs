@@ -82,8 +82,7 @@ public partial class FightCalculationsClass{
 	}
 
 	public bool pl_is_a_target(int thepl){
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	//this uses distance of centre of players to centre of ball at range, will the ball hit more players than if it was aimed at players (BALL)

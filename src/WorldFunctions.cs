@@ -73,8 +73,6 @@ public void node_manipulate_Btn_clicked () {
 
 	public void passively_determine_mapspell_multichoices () {
 
-		bool dumfy = true;
-
 		w_scene.ChoosableSpellSkillType = new List <List<string>>();
 		w_scene.ChoosableSpellSkillId = new List <List<int>>();
 		w_scene.ChoosableSpellSkillLevels = new List <List<int>>();
@@ -113,7 +111,7 @@ public void node_manipulate_Btn_clicked () {
 					int currentprof = players[pl].what_is_skill_prof(sk, true);
 					int currentmaxlevel = w_scene.skill_ref.max_skilllevel_at_prof(sk, currentprof);
 					
-					if (currentprof > 0 && w_scene.skill_ref.skills_data[sk].skilltype.Equals("daily") & w_scene.skill_ref.skills_data[sk].skill_usable_in_mapview == dumfy) {
+					if (currentprof > 0 && w_scene.skill_ref.skills_data[sk].skilltype.Equals("daily") & w_scene.skill_ref.skills_data[sk].skill_usable_in_mapview == true) {
 						typelist.Add("skill");
 						idlist.Add(sk);
 						levellist.Add(currentmaxlevel);
@@ -176,13 +174,12 @@ public void node_manipulate_Btn_clicked () {
 	
 	public void PlayerSpellTarget_clicked (int pltarget) {
 
-		bool dumfy = true;
 		int diff = mapspell_difficulty;
 
 		int pl = mapspell_caster;
 		int level = mapspell_level;
 
-		if (pltarget > 0 & w_scene.party.god_singleplayerrun == dumfy) {
+		if (pltarget > 0 & w_scene.party.god_singleplayerrun == true) {
 			w_scene.SpellChoiceTargetWarningLabel.GetComponent<TextFade>().show_text("You are playing solo, remember?");
 		} else if (mapspell_target_type.Equals ("spell")) {
 			int spellid = mapspell_id;
@@ -668,8 +665,6 @@ public void draw_party () {
 
 public void party_timepasses () {
 	
-	bool dum_fy = true;
-	
 	int halfdelay_due_to_wizardeye = (10 + w_scene.themap.maptimescale) / 2;		//should go from 10 to 1, and never 0
 
 	int divider = 1550 + (Mathf.Min (5, DM.GetComponent <SaveLoadScript>().what_is_difficulty() ) * (150) );
@@ -679,7 +674,7 @@ public void party_timepasses () {
 	int thisrestingperson = 0;
 	for (int pl = 0; pl < 6; pl++) {
 		if (players[pl].plhp > 0) {
-			thisrestingperson = players[pl].what_is_skill_prof (74, dum_fy);
+			thisrestingperson = players[pl].what_is_skill_prof (74, true);
 			if (thisrestingperson > topresting) {
 				second_resting = topresting;
 				topresting = thisrestingperson;
@@ -714,7 +709,7 @@ public void party_timepasses () {
 				}
 			}
 			
-			if (players[pl].plsp < players[pl].plspmax & w_scene.themap.map_allows_for_sp_regen == dum_fy) {
+			if (players[pl].plsp < players[pl].plspmax & w_scene.themap.map_allows_for_sp_regen == true) {
 				int add_toaccumulated_regenvalue = (Mathf.Max(1000, players[pl].plspregen) * Mathf.Max(players[pl].plspmax, 60) / divider) * halfdelay_due_to_wizardeye;
 				if (players[pl].plspmax > 3000) {
 					add_toaccumulated_regenvalue = ( Mathf.Max(1000, players[pl].plspregen) * Mathf.Max(players[pl].plspmax / 50, 60) / divider) * halfdelay_due_to_wizardeye * 50;
@@ -837,8 +832,6 @@ public void execute_multimap_entry_checks () {
 }
 
 public void monstermoves () {
-	bool dummy = true;
-
 	int nextx = 0;
 	int nexty = 0;
 	
@@ -906,7 +899,7 @@ public void monstermoves () {
 				}
 			}
 		
-		if (randomroll < overridden_pursue_chance & is_aware_of_party == dummy) {
+		if (randomroll < overridden_pursue_chance & is_aware_of_party == true) {
 			
 			int tpminx = 0; 
 			int tpminy = 0;

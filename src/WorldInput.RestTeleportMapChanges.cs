@@ -27,7 +27,6 @@ public partial class WorldInput : MonoBehaviour {
 	}
 	
 	private void resting(){
-		bool go_on = true;
 		restcounter++;
 		
 		fullstops_r = restcounter % 30/3;
@@ -46,7 +45,7 @@ public partial class WorldInput : MonoBehaviour {
 				if (hp_r < hpmax_r){
 					someonelefttorecoverHP_r = true;
 				}
-				if (sp_r < spmax_r & (themap.map_allows_for_sp_regen == go_on | players[i].can_this_player_overcome_manarecoveryblock() == go_on)){
+				if (sp_r < spmax_r & (themap.map_allows_for_sp_regen == true | players[i].can_this_player_overcome_manarecoveryblock() == true)){
 					someonelefttorecoverSP_r = true;
 				}
 			}
@@ -56,7 +55,7 @@ public partial class WorldInput : MonoBehaviour {
 		danger_r = false;
 
 		if (rest_option_selected == 0) {
-			if (party.totalgametime % 280 == 267 & themap.is_this_outdoor_map == go_on |
+			if (party.totalgametime % 280 == 267 & themap.is_this_outdoor_map == true |
 			    party.totalgametime % 280 == 141 & themap.is_this_outdoor_map == false) {
 				breakitoff_r = true;
 				party.totalgametime++;
@@ -109,7 +108,7 @@ public partial class WorldInput : MonoBehaviour {
 			}
 		}
 		
-		if (restcounter > 10000 | breakitoff_r == go_on){
+		if (restcounter > 10000 | breakitoff_r == true){
 			if (danger_r == true){
 				rest_stopped_monstersnear();
 			} else {
@@ -232,9 +231,7 @@ public partial class WorldInput : MonoBehaviour {
 
 	public void TeleportBtn_clicked(){
 
-		bool go_on = true;
-		
-		if (accepting_mainBtn_clicks == go_on) {
+		if (accepting_mainBtn_clicks == true) {
 			SceneMgr.GetComponent<SceneManagement>().change_key_active("enter or leave",false);
 
 			if (themap.teleportpoints[affected_teleportpoint_index].commence_cinematic.Equals("Wortasarrival")){
@@ -261,7 +258,7 @@ public partial class WorldInput : MonoBehaviour {
 				party.posx = themap.teleportpoints[affected_teleportpoint_index].targetx;
 				party.posy = themap.teleportpoints[affected_teleportpoint_index].targety;
 					
-				if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == go_on & party.currentmap != 58) {
+				if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == true & party.currentmap != 58) {
 						SavingPopupPanel.SetActive(true);
 						SavingPopupHintLabel.GetComponent<Text>().text = string.Empty + Wiki_mgr.give_random_hint();
 						
@@ -291,7 +288,7 @@ public partial class WorldInput : MonoBehaviour {
 								party.posy = themap.teleportpoints[affected_teleportpoint_index].targety;
 								party.currentmap = newmapid_tbc;
 							
-								if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == go_on) {
+								if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == true) {
 										SavingPopupPanel.SetActive(true);
 										SavingPopupHintLabel.GetComponent<Text>().text = string.Empty + Wiki_mgr.give_random_hint();
 										
@@ -307,10 +304,10 @@ public partial class WorldInput : MonoBehaviour {
 
 							therebefore_tbc = party.was_random_map_ever_visited_and_then_flip_to_TRUE(newmapid_tbc);
 
-							if (therebefore_tbc == go_on) {
+							if (therebefore_tbc == true) {
 								enter_map_instructions = "re-build random dungeon visited before";
 								
-								if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == go_on) {
+								if (DM.GetComponent<SaveLoadScript>().autosave_eachmap == true) {
 									SavingPopupPanel.SetActive(true);
 									SavingPopupHintLabel.GetComponent<Text>().text = string.Empty + Wiki_mgr.give_random_hint();
 									

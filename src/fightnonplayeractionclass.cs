@@ -54,7 +54,6 @@ public class fightnonplayeractionclass {
 	
 	public void ally_acts (int monacter) {
 
-		bool cont_aa = true;
 		int activemonsternum_aa = calculator.active_monsters_and_their_ID.Count;
 		mon_aa = calculator.all_allies[monacter];
 		hp_aa = mon_aa.hp;
@@ -87,11 +86,11 @@ public class fightnonplayeractionclass {
 						actallowed_aa = false;
 					}
 				}
-				if (action_aa.mana_required > 0 & actallowed_aa == cont_aa & action_aa.mana_required > mon_aa.sp) {
+				if (action_aa.mana_required > 0 & actallowed_aa == true & action_aa.mana_required > mon_aa.sp) {
 					actallowed_aa = false;
 				}
 				if (action_aa.type.Equals("summon")) {
-					if (action_aa.output_type.Contains("not_as_ally") | action_aa.output_type.Contains("not_in_arena") & f_scene.this_is_MIN_based_specialarena == cont_aa) {
+					if (action_aa.output_type.Contains("not_as_ally") | action_aa.output_type.Contains("not_in_arena") & f_scene.this_is_MIN_based_specialarena == true) {
 						actallowed_aa = false;
 					} else if (calculator.in_fight_spawn_counts_by_mclass.ContainsKey(action_aa.output_id) && calculator.in_fight_spawn_counts_by_mclass[action_aa.output_id] >= action_aa.action_limit) {
 						actallowed_aa = false;
@@ -942,7 +941,6 @@ public class fightnonplayeractionclass {
 	
 	public void mon_acts (int monacter) {
 
-		bool cont_ma = true;
 		mon_ma = calculator.all_monsters [monacter];
 		int currenthp_ma = mon_ma.hp;
 		int maxhit_ma = Mathf.Max (1, mon_ma.hpmax);
@@ -1065,11 +1063,11 @@ public class fightnonplayeractionclass {
 						actionallowed_ma = false;
 					}
 				}
-				if (action_ma.mana_required > 0 & actionallowed_ma == cont_ma & action_ma.mana_required > mon_ma.sp) {
+				if (action_ma.mana_required > 0 & actionallowed_ma == true & action_ma.mana_required > mon_ma.sp) {
 					actionallowed_ma = false;
 				}
 				if (action_ma.type.Equals("summon")) {
-					if (action_ma.output_type.Contains("not_in_arena") & f_scene.this_is_MIN_based_specialarena == cont_ma) {
+					if (action_ma.output_type.Contains("not_in_arena") & f_scene.this_is_MIN_based_specialarena == true) {
 						actionallowed_ma = false;
 					} else if (calculator.in_fight_spawn_counts_by_mclass.ContainsKey(action_ma.output_id) && calculator.in_fight_spawn_counts_by_mclass[action_ma.output_id] >= action_ma.action_limit) {
 						actionallowed_ma = false;
