@@ -4,7 +4,7 @@ using UnityEngine;
 
 
 
-public class Itemclass : object
+public class Itemclass
 {
 public Itemclass() 
 { 

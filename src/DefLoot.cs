@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public class Lootclass : object
+public class Lootclass
 {
 public Lootclass() { itemID = -2;}
 public Lootclass(int itemID_or_minusone, string itemclass_or_random_or_jewelry, string userclass_mo_br_or_ANY, string condition_or_random_or_good, string pre_or_random_or_elem_damage, string suf_or_random_or_nonblank, string alignment_or_all, int minprice, int maxprice)

@@ -1515,7 +1515,7 @@ public class FightVisualClass
 		int relevant_background_group = -1;
 		for (int g=0;g<arena_background_groups.Count;g++){
 			for (int ting=0;ting<arena_background_groups[g].Count;ting++){
-				Int2 now_group_tile = (Int2) arena_background_groups[g][ting];
+				Int2 now_group_tile = arena_background_groups[g][ting];
 				if (now_group_tile.x == calculated_background_tile.x & arena_background_groups[g][ting].y == calculated_background_tile.y ){
 					relevant_background_group = g;
 				}
@@ -1599,7 +1599,7 @@ public class FightVisualClass
 
 		//*****single tile random ******
 		for (int idx=0;idx<obstacles_repeat_from_map_lots.Count;idx++){
-			Int2 onetile = (Int2) obstacles_repeat_from_map_lots[idx];
+			Int2 onetile = obstacles_repeat_from_map_lots[idx];
 			if (onetile.x==feature_tile.x & obstacles_repeat_from_map_lots[idx].y==feature_tile.y){
 				triggered = true;
 				// ignore sprinkling instruction but sprinkle the displayed tile anyway
@@ -1610,7 +1610,7 @@ public class FightVisualClass
 		//*****single tile random, only few ******
 		if (!triggered) {
 			for (int idx = 0; idx < obstacles_repeat_from_map_scarce.Count; idx++) {
-				Int2 onetile = (Int2)obstacles_repeat_from_map_scarce [idx];
+				Int2 onetile = obstacles_repeat_from_map_scarce [idx];
 				// only going to consider if haven't been triggered in the loops before
 				if (onetile.x == feature_tile.x & obstacles_repeat_from_map_scarce [idx].y == feature_tile.y) {
 					triggered = true;
@@ -1622,7 +1622,7 @@ public class FightVisualClass
 		
 		if (!triggered) {
 			for (int idx = 0; idx < obstacles_rubble.Count; idx++) {
-				Int2 onetile = (Int2)obstacles_rubble [idx];
+				Int2 onetile = obstacles_rubble [idx];
 				// only going to consider if haven't been triggered in the loops before
 				if (onetile.x == feature_tile.x & obstacles_rubble [idx].y == feature_tile.y) {
 					triggered = true;
@@ -1634,7 +1634,7 @@ public class FightVisualClass
 		
 		if (!triggered) {
 			for (int idx = 0; idx < obstacles_mushrooms.Count; idx++) {
-				Int2 onetile = (Int2)obstacles_mushrooms [idx];
+				Int2 onetile = obstacles_mushrooms [idx];
 				// only going to consider if haven't been triggered in the loops before
 				if (onetile.x == feature_tile.x & obstacles_mushrooms [idx].y == feature_tile.y) {
 					triggered = true;
@@ -1646,7 +1646,7 @@ public class FightVisualClass
 
 		if (!triggered) {
 			for (int idx = 0; idx < obstacles_orange_stones.Count; idx++) {
-				Int2 onetile = (Int2)obstacles_orange_stones [idx];
+				Int2 onetile = obstacles_orange_stones [idx];
 				// only going to consider if haven't been triggered in the loops before
 				if (onetile.x == feature_tile.x & obstacles_orange_stones [idx].y == feature_tile.y) {
 					triggered = true;
@@ -1658,7 +1658,7 @@ public class FightVisualClass
 		
 		if (!triggered) {
 			for (int idx = 0; idx < obstacles_bones.Count; idx++) {
-				Int2 onetile = (Int2)obstacles_bones [idx];
+				Int2 onetile = obstacles_bones [idx];
 				// only going to consider if haven't been triggered in the loops before
 				if (onetile.x == feature_tile.x & obstacles_bones [idx].y == feature_tile.y) {
 					triggered = true;

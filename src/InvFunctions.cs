@@ -107,98 +107,98 @@ public class InvFunctions {
                 criteriaresult = (theitem.dam_drain_max+theitem.dam_drain_min);
 				break;
 			case 9:
-				criteriaresult = (int)(theitem.undead_boost);
+				criteriaresult = (theitem.undead_boost);
 				break;
 			case 10:
-				criteriaresult = (int)(theitem.str_plus+theitem.dex_plus);
+				criteriaresult = (theitem.str_plus+theitem.dex_plus);
 				break;
 			case 11:
-                criteriaresult = (int)(theitem.str_plus);
+                criteriaresult = (theitem.str_plus);
 				break;
 			case 12:
-                criteriaresult = (int)(theitem.dex_plus);
+                criteriaresult = (theitem.dex_plus);
 				break;
 			case 13:
-				criteriaresult = (int)(theitem.str_req);
+				criteriaresult = (theitem.str_req);
 				break;
 			case 14:
-                criteriaresult = (int)(theitem.dex_req);
+                criteriaresult = (theitem.dex_req);
 				break;
 			case 15:
-                criteriaresult = (int)(theitem.speed_plus);
+                criteriaresult = (theitem.speed_plus);
 				break;
 			case 16:
-                criteriaresult = (int)(theitem.evade_plus);
+                criteriaresult = (theitem.evade_plus);
 				break;
 			case 17:
-                criteriaresult = (int)(theitem.hit_boost);
+                criteriaresult = (theitem.hit_boost);
 				break;
 			case 18:
-				criteriaresult = (int)(theitem.hp_boost*10000 + theitem.hp_regboost);
+				criteriaresult = (theitem.hp_boost*10000 + theitem.hp_regboost);
 				break;
 			case 19:
-				criteriaresult = (int)(theitem.sp_boost*10000 + theitem.sp_regboost);
+				criteriaresult = (theitem.sp_boost*10000 + theitem.sp_regboost);
 				break;
 			case 20:
-                criteriaresult = (int)(theitem.AC_bludg + theitem.AC_pierce + theitem.AC_slice);
+                criteriaresult = (theitem.AC_bludg + theitem.AC_pierce + theitem.AC_slice);
 				break;
 			case 21:
-                criteriaresult = (int)(theitem.res_cold + theitem.res_crit + theitem.res_drain + theitem.res_elec + theitem.res_fire + theitem.res_magic + theitem.res_paral + theitem.res_poison + theitem.res_sleep + theitem.res_stone);
+                criteriaresult = (theitem.res_cold + theitem.res_crit + theitem.res_drain + theitem.res_elec + theitem.res_fire + theitem.res_magic + theitem.res_paral + theitem.res_poison + theitem.res_sleep + theitem.res_stone);
 				break;
 			case 22:
-                criteriaresult = (int)(theitem.res_fire);
+                criteriaresult = (theitem.res_fire);
 				break;
 			case 23:
-                criteriaresult = (int)(theitem.res_cold);
+                criteriaresult = (theitem.res_cold);
 				break;
 			case 24:
-                criteriaresult = (int)(theitem.res_elec);
+                criteriaresult = (theitem.res_elec);
 				break;
 			case 25:
-                criteriaresult = (int)(theitem.res_poison);
+                criteriaresult = (theitem.res_poison);
 				break;
 			case 26:
-                criteriaresult = (int)(theitem.res_magic);
+                criteriaresult = (theitem.res_magic);
 				break;
 			case 27:
-                criteriaresult = (int)(theitem.res_drain);
+                criteriaresult = (theitem.res_drain);
 				break;
 			case 28:
-                criteriaresult = (int)(theitem.res_crit);
+                criteriaresult = (theitem.res_crit);
 				break;
 			case 29:
-                criteriaresult = (int)(theitem.res_paral);
+                criteriaresult = (theitem.res_paral);
 				break;
 			case 30:
 				if (theitem.basespeed>=1) {
-                    criteriaresult = (int)(theitem.basespeed);
+                    criteriaresult = (theitem.basespeed);
 				}else{
 					criteriaresult = 10000;
 				}
 				break;
 			case 31:
-                criteriaresult = (int)(theitem.cut_chance);
+                criteriaresult = (theitem.cut_chance);
 				break;
 			case 32:
-                criteriaresult = (int)(theitem.stun_chance);
+                criteriaresult = (theitem.stun_chance);
 				break;
 			case 33:
-				criteriaresult = (int)(theitem.range);
+				criteriaresult = (theitem.range);
 				break;
 			case 34:
-                criteriaresult = (int)(theitem.hp_perkill + theitem.sp_perkill + theitem.speed_perkill);
+                criteriaresult = (theitem.hp_perkill + theitem.sp_perkill + theitem.speed_perkill);
 				break;
 			case 35:
-                criteriaresult = (int)(theitem.crit_chance);
+                criteriaresult = (theitem.crit_chance);
 				break;
 			case 36:
-                criteriaresult = (int)(theitem.lifesteal_perc);
+                criteriaresult = (theitem.lifesteal_perc);
 				break;
 			case 37:
-                criteriaresult = (int)(theitem.price);
+                criteriaresult = (theitem.price);
 				break;
             case 38:
-                criteriaresult = (int)(theitem.res_dontuse2);
+                criteriaresult = (theitem.res_dontuse2);
 				break;
 			case 39:
 				criteriaresult=0;

@@ -925,7 +925,7 @@ public void monstermoves () {
 					screwuppersore = 1;
 				}       
 				
-				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add ((int)screwuppersore ); 
+				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add (screwuppersore ); 
 			} 
 			tpminx = x + 1; tpminy = y; mappos_to_consider = new SpriteTile.Int2 (tpminx, tpminy);
 			tpminexsts = w_scene.movementpossible (mappos_to_consider);
@@ -937,7 +937,7 @@ public void monstermoves () {
 				} else {
 					screwuppersore = 1;
 				}       
-				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add ((int)screwuppersore );  
+				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add (screwuppersore );  
 			} 
 			tpminx = x; tpminy = y - 1; mappos_to_consider = new SpriteTile.Int2 (tpminx, tpminy);
 			tpminexsts = w_scene.movementpossible (mappos_to_consider);
@@ -949,7 +949,7 @@ public void monstermoves () {
 				} else {
 					screwuppersore = 1;
 				}       
-				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add ((int)screwuppersore );  
+				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add (screwuppersore );  
 			} 
 			tpminx = x; tpminy = y + 1; mappos_to_consider = new SpriteTile.Int2 (tpminx, tpminy);
 			tpminexsts = w_scene.movementpossible (mappos_to_consider);
@@ -961,7 +961,7 @@ public void monstermoves () {
 				} else {
 					screwuppersore = 1;
 				}       
-				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add ((int)screwuppersore );  
+				availablex.Add ( tpminx );  availabley.Add ( tpminy ); availableScrewupvalue.Add (screwuppersore );  
 			} 
 			
 			
