@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using Object = UnityEngine.Object;
 using SpriteTile;
 public partial class FightCalculationsClass : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Rand=UnityEngine.Random;
 using System;
 
 public partial class FightSceneManagement : ManagersThatResizeStuff {
