@@ -1332,11 +1332,11 @@ public class fightnonplayeractionclass {
 
 
 					int uitdossend_ma = calculator.calc_flankimpact(calculator.monstersnexttoplayer (  actmontarget_ma ));
-					int spelluse_ma = 0;
+					int nimbleprof_ma = 0;
 					if (actmontarget_ma < 6) {
-						spelluse_ma = f_scene.players[actmontarget_ma].what_is_skill_prof(24, true);
+						nimbleprof_ma = f_scene.players[actmontarget_ma].what_is_skill_prof(24, true);
 					}
-					uitdossend_ma = (100-spelluse_ma)*uitdossend_ma/100;
+					uitdossend_ma = (100-nimbleprof_ma)*uitdossend_ma/100;
 					int crit_stunfactor_ma;
 					if (damp_ma.crit_chance> 0 & calculator.monstersnexttoplayer(actmontarget_ma) > 2) {
 						crit_stunfactor_ma = 7 + difficulty * (calculator.monstersnexttoplayer(actmontarget_ma)-1);
@@ -1345,9 +1345,9 @@ public class fightnonplayeractionclass {
 					if (uitdossend_ma > 0) {
 						playerevade_ma = playerevade_ma - uitdossend_ma;
 						playerevade_ma = Mathf.Max(1,playerevade_ma);
-						if (spelluse_ma > 0) {
+						if (nimbleprof_ma > 0) {
 							int compdam_ma = damp_ma.dam_bludg_max+damp_ma.dam_cold_max+damp_ma.dam_drain_max+damp_ma.dam_elec_max+damp_ma.dam_fire_max+damp_ma.dam_magic_max+damp_ma.dam_pierce_max+damp_ma.dam_poison_max+damp_ma.dam_slice_max;
-							if (compdam_ma > spelluse_ma/2) {
+							if (compdam_ma > nimbleprof_ma/2) {
 								calculator.record_skilluse_and_record_potential_gain ( actmontarget_ma, 24);
 							}
 						}
@@ -1510,11 +1510,11 @@ public class fightnonplayeractionclass {
 						}
 						monaccuracy_ma = monaccuracy_ma * (fullfactor_ma) / 10;
 						int uitdossend_ma = calculator.calc_flankimpact(calculator.monstersnexttoplayer (  actmontarget_ma ));
-						int spelluse_ma = 0;
+						int nimbleprof_ma = 0;
 						if (actmontarget_ma < 6) {
-							spelluse_ma = f_scene.players[actmontarget_ma].what_is_skill_prof(24, true);
+							nimbleprof_ma = f_scene.players[actmontarget_ma].what_is_skill_prof(24, true);
 						}
-						uitdossend_ma = (100-spelluse_ma)*uitdossend_ma/100;
+						uitdossend_ma = (100-nimbleprof_ma)*uitdossend_ma/100;
 						int crit_stunfactor_ma;
 						if (damp_ma.crit_chance> 0 & calculator.monstersnexttoplayer(actmontarget_ma) > 2) {
 							crit_stunfactor_ma = 7 + difficulty * (calculator.monstersnexttoplayer(actmontarget_ma)-1);
@@ -1523,9 +1523,9 @@ public class fightnonplayeractionclass {
 						if (uitdossend_ma > 0) {
 							monevade_ma = monevade_ma - uitdossend_ma;
 							monevade_ma = Mathf.Max(1,monevade_ma);
-							if (spelluse_ma > 0) {
+							if (nimbleprof_ma > 0) {
 								int compdam_ma = damp_ma.dam_bludg_max+damp_ma.dam_cold_max+damp_ma.dam_drain_max+damp_ma.dam_elec_max+damp_ma.dam_fire_max+damp_ma.dam_magic_max+damp_ma.dam_pierce_max+damp_ma.dam_poison_max+damp_ma.dam_slice_max;
-								if (compdam_ma > spelluse_ma/2) {
+								if (compdam_ma > nimbleprof_ma/2) {
 									calculator.record_skilluse_and_record_potential_gain ( actmontarget_ma, 24);
 								}
 							}
