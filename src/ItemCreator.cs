@@ -283,14 +283,13 @@ public class ItemCreator : MonoBehaviour
 
         foreach (string ss in itemdata.special_boosts)
         {
-            string snn = ss + string.Empty;
-            var speciality = snn.Split('@');
+            var speciality = ss.Split('@');
 
             if (speciality[0].Equals("str"))
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable STR special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable STR special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_st_plus += bonus;
@@ -299,7 +298,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable DEX special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable DEX special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_dx_plus += bonus;
@@ -308,7 +307,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable critchance special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable critchance special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_crit_chance += bonus;
@@ -317,7 +316,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable SPEED special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable SPEED special boost in itemtype: " + ss); continue;
                 }
                 if (spec_max < 0)
                 {
@@ -337,7 +336,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable SPEED PER KILL special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable SPEED PER KILL special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_killspeed += bonus;
@@ -346,7 +345,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable HP special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable HP special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_hp_boost += bonus;
@@ -355,7 +354,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec)))
                 {
-                    Debug.LogError("unparseable HP REGEN special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable HP REGEN special boost in itemtype: " + ss); continue;
                 }
                 temp_hp_regboost += spec;
             }
@@ -363,7 +362,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable SP special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable SP special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_sp_boost += bonus;
@@ -372,7 +371,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec)))
                 {
-                    Debug.LogError("unparseable SP REGEN special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable SP REGEN special boost in itemtype: " + ss); continue;
                 }
                 temp_sp_regboost += spec;
             }
@@ -380,7 +379,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable lifesteal special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable lifesteal special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_lifesteal_perc += bonus;
@@ -389,7 +388,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable undead special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable undead special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_undead_boost += bonus;
@@ -398,7 +397,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable accuracy special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable accuracy special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_hitboost += bonus;
@@ -407,7 +406,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable evade special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable evade special boost in itemtype: " + ss); continue;
                 }
                 if (spec_max < 0)
                 {
@@ -420,7 +419,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable magic dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable magic dam special boost in itemtype: " + ss); continue;
                 }
                 temp_magic_mindam += spec_min;
                 temp_magic_maxdam += spec_max;
@@ -429,7 +428,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable fire dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable fire dam special boost in itemtype: " + ss); continue;
                 }
                 temp_fire_mindam += spec_min;
                 temp_fire_maxdam += spec_max;
@@ -438,7 +437,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max) & int.TryParse(speciality[3], out int spec_slow)))
                 {
-                    Debug.LogError("unparseable cold dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable cold dam special boost in itemtype: " + ss); continue;
                 }
                 temp_cold_mindam += spec_min;
                 temp_cold_maxdam += spec_max;
@@ -448,7 +447,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable elec dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable elec dam special boost in itemtype: " + ss); continue;
                 }
                 temp_elec_mindam += spec_min;
                 temp_elec_maxdam += spec_max;
@@ -457,7 +456,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable poison dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable poison dam special boost in itemtype: " + ss); continue;
                 }
                 temp_poison_mindam += spec_min;
                 temp_poison_maxdam += spec_max;
@@ -466,7 +465,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable l/drain dam special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable l/drain dam special boost in itemtype: " + ss); continue;
                 }
                 temp_dmg_drainmin += spec_min;
                 temp_dmg_drainmax += spec_max;
@@ -475,7 +474,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res poison special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res poison special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_disease += bonus;
@@ -484,7 +483,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res cold special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res cold special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_cold += bonus;
@@ -493,7 +492,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res para special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res para special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_paral += bonus;
@@ -502,7 +501,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res elec special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res elec special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_elec += bonus;
@@ -511,7 +510,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res fire special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res fire special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_fire += bonus;
@@ -520,7 +519,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res crit special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res crit special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_crit += bonus;
@@ -529,7 +528,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res magic special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res magic special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_magic += bonus;
@@ -538,7 +537,7 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable res evil special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable res evil special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 temp_res_drain += bonus;
@@ -547,14 +546,14 @@ public class ItemCreator : MonoBehaviour
             {
                 if (!(int.TryParse(speciality[1], out int spec_min) & int.TryParse(speciality[2], out int spec_max)))
                 {
-                    Debug.LogError("unparseable lootvalue special boost in itemtype: " + snn); continue;
+                    Debug.LogError("unparseable lootvalue special boost in itemtype: " + ss); continue;
                 }
                 int bonus = UnityEngine.Random.Range(spec_min, spec_max + 1);
                 lootvalue_plus += bonus;
             }
             else
             {
-                Debug.LogWarning("unknown itemtype specialboost: " + snn);
+                Debug.LogWarning("unknown itemtype specialboost: " + ss);
             }
         }
 
