@@ -6,7 +6,6 @@ using SpriteTile;
 
 public partial class MapData : MonoBehaviour {
 
-//.gpt_def_functions
 
 
   private void set_map2_data() {
@@ -163,7 +162,6 @@ public partial class MapData : MonoBehaviour {
     impact.teleports_it_adds = create_list("86@112@true@TELEPORT@200@50@27"
     );
     ThisMap.impacts_on_mapentry.Add(impact);
-//.gpt_end_MapData
     map_data.Add(ThisMap);
   }
 
@@ -344,7 +342,6 @@ public partial class MapData : MonoBehaviour {
     impact.teleports_it_adds = create_list("100@100@true@LEAVE@125@41@0"
     );
     ThisMap.impacts_on_mapentry.Add(impact);
-//.gpt_end_MapData
     map_data.Add(ThisMap);
   }
 
@@ -627,7 +624,6 @@ public partial class MapData : MonoBehaviour {
 
     ThisMap.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
 
-//.gpt_end_MapData
     map_data.Add(ThisMap);
   }
 
@@ -704,7 +700,6 @@ public partial class MapData : MonoBehaviour {
     ThisMap.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
 
 
-//.gpt_end_MapData
     map_data.Add(ThisMap);
   }
 

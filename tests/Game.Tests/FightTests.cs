@@ -6,7 +6,7 @@ using SpriteTile;
 using Xunit;
 using static Play;
 
-// Fights (issue 8), played from a new game: a monster group put next to the party in Bracya meets it on the next
+// Fights, played from a new game: a monster group put next to the party in Bracya meets it on the next
 // turn (as on the world map); the arena is 17 x 12 (the party starts at x 3..5, the monsters at x 12..16).
 // Players 0..5: Dakkone (fighter), Talberon, Jamik, Berorm (druid), Bienor (mage), Arlais (cleric).
 public class FightTests

@@ -6,7 +6,7 @@ using Host;
 using Xunit;
 using static Play;
 
-// Main menu, new game, character creation, save slots, backups, options, cinematics (issue 4).
+// Main menu, new game, character creation, save slots, backups, options, cinematics.
 public class MenuTests
 {
 	// n, 1, d, n: the default party goes straight to the world and is saved in slot 0.

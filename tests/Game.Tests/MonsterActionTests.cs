@@ -5,7 +5,7 @@ using Host;
 using Xunit;
 using static Play;
 
-// Monster actions beyond advancing and melee (issue 13), by kind. A monster group comes up next to the party of a new
+// Monster actions beyond advancing and melee, by kind. A monster group comes up next to the party of a new
 // game (as on the world map); all players are on manual and only wait, so whatever hurts, heals, moves or adds is the
 // monsters' doing.
 public class MonsterActionTests
