@@ -118,8 +118,8 @@ public partial class CharCreationHandler : MonoBehaviour {
     }
 
     private void add_class_skills(int pc) {
-        if (players[pc].playerequipmenttracker[3].Equals("filled")) { //the weapon's skill (item class = skill name)
-            int weaponskill = DM.GetComponent<SkillReferencer>().quick_skillnamelookup.IndexOf(players[pc].playerequipment[3].item_class);
+        if (players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")) { //the weapon's skill (item class = skill name)
+            int weaponskill = DM.GetComponent<SkillReferencer>().quick_skillnamelookup.IndexOf(players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class);
             if (weaponskill > -1) {
                 increase_skill(pc, weaponskill, 10);
             }
@@ -235,8 +235,8 @@ public partial class CharCreationHandler : MonoBehaviour {
                 raise_known_skills(pc, 5, true);
                 break;
             case "BATTLEHARDY":
-                if (players[pc].playerequipmenttracker[3].Equals("filled")) {
-                    int weaponskill = DM.GetComponent<SkillReferencer>().quick_skillnamelookup.IndexOf(players[pc].playerequipment[3].item_class);
+                if (players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")) {
+                    int weaponskill = DM.GetComponent<SkillReferencer>().quick_skillnamelookup.IndexOf(players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class);
                     if (weaponskill > -1) {
                         increase_skill(pc, weaponskill, 10);
                     }

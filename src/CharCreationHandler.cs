@@ -486,84 +486,84 @@ public partial class CharCreationHandler : MonoBehaviour {
     private void add_default_playerstuff(int pc) {
         switch(players[pc].plclass) {
             case 0: //fighter
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(3, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(3, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 break;
             case 1: //barbarian
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(107, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(107, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
                 break;
             case 2: //ranger
                 if (players[pc].plbaseSTR>12) {
-                    players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(3, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                    players[pc].playerequipmenttracker[3] = "filled";
+                    players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(3, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                    players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 } else {
-                    players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(1, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                    players[pc].playerequipmenttracker[3] = "filled";
+                    players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(1, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                    players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 }
                 
                 party.partyinvitems.Add(item_creator.give_identified_item(new Lootclass(123, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000)));
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
               break;
             case 3: //sorcerer
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(123, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(123, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(286, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(286, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
                 break;
             case 4: //rogue
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(1, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(1, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(283, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(181, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
                 break;
             case 5: //cleric
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
                 break;
             case 6: //moving thunder
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(291, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(291, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
                 break;
             case 7: //thundercaller
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
-                players[pc].playerequipment[10] = item_creator.give_identified_item(new Lootclass(291, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[10] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.feet] = item_creator.give_identified_item(new Lootclass(291, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.feet] = "filled";
                 break;
             case 8: //druid
-                players[pc].playerequipment[4] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[4] = "filled";
-                players[pc].playerequipment[3] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
-                players[pc].playerequipmenttracker[3] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.chest] = item_creator.give_identified_item(new Lootclass(180, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.chest] = "filled";
+                players[pc].playerequipment[(int)Gamedata.Equipslots_Enum.main] = item_creator.give_identified_item(new Lootclass(60, "random", "any", "<blank>", "<blank>", "<blank>", "all", 1, 20000));
+                players[pc].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "filled";
                 players[pc].plweaponhands = 2;
                 break;
             default: //swallow

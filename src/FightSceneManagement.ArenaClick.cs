@@ -101,8 +101,8 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 				else if (tcr_cof.reaction.Equals("hypnosis") & tcr_cof.targettype.Equals("monster")) {
 					accepting_player_input = false;
 					int songntensity_cof = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa,97,240))/10; //split 240 skill level range up onto 24 factors, - damage
-					if (players [pl_acting_on_qa].playerequipmenttracker [6].Equals ("filled")) {
-						QA_script.execute_hypnosis_song (playeraborting, tcr_cof.targetid, songntensity_cof, difficulty,players[pl_acting_on_qa].playerequipment[6].item_ID);
+					if (players [pl_acting_on_qa].playerequipmenttracker [(int)Gamedata.Equipslots_Enum.insignia].Equals ("filled")) {
+						QA_script.execute_hypnosis_song (playeraborting, tcr_cof.targetid, songntensity_cof, difficulty,players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
 					} else {
 						Debug.LogError ("with no item in insigniaslot, bard should not sing!");
 					}

@@ -511,9 +511,9 @@ public void act_on_quickactionclick(int qac) {
 					case 82: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 82, 240) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_cascade_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_cascade_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -523,9 +523,9 @@ public void act_on_quickactionclick(int qac) {
 					case 83: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 83, 160) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_valor_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_valor_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -535,9 +535,9 @@ public void act_on_quickactionclick(int qac) {
 					case 84: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 84, 160) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_prayer_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_prayer_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -547,9 +547,9 @@ public void act_on_quickactionclick(int qac) {
 					case 85: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 85, 200) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_sleep_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_sleep_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -567,9 +567,9 @@ public void act_on_quickactionclick(int qac) {
                         }
                         if (still_ok_on_qa)
                         {
-                            if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                            if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                             {
-                                QA_script.execute_summonsnakes_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                                QA_script.execute_summonsnakes_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                             }
                             else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                             turncode.fightturn();
@@ -583,9 +583,9 @@ public void act_on_quickactionclick(int qac) {
 						{
                             bool kill_occurred = false;
                             int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 87, 240) / 10);
-                            if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                            if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                             {
-                                kill_occurred = QA_script.execute_thunderclap_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                                kill_occurred = QA_script.execute_thunderclap_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                             }
                             else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                             if (!kill_occurred)
@@ -613,9 +613,9 @@ public void act_on_quickactionclick(int qac) {
                         }
                         if (still_ok_on_qa)
                         {
-                            if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                            if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                             {
-                                QA_script.execute_summonorcs_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                                QA_script.execute_summonorcs_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                             }
                             else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                             turncode.fightturn();
@@ -635,9 +635,9 @@ public void act_on_quickactionclick(int qac) {
                         if (still_ok_on_qa)
                         {
 
-                            if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                            if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                             {
-                                QA_script.execute_bardundead_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                                QA_script.execute_bardundead_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                             }
                             else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                             turncode.fightturn();
@@ -648,9 +648,9 @@ public void act_on_quickactionclick(int qac) {
 					case 90: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 90, 160) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_blizzard_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_blizzard_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -660,9 +660,9 @@ public void act_on_quickactionclick(int qac) {
 					case 91: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 91, 160) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_hpregen_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_hpregen_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -680,9 +680,9 @@ public void act_on_quickactionclick(int qac) {
                         }
                         if (still_ok_on_qa)
                         {
-                            if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                            if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                             {
-                                QA_script.execute_furniture_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                                QA_script.execute_furniture_skill(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                             }
                             else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                             turncode.fightturn();
@@ -694,9 +694,9 @@ public void act_on_quickactionclick(int qac) {
 					case 93: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 93, 200) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_disruption_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_disruption_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -706,9 +706,9 @@ public void act_on_quickactionclick(int qac) {
 					case 94: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 94, 240) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_fortune_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_fortune_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -718,9 +718,9 @@ public void act_on_quickactionclick(int qac) {
 					case 95: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 95, 240) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_shield_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_shield_song(pl_acting_on_qa, bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!"); }
                         update_fightspelldisplay();
@@ -730,9 +730,9 @@ public void act_on_quickactionclick(int qac) {
 					case 96: 
 					{
                         int bardpower = (what_is_effective_bardpower_prof_incl_drunkness(pl_acting_on_qa, 96, 160) / 10);
-                        if (players[pl_acting_on_qa].playerequipmenttracker[6].Equals("filled"))
+                        if (players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled"))
                         {
-                            QA_script.execute_plea_song(pl_acting_on_qa,bardpower, false, players[pl_acting_on_qa].playerequipment[6].item_ID);
+                            QA_script.execute_plea_song(pl_acting_on_qa,bardpower, false, players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID);
                         }
                         else { Debug.LogError("with no item in insigniaslot, bard should not sing!");}
                         update_fightspelldisplay();
@@ -823,19 +823,19 @@ public void act_on_quickactionclick(int qac) {
                         {
                             set_abort_state();
                             still_ok = false;
-                            if (!players[pl_acting_on_qa].playerequipmenttracker[3].Equals("filled"))
+                            if (!players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled"))
                             {
                                 show_message_short_retainer("You cannot swap weapons, you are unarmed.");
                             }
-                            else if (!players[pl_acting_on_qa].playerequipmenttracker[5].Equals("filled"))
+                            else if (!players[pl_acting_on_qa].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off].Equals("filled"))
                             {
                                 show_message_short_retainer("You cannot swap weapons, you have no second weapon readied in your offhand slot.");
                             }
-                            else if (players[pl_acting_on_qa].playerequipment[5].item_class.Equals("shield"))
+                            else if (players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("shield"))
                             {
                                 show_message_short_retainer("You cannot swap weapons, you have a shield readied in your offhand slot.");
                             }
-                            else if (players[pl_acting_on_qa].playerequipment[5].item_class.Equals("offhand"))
+                            else if (players[pl_acting_on_qa].playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("offhand"))
                             {
                                 show_message_short_retainer("You cannot swap weapons, you have an offhand item readied in your offhand slot.");
                             }

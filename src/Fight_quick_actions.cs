@@ -1718,7 +1718,7 @@ public class FightQuickActionClass
             f_scene.SceneMgr.GetComponent<InventoryScreenHandler>().call_to_weapon_swap_from_fight(pl);
             string pronoun = "his";
             if (!players[pl].is_male) { pronoun = "her"; }
-            string message = players[pl].playername + " is swapping " + pronoun + " weapon for a " + players[pl].playerequipment[3].fullname + ".";
+            string message = players[pl].playername + " is swapping " + pronoun + " weapon for a " + players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].fullname + ".";
             f_scene.show_message_short_retainer(message);
             f_scene.Music_mgr.play_inv_sound_for_itemslot(2);
             if (increase_timer_and_reduce_tracker)
@@ -1990,9 +1990,9 @@ public class FightQuickActionClass
     public void execute_flamearrows_skill(int pl, int level, bool increase_timer_and_reduce_tracker)
     {
         int skillid = 41;
-        if (players[pl].playerequipmenttracker[3] == "filled")
+        if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] == "filled")
         {
-            if (players[pl].playerequipment[3].item_class == "ranged")
+            if (players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class == "ranged")
             {
                 f_scene.calculator.active_fightspells.Add(specify_fightspell_from_flamearrows_skill(pl, level));
                 f_scene.update_fightspelldisplay();
@@ -2024,9 +2024,9 @@ public class FightQuickActionClass
     public void execute_spiritarrows_skill(int pl, int level, bool increase_timer_and_reduce_tracker)
     {
         int skillid = 43;
-        if (players[pl].playerequipmenttracker[3] == "filled")
+        if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] == "filled")
         {
-            if (players[pl].playerequipment[3].item_class == "ranged")
+            if (players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class == "ranged")
             {
                 f_scene.calculator.active_fightspells.Add(specify_fightspell_from_spiritarrows_skill(pl, level));
                 f_scene.update_fightspelldisplay();

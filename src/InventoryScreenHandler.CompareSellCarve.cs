@@ -69,7 +69,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 
         if (slot_compared == 11)//left ring will be swapped to
         {
-            if (players[pl].playerequipmenttracker[9] == "filled")
+            if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring1] == "filled")
             {
                 CompareOtherRingBtn.SetActive(true);
                 ring_compared = "right";
@@ -78,7 +78,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         }
         else if (slot_compared == 9)//right ring will be swapped to
         {
-            if (players[pl].playerequipmenttracker[11] == "filled")
+            if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring2] == "filled")
             {
                 CompareOtherRingBtn.SetActive(true);
                 ring_compared = "left";
@@ -153,13 +153,13 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
     {
         if (swapweapon_compared == "left")
         {
-            rightitem = players[pl].playerequipment[5];
+            rightitem = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off];
             set_comparison_up(5);
             Music_mgr.play_turnpage_sound();
         }
         else if (swapweapon_compared == "right")
         {
-            rightitem = players[pl].playerequipment[3];
+            rightitem = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main];
             set_comparison_up(3);
             Music_mgr.play_turnpage_sound();
         }
@@ -174,13 +174,13 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
     {
         if (ring_compared == "left")
         {
-            rightitem = players[pl].playerequipment[11];
+            rightitem = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.ring2];
             set_comparison_up(11);
             Music_mgr.play_turnpage_sound();
         }
         else if (ring_compared == "right")
         {
-            rightitem = players[pl].playerequipment[9];
+            rightitem = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.ring1];
             set_comparison_up(9);
             Music_mgr.play_turnpage_sound();
         }
@@ -345,11 +345,11 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         string itemclass_of_item = theitem.item_class;
         if (itemclass_of_item.Equals("ring"))
         {
-            if (players[pl].playerequipmenttracker[9].Equals("filled"))
+            if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring1].Equals("filled"))
             {
                 return 9;
             }
-            else if (players[pl].playerequipmenttracker[11].Equals("filled"))
+            else if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring2].Equals("filled"))
             {
                 return 11;
             }

@@ -253,23 +253,23 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         }else{
             //equip that item into weapon 2 slot 5 without any checks of what was equipped 
             //if weapon 2 equipped already: need to add old equipment to the right inventory
-            if (players[pl].playerequipmenttracker[5].Equals("filled"))
+            if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off].Equals("filled"))
             {
                 if(DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("INVENTORY")
                     || (DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("WHAT IS OPEN") && party.invorstashshown.Equals("inv")))
                 {
-                    add_item_to_inv(players[pl].playerequipment[5]);
+                    add_item_to_inv(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off]);
                 }else{
-                    add_item_to_stash(players[pl].playerequipment[5]);
+                    add_item_to_stash(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off]);
                 }
 
-                players[pl].playerequipment[5] = new Itemclass();
-                players[pl].playerequipmenttracker[5] = "free";
+                players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off] = new Itemclass();
+                players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off] = "free";
             }
 
             //weapon 2 free now: need to add item to weapon 2
-            players[pl].playerequipment[5] = itemtoequip;
-            players[pl].playerequipmenttracker[5] = "filled";
+            players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off] = itemtoequip;
+            players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off] = "filled";
 
 
 
@@ -394,8 +394,8 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 
             //a ring goes to the second ring slot if the first one is taken and the second is free
             if (playerslot.Equals("ring")){
-                if (players[pl].playerequipmenttracker[11].Equals("free")
-                    && players[pl].playerequipmenttracker[9].Equals("filled")
+                if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring2].Equals("free")
+                    && players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.ring1].Equals("filled")
                     && !players[pl].playerfeats.Contains("DARK LORD")) {
 
                     equip_allowed = true;
@@ -405,19 +405,19 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
             else if (playerslot.Equals("2h blade") || playerslot.Equals("2h axe") || playerslot.Equals("2h blunt") 
                 || playerslot.Equals("ranged") || playerslot.Equals("staff"))
             {
-                if(players[pl].playerequipmenttracker[5].Equals("filled")){
+                if(players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off].Equals("filled")){
                     //no reason to discard weapon 2 when just about to swap
                    if(!(players[pl].can_I_execute_weapon_swap().Equals("yes") && playerslot.Equals("ranged"))){
                         if(DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("INVENTORY")
                             || (DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("WHAT IS OPEN") && party.invorstashshown.Equals("inv")))
                         {
-                            add_item_to_inv(players[pl].playerequipment[5]);
+                            add_item_to_inv(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off]);
                         }else{
-                            add_item_to_stash(players[pl].playerequipment[5]);
+                            add_item_to_stash(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off]);
                         }                    
                         
-                        players[pl].playerequipment[5] = new Itemclass();
-                        players[pl].playerequipmenttracker[5] = "free";                        
+                        players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.off] = new Itemclass();
+                        players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off] = "free";                        
                     }
                     
                 }
@@ -428,7 +428,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
             {
                 if(players[pl].plweaponhands > 1 ) {
                     
-                    if(players[pl].playerequipmenttracker[3].Equals("filled")){
+                    if(players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")){
                         reset_atwill = true;
 
                         players[pl].platwillaction_weaponid = -1;//reset to avoid reference to non-present weapon
@@ -437,13 +437,13 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
                         if(DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("INVENTORY")
                             || (DM.GetComponent<SaveLoadScript>().whereto_itemsunequipped.Equals("WHAT IS OPEN") && party.invorstashshown.Equals("inv")))
                         {
-                            add_item_to_inv(players[pl].playerequipment[3]);
+                            add_item_to_inv(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main]);
                         }else{
-                            add_item_to_stash(players[pl].playerequipment[3]);
+                            add_item_to_stash(players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main]);
                         }                    
                         
-                        players[pl].playerequipment[3] = new Itemclass();
-                        players[pl].playerequipmenttracker[3] = "free";
+                        players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main] = new Itemclass();
+                        players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main] = "free";
                     }
                 equip_allowed = true;
                 }
@@ -573,7 +573,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 
 
     void check_insignia_equip_impact(int pl){
-         Itemclass itemeqpt = players[pl].playerequipment[6];
+         Itemclass itemeqpt = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.insignia];
         for (int i = 0; i < itemeqpt.boosts.Count; i++) {
             Itemclass.insignia_boosts gb = itemeqpt.boosts[i];
             

@@ -282,7 +282,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
 				SceneMgr.GetComponent<SceneManagement> ().change_key_active ("compare item", false);
 			}
 			ItemPossibleText.SetActive (false);
-			if ((players[pl].do_I_have_weaponswap_skill() == things_are_true) && (players[pl].playerequipmenttracker[3].Equals("filled")
+			if ((players[pl].do_I_have_weaponswap_skill() == things_are_true) && (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")
 				&& theitem.can_I_be_a_secondary_weapon())) {
 				EquipAsSecondBtn.SetActive(true);
 				SceneMgr.GetComponent<SceneManagement>().change_key_active("use as swap", true);

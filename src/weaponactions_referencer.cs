@@ -43,13 +43,13 @@ public class WeaponactionsReferencer : MonoBehaviour
 		int sp;
 		bool is_unarmed = false;
 
-		if (players[pl].playerequipmenttracker[3].Equals("filled"))
+		if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled"))
 		{
-			if (players[pl].playerequipment[3].item_class.Equals("unarmed"))
+			if (players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class.Equals("unarmed"))
 			{
 				is_unarmed = true;
 			} else {
-				sp = players[pl].playerequipment[3].item_ID; // get the weapon ID
+				sp = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID; // get the weapon ID
 				players[pl].platwillaction_weaponid = sp;
 
 				if (item_ref.itemtypes[sp].weaponactions.Count > id)
@@ -85,13 +85,13 @@ public class WeaponactionsReferencer : MonoBehaviour
 		int sp;
 		bool is_unarmed = false;
 
-		if (players[pl].playerequipmenttracker[3].Equals("filled"))
+		if (players[pl].playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled"))
 		{
-			if (players[pl].playerequipment[3].item_class.Equals("unarmed"))
+			if (players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class.Equals("unarmed"))
 			{
 				is_unarmed = true;
 			} else {
-				sp = players[pl].playerequipment[3].item_ID; // get the weapon ID
+				sp = players[pl].playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID; // get the weapon ID
 				players[pl].platwillaction_weaponid = sp;
 
 				int new_will = max_weaponaction_for_pl(pl, sp);
