@@ -333,14 +333,12 @@ public class FightArenaManagerClass {
 	
 	
 	public void return_party_stats_after_whatever_result() {
-		bool the_true = true; //in case Cs# starts saying the if-cases will always be false later on...
-		
 		for (int i = 0; i < 6; i++) {
-			if (players_involved_in_challenge[i] == the_true && players_alive_at_start_of_challenge[i] == the_true) {
+			if (players_involved_in_challenge[i] == true && players_alive_at_start_of_challenge[i] == true) {
 				if (f_scene.players[i].plhp <= 0) {
 					f_scene.players[i].plhp = Mathf.Min(10 + (f_scene.players[i].plhpmax * Mathf.Min (100, 35 + Mathf.Max (-35, 4)) / 100), f_scene.players[i].plhpmax);
 				}
-				if (give_back_mana == the_true && players_involved_in_challenge[i] == the_true && players_alive_at_start_of_challenge[i] == the_true) {
+				if (give_back_mana == true && players_involved_in_challenge[i] == true && players_alive_at_start_of_challenge[i] == true) {
 					f_scene.players[i].plsp = mana_scores[i];
 				}
 			}			
@@ -348,11 +346,10 @@ public class FightArenaManagerClass {
 	}
 	
 	public void execute_pre_fight_hindrance_effects() {
-		bool the_true = true; //in case Cs# starts saying the if-cases will always be false later on...
 		//- rest mana
 		if (give_back_mana) {
 			for (int i = 0; i < 6; i++) {
-				if (players_involved_in_challenge[i] == the_true && players_alive_at_start_of_challenge[i] == the_true) {
+				if (players_involved_in_challenge[i] == true && players_alive_at_start_of_challenge[i] == true) {
 					f_scene.players[i].plsp = 0;
 				}			
 			}

@@ -352,8 +352,6 @@ public partial class FightCalculationsClass {
 	
 	public bool progress_monstereffects() {
 
-			bool xtrue = true;
-			
 			any_died_pref = false;
 			any_cold_pref = false;
 			any_fire_pref = false;
@@ -558,7 +556,7 @@ public partial class FightCalculationsClass {
 							
 							any_magic_pref = true;
 							}
-						if(ongundeadmax_pref>0 & all_monsters[mid_pref].mc.is_it_an_undead==xtrue){
+						if(ongundeadmax_pref>0 & all_monsters[mid_pref].mc.is_it_an_undead==true){
 							leftdamage_pref = Random.Range(ongundeadmin_pref, ongundeadmax_pref+1);
 							
 							if(DM.GetComponent<SaveLoadScript>().fightongoingdamage_wanted.Equals("YES")){
@@ -656,7 +654,6 @@ public partial class FightCalculationsClass {
 	
 	public bool progress_allieseffects() {
 		
-		bool xtrue = true;
 		any_died_pref = false;
 		any_fire_pref = false;
 		any_magic_pref = false;
@@ -826,7 +823,7 @@ public partial class FightCalculationsClass {
 						any_magic_pref = true;
 						}
 					
-					if(ongundeadmax_pref>0 & all_allies[aid_pref].mc.is_it_an_undead==xtrue){
+					if(ongundeadmax_pref>0 & all_allies[aid_pref].mc.is_it_an_undead==true){
 						leftdamage_pref = Random.Range(ongundeadmin_pref, ongundeadmax_pref+1);
 						
 						if(DM.GetComponent<SaveLoadScript>().fightongoingdamage_wanted.Equals("YES")){

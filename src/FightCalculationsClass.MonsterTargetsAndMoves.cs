@@ -127,9 +127,8 @@ public partial class FightCalculationsClass {
 	}
 	public int random_playertarget(int monID, int range_max, bool include_allies)
 	{
-		bool ret = true;
 		result_rpt = -1;
-		if (anyone_alive (false) == ret & all_monsters.Count > monID) 
+		if (anyone_alive (false) == true & all_monsters.Count > monID) 
 		{
 			checkcount_rpt = 0;
 			while (result_rpt <0 & checkcount_rpt< 200) 
@@ -143,7 +142,7 @@ public partial class FightCalculationsClass {
 						result_rpt = test_rpt;
 					}
 				}
-				if (include_allies == ret & active_allies_and_their_ID.Count > 0) 
+				if (include_allies == true & active_allies_and_their_ID.Count > 0) 
 				{
 					test_rpt = UnityEngine.Random.Range (0, active_allies_and_their_ID.Count);
 					aid_rpt = active_allies_and_their_ID [test_rpt];
@@ -166,10 +165,9 @@ public partial class FightCalculationsClass {
 	//this takes the target with the most hp within reach!
 	public int healthiest_playertarget(int monID, int range_max)
 	{
-		bool ret = true;
 		result_hpt = -1;
 		stat_to_beat_hpt = 0;
-		if (anyone_alive (false) == ret & all_monsters.Count > monID) 
+		if (anyone_alive (false) == true & all_monsters.Count > monID) 
 		{
 			checkcount_hpt = 0;
 			while (result_hpt <0 & checkcount_hpt< 200 | checkcount_hpt< 12) 
@@ -197,10 +195,9 @@ public partial class FightCalculationsClass {
 	//This also reduces the chances for the characters to be picked randomly 
 	public int spellcaster_playertarget(int monID, int range_max)
 	{
-		bool ret = true;
 		result_hpt = -1;
 		stat_to_beat_hpt = 0;
-		if (anyone_alive (false) == ret & all_monsters.Count > monID) 
+		if (anyone_alive (false) == true & all_monsters.Count > monID) 
 		{
 			checkcount_hpt = 0;
 			while (result_hpt <0 & checkcount_hpt< 200 | checkcount_hpt< 12) 
@@ -341,7 +338,6 @@ public partial class FightCalculationsClass {
 	//this function is used for retreating monsters. it picks a location that is far enough away from the closest threat
 	public Int2 where_to_retreat(int startx, int starty, int rangemin, int rangemax, int mindist_achieved, bool for_ally = false, bool needs_one_adjacent_tile_free_as_well = false)
 	{
-		bool ret = true;
 		result_wtr = new Int2 (0, 0);
 		onefound_wtr=false;
 		tries_wtr=0;
@@ -352,7 +348,7 @@ public partial class FightCalculationsClass {
 			tryy_wtr = UnityEngine.Random.Range (-rangemax, rangemax + 1) + starty;
 			if (!for_ally) 
 			{
-				if (fight_movement_possible (tryx_wtr, tryy_wtr) == ret & Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) > rangemin - 1 &
+				if (fight_movement_possible (tryx_wtr, tryy_wtr) == true & Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) > rangemin - 1 &
 					Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) < rangemax + 1 & 
 					shortest_distance_to_any_player (tryx_wtr, tryy_wtr) > mindist_achieved - 1) 
 				{
@@ -363,7 +359,7 @@ public partial class FightCalculationsClass {
 			} 
 			else 
 			{
-				if (fight_movement_possible (tryx_wtr, tryy_wtr) == ret & Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) > rangemin - 1 &
+				if (fight_movement_possible (tryx_wtr, tryy_wtr) == true & Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) > rangemin - 1 &
 					Mathf.Abs (tryx_wtr - startx) + Mathf.Abs (tryy_wtr - starty) < rangemax + 1 & 
 					shortest_distance_to_any_monster (tryx_wtr, tryy_wtr) > mindist_achieved - 1) 
 				{
@@ -373,7 +369,7 @@ public partial class FightCalculationsClass {
 				}				
 			}
 			//make sure there is at least one tile free around it...
-			if (onefound_wtr == ret & needs_one_adjacent_tile_free_as_well == ret && free_neighbor_tiles_to_pos (tryx_wtr, tryy_wtr).Count < 1) {
+			if (onefound_wtr == true & needs_one_adjacent_tile_free_as_well == true && free_neighbor_tiles_to_pos (tryx_wtr, tryy_wtr).Count < 1) {
 				onefound_wtr = false;
 				result_wtr = new Int2 (0, 0);
 			}
@@ -383,7 +379,6 @@ public partial class FightCalculationsClass {
 
 	public Int2 where_to_move_randomly(int startx, int starty, int rangemin, int rangemax)
 	{
-		bool ret = true;
 		result_wtmr = new Int2 (0, 0);
 		onefound_wtmr=false;
 		tries_wtmr=0;
@@ -392,7 +387,7 @@ public partial class FightCalculationsClass {
 			//only restrict to max range and min range
 			tryx_wtmr = UnityEngine.Random.Range (-rangemax, rangemax + 1) + startx;
 			tryy_wtmr = UnityEngine.Random.Range (-rangemax, rangemax + 1) + starty;
-			if (fight_movement_possible (tryx_wtmr, tryy_wtmr) == ret & Mathf.Abs (tryx_wtmr - startx) + Mathf.Abs (tryy_wtmr - starty) > rangemin - 1 &
+			if (fight_movement_possible (tryx_wtmr, tryy_wtmr) == true & Mathf.Abs (tryx_wtmr - startx) + Mathf.Abs (tryy_wtmr - starty) > rangemin - 1 &
 				Mathf.Abs (tryx_wtmr - startx) + Mathf.Abs (tryy_wtmr - starty) < rangemax + 1)
 			{
 				//take the first and best pos that is found. other solution gave an error
@@ -406,7 +401,6 @@ public partial class FightCalculationsClass {
 
 	public Int2 where_to_jump(int startx, int starty, int rangemin, int rangemax, bool is_this_ally_jumping_towards_monsters, bool adjacent_only = false)
 	{
-		bool ret = true;
 		result_wtj = new Int2 (0, 0);
 		onefound_wtj = false;
 		tries_wtj = 0;
@@ -418,7 +412,7 @@ public partial class FightCalculationsClass {
 		tryx_wtj = 0;
 		tryy_wtj = 0;
 		dist_wtj = 0;
-		while(!onefound_wtj & tries_wtj<150 | (onefound_wtj==ret & tries_wtj<20)){
+		while(!onefound_wtj & tries_wtj<150 | (onefound_wtj==true & tries_wtj<20)){
 			tries_wtj++;
 			tryx_wtj = UnityEngine.Random.Range (-rangemax, rangemax + 1) + startx;
 			tryy_wtj = UnityEngine.Random.Range (-rangemax, rangemax + 1) + starty;
@@ -438,7 +432,7 @@ public partial class FightCalculationsClass {
 					dist_wtj = Mathf.Abs (tryx_wtj - startx) + Mathf.Abs (tryy_wtj - starty);
 				}
 			}
-			if (fight_movement_possible (tryx_wtj, tryy_wtj) == ret & dist_wtj > rangemin - 1 & dist_wtj < rangemax + 1) {
+			if (fight_movement_possible (tryx_wtj, tryy_wtj) == true & dist_wtj > rangemin - 1 & dist_wtj < rangemax + 1) {
 				if (!is_this_ally_jumping_towards_monsters) {
 					threatdist_wtj = shortest_distance_to_any_player (tryx_wtj, tryy_wtj);
 				} else {

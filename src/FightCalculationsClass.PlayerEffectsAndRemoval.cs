@@ -78,7 +78,6 @@ public partial class FightCalculationsClass : MonoBehaviour {
 
 
 	public void remove_monster_and_maybe_record_kill(int mid, bool count_as_kill){
-		var bo = true;
 		if(all_monsters.Count > mid){
 			clear_monstervisuals(mid);
 			
@@ -123,10 +122,10 @@ public partial class FightCalculationsClass : MonoBehaviour {
 			if(f_scene.this_is_MIN_based_specialarena){
 				//DO NOTHING
 			} else {
-				if(!all_monsters[mid].used_to_be_ally | all_monsters[mid].used_to_be_ally == bo && count_as_kill == bo){
+				if(!all_monsters[mid].used_to_be_ally | all_monsters[mid].used_to_be_ally == true && count_as_kill == true){
 					add_loot(mid);							
 				}
-				give_exp_from_kill(mid, f_scene.exp_balance_factor, all_monsters[mid].minion_for_XP == bo | all_monsters[mid].used_to_be_ally == bo);
+				give_exp_from_kill(mid, f_scene.exp_balance_factor, all_monsters[mid].minion_for_XP == true | all_monsters[mid].used_to_be_ally == true);
 			}
 			
 			
@@ -427,7 +426,6 @@ public partial class FightCalculationsClass : MonoBehaviour {
 
 	
 	public void roll_and_give_all_spellbooks_found(){
-		var tt = true;
 		f_scene.spellbooks_rolled = new List<Int2>();
 		for (int i = 0; i < f_scene.spellbooks_earned.Count; i++) {
 			maxbook_rgs = Random.Range(f_scene.spellbooks_earned[i].min_spellbook_level,f_scene.spellbooks_earned[i].max_spellbook_level + 1);
@@ -438,7 +436,7 @@ public partial class FightCalculationsClass : MonoBehaviour {
 			spellid_rgs = f_scene.spellbooks_earned[i].spellid;
 			result_rgs = new Int2(spellid_rgs,maxbook_rgs); //this is just for handing over the spellbook result to the fightscene
 			
-			while(party.is_spellbook_owned(spellid_rgs,thebook_rgs) == tt && thebook_rgs > 0) {
+			while(party.is_spellbook_owned(spellid_rgs,thebook_rgs) == true && thebook_rgs > 0) {
 				//the target already owns this spellbook, lower the level#
 				thebook_rgs -= 1;
 			}

@@ -9,8 +9,6 @@ public partial class FightCalculationsClass
 {
     public FightSceneManagement.outcome_playerattack_on_monster calc_weapondamagetomon(int pl, int monID, string targettingtype, int targettingnumber, int targettinglevel, bool backstab_crit, int playersadjacent, int physdam_niveau, int realaccuracy, bool is_ranged)
     {
-        bool trueval = true;
-
         outcome_cwd = new FightSceneManagement.outcome_playerattack_on_monster();
         shoulder_bash_cwd = false;
         shield_bash_cwd = false;
@@ -254,7 +252,7 @@ public partial class FightCalculationsClass
             rawdam_cwd = rawdam_cwd * (100 + phys_multi_cwd) / 100;
             rawdam_cwd = rawdam_cwd * (100 + actiondamfactor_cwd) / 100;
             physicalrawdam_cwd = physicalrawdam_cwd + rawdam_cwd;
-            if (acfactor_cwd>10000 & all_monsters[monID].mc.is_it_an_undead==trueval)
+            if (acfactor_cwd>10000 & all_monsters[monID].mc.is_it_an_undead==true)
             {
                 und_boost_cwd = players[pl].plrealundead_boost + undead_fs_bonus_cwd;
                 if (und_boost_cwd>100)
@@ -299,7 +297,7 @@ public partial class FightCalculationsClass
             rawdam_cwd = rawdam_cwd * (100 + phys_multi_cwd) / 100;
             rawdam_cwd = rawdam_cwd * (100 + actiondamfactor_cwd) / 100;
             physicalrawdam_cwd = physicalrawdam_cwd + rawdam_cwd;
-            if (acfactor_cwd > 10000 & all_monsters[monID].mc.is_it_an_undead == trueval)
+            if (acfactor_cwd > 10000 & all_monsters[monID].mc.is_it_an_undead == true)
             {
                 und_boost_cwd = players[pl].plrealundead_boost + undead_fs_bonus_cwd;
                 if (und_boost_cwd > 100)
@@ -314,7 +312,7 @@ public partial class FightCalculationsClass
         //bleed:
         bleedratio_cwd = 25;
         bleedchance_cwd = players[pl].plchancecut + actionbleedfactor_cwd;
-        if (bleedchance_cwd > 0 & all_monsters[monID].mc.does_it_bleed == trueval)
+        if (bleedchance_cwd > 0 & all_monsters[monID].mc.does_it_bleed == true)
         {
             if (Random.Range(0, 100) < bleedchance_cwd)
             {
@@ -326,7 +324,7 @@ public partial class FightCalculationsClass
         //bludg:
         bludg_max_cwd = physdam_niveau * players[pl].pldam_bludg_max / 100;
         bludg_min_cwd = physdam_niveau * players[pl].pldam_bludg_min / 100;
-        if(bludg_max_cwd > 0 | (shoulder_bash_cwd == trueval | shield_bash_cwd == trueval))
+        if(bludg_max_cwd > 0 | (shoulder_bash_cwd == true | shield_bash_cwd == true))
         {
             acfactor_cwd = Mathf.Max(0, all_monsters[monID].mc.AC_bludg + ACboost_cwd);
             if (difficulty > 4)
@@ -367,7 +365,7 @@ public partial class FightCalculationsClass
             rawdam_cwd = rawdam_cwd * (100 + phys_multi_cwd) / 100;
             rawdam_cwd = rawdam_cwd * (100 + actiondamfactor_cwd) / 100;
             physicalrawdam_cwd = physicalrawdam_cwd + rawdam_cwd;
-            if (acfactor_cwd > 10000 & all_monsters[monID].mc.is_it_an_undead == trueval)
+            if (acfactor_cwd > 10000 & all_monsters[monID].mc.is_it_an_undead == true)
             {
                 und_boost_cwd = players[pl].plrealundead_boost + undead_fs_bonus_cwd;
                 if (und_boost_cwd > 100)
@@ -380,7 +378,7 @@ public partial class FightCalculationsClass
         }
 
         //real undead boost:
-        if(all_monsters[monID].mc.is_it_an_undead==trueval & players[pl].plrealundead_boost+undead_fs_bonus_cwd>0)
+        if(all_monsters[monID].mc.is_it_an_undead==true & players[pl].plrealundead_boost+undead_fs_bonus_cwd>0)
         {
             und_boost_cwd = players[pl].plrealundead_boost + undead_fs_bonus_cwd;
             dam_cwd = dam_cwd * (100 + und_boost_cwd) / 100;
@@ -495,7 +493,7 @@ public partial class FightCalculationsClass
         }
 
         //shieldslam/bodyslam preparations:
-        if(shield_bash_cwd==trueval|shoulder_bash_cwd==trueval)
+        if(shield_bash_cwd==true|shoulder_bash_cwd==true)
         {
             stunbase_cwd = 8 + (targettinglevel * 3);
             if (shield_bash_cwd)
@@ -540,11 +538,10 @@ public partial class FightCalculationsClass
 
     public bool anyone_alive(bool see_invisibles)
     {
-        bool trueval = true;
         result_aa = false;
         for (int i = 0; i < 6; i++)
         {
-            if (fight_playerdata[i].status.Equals("alive") & (!players[i].god_invisible|(players[i].god_invisible==trueval & see_invisibles==trueval)))
+            if (fight_playerdata[i].status.Equals("alive") & (!players[i].god_invisible|(players[i].god_invisible==true & see_invisibles==true)))
             {
                 result_aa = true;
             }

@@ -210,15 +210,13 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
     #region FIGHT GOD FX
     private void show_fightGodFX()
     {
-        bool truevar = true;
-
-        FightGodReviveAllBtn.SetActive(DM.GetComponent<SaveLoadScript>().god_revival == truevar);
+        FightGodReviveAllBtn.SetActive(DM.GetComponent<SaveLoadScript>().god_revival == true);
 
         chosen_mobid = 0;
         chosen_mobcount = 1;
         chosen_type_is_ally = true;
 
-        FightGodSummoningPanel.SetActive(DM.GetComponent<SaveLoadScript>().god_summoning == truevar);
+        FightGodSummoningPanel.SetActive(DM.GetComponent<SaveLoadScript>().god_summoning == true);
         FightGodSummonNowBtn.SetActive((calculator.active_allies_and_their_ID.Count + calculator.active_monsters_and_their_ID.Count < 60));
 
         set_godsummon_frame();
@@ -242,7 +240,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void change_godsummon_mob(int change)
     {
-        bool truevar = true;
         bool mon_is_forbidden = false;
 
         while (change != 0)
@@ -257,11 +254,11 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
                     chosen_mobid = 0;
                 }
 
-                mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == truevar);
+                mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == true);
                 while (mon_is_forbidden && mon_ref.monstertypes.Count > chosen_mobid + 1)
                 {
                     chosen_mobid++;
-                    mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == truevar);
+                    mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == true);
                 }
 
                 if (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon)
@@ -279,11 +276,11 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
                     chosen_mobid = mon_ref.monstertypes.Count - 1;
                 }
 
-                mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == truevar);
+                mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == true);
                 while (mon_is_forbidden)
                 {
                     chosen_mobid--;
-                    mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == truevar);
+                    mon_is_forbidden = (mon_ref.monstertypes[chosen_mobid].forbidden_for_god_summon == true);
                 }
             }
         }
@@ -305,8 +302,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     private void set_godsummon_frame()
     {
-        bool truevar = true;
-
         if (chosen_type_is_ally)
         {
             FightGodSummoningPanel.GetComponent<Image>().sprite = FightGodFrameAlly;
@@ -316,7 +311,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
             FightGodSummoningPanel.GetComponent<Image>().sprite = FightGodFrameEnemy;
         }
 
-        FightGodSummoningIsAllyTick.SetActive((chosen_type_is_ally == truevar));
+        FightGodSummoningIsAllyTick.SetActive((chosen_type_is_ally == true));
         FightGodSummoningIsEnemyTick.SetActive(!chosen_type_is_ally);
     }
 
@@ -390,9 +385,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void click_on_FightGodBtn()
     {
-        bool truevar = true;
-
-        if (accepting_player_input == truevar && playeracting > -1)
+        if (accepting_player_input == true && playeracting > -1)
         {
             SceneMgr.GetComponent<SceneManagement>().set_safety_key_state();
 
@@ -419,9 +412,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
     #region FIGHT HELP
     public void click_on_FightHelpBtn()
     {
-        bool truevar = true;
-
-        if (accepting_player_input == truevar && playeracting > -1)
+        if (accepting_player_input == true && playeracting > -1)
         {
             SceneMgr.GetComponent<SceneManagement>().set_safety_key_state();
 
@@ -564,9 +555,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void click_on_SurrenderBtn()
     {
-        bool truevar = true;
-
-        if (accepting_player_input == truevar && playeracting > -1)
+        if (accepting_player_input == true && playeracting > -1)
         {
             pre_log_keystate = SceneMgr.GetComponent<SceneManagement>().key_state + string.Empty;
 
@@ -629,9 +618,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void click_on_FightLogBtn()
     {
-        bool truevar = true;
-
-        if (accepting_player_input == truevar && playeracting > -1 || (fightoutcome.Equals("victory") || fightoutcome.Equals("defeat") || fightoutcome.Equals("fled")))
+        if (accepting_player_input == true && playeracting > -1 || (fightoutcome.Equals("victory") || fightoutcome.Equals("defeat") || fightoutcome.Equals("fled")))
         {
             pre_log_keystate = SceneMgr.GetComponent<SceneManagement>().key_state + string.Empty;
 
@@ -840,9 +827,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void show_autotactics()
     {
-        bool truevar = true;
-
-        if (accepting_player_input == truevar || still_in_fightintromode_when_showing_autotactics == truevar)
+        if (accepting_player_input == true || still_in_fightintromode_when_showing_autotactics == true)
         {
             if (!still_in_fightintromode_when_showing_autotactics)
             {
@@ -1160,8 +1145,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public void declare_victory()
     {
-        bool truevar = true;
-
         SceneMgr.GetComponent<SceneManagement>().set_safety_key_state();
 
         waiting_on_timer = false;
@@ -1170,7 +1153,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 
         // NO FLEE & CHASM not considering whether they fled or not
-        if (!no_flee || this_is_endfight == truevar)
+        if (!no_flee || this_is_endfight == true)
         {
             // show the victory screen immediately
             waiting_for_what = "end_victoryscreen";

@@ -8,10 +8,9 @@ using System.Linq; // used for Sum of array
 public partial class FightSceneManagement : ManagersThatResizeStuff {
 
 	public bool anyone_attackable(){
-		bool tbool = true;
 		bool ret_val = false;
 		foreach (KeyValuePair<string, TileClickReaction> a_targettile in clickable_tiles){
-			if (a_targettile.Value.active == tbool & a_targettile.Value.targettype.Equals("monster") & a_targettile.Value.reaction.Contains("attack")){		//both the boolean lines are superfluous, they had issues being recognized as true when an entry in a dictionary with it just got disabled (as oposed to deleted)
+			if (a_targettile.Value.active == true & a_targettile.Value.targettype.Equals("monster") & a_targettile.Value.reaction.Contains("attack")){		//both the boolean lines are superfluous, they had issues being recognized as true when an entry in a dictionary with it just got disabled (as oposed to deleted)
 				ret_val = true;
 			}
 		}
@@ -243,7 +242,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 	}
 	private void update_quickactiondisplay(int pl){
 
-		bool tbool = true;
 		overclocklevel_qadisplay =  calculator.fscalculator.active_overclock_level(pl);		
 
 		for (int j = 0; j< 9; j++){
@@ -256,7 +254,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 					QuickActionImages[j].GetComponent<Image>().sprite = pic_ref.spell_pics[qa_displayed.skillspellnumber];
 					QuickActionLeveloverlays[j].GetComponent<Image>().sprite = pic_ref.give_romannumber_overlay(qa_displayed.skillspelllevel);
 					casts_possible_qadisplay = (players[pl].plsp / Mathf.Max(1, spell_ref.manacost_by_level(qa_displayed.skillspellnumber, qa_displayed.skillspelllevel)));
-					if (overclocklevel_qadisplay > 0 & spell_ref.spells_data[qa_displayed.skillspellnumber].is_this_a_damage_spell == tbool){
+					if (overclocklevel_qadisplay > 0 & spell_ref.spells_data[qa_displayed.skillspellnumber].is_this_a_damage_spell == true){
 						casts_possible_qadisplay = (players[pl].plsp / (overclock_manacost_modifier(overclocklevel_qadisplay) * Mathf.Max(1,spell_ref.manacost_by_level(qa_displayed.skillspellnumber, qa_displayed.skillspelllevel))/100));
 					}
 					QuickActionRechargeoverlays[j].GetComponent<Image>().sprite = pic_ref.give_charges_overlay(casts_possible_qadisplay);

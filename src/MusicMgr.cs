@@ -60,9 +60,8 @@ public class MusicMgr : MonoBehaviour {
 		}
 	}//there is no lower limit, the music slider goes directly from low to "off"
 	public void change_fightmusicfactor_to(int newone){//remembers the setting, and if fight music is running, people change volume
-		bool my_true = true;
 		fightmusicfactor = newone;
-		if (function_playing == my_true && function_musicplayed == 1) {//is fight, need to update volume
+		if (function_playing == true && function_musicplayed == 1) {//is fight, need to update volume
 			underlying_music_adjustmentlevel_function = (0.001f+(float)fightmusicfactor)/100.001f;
 			AudioPlayer_functions_and_menus.volume = underlying_music_adjustmentlevel_function*musicvolume/100.01f;
 		}
@@ -175,11 +174,10 @@ public class MusicMgr : MonoBehaviour {
 		}
 	}
 	public void play_hmm_sound(bool allow_for_half_sound){
-		bool my_true = true;
 		if (!hmmoff) {
 			Soundplayers [next_to_use_soundplayer].clip = HmmSound;
 			Soundplayers [next_to_use_soundplayer].volume = Mathf.Min (100f, (1.6f * (float)soundvolume)) / 100f;
-			if (dialogue_soundhalved == my_true && allow_for_half_sound == my_true) {
+			if (dialogue_soundhalved == true && allow_for_half_sound == true) {
 				Soundplayers [next_to_use_soundplayer].volume = Mathf.Min (100f, (0.8f * (float)soundvolume)) / 100f;
 				Debug.Log("playing hmm at reduced sound");
 			}
@@ -258,20 +256,19 @@ public class MusicMgr : MonoBehaviour {
 		ambience_musicplayed = -1;
 	}
 	public void play_ambience_music(int index){
-		bool my_true = true;
 		if (MusicPieces_ambience.Count > index) {
-			if (!(ambience_musicplayed == index && ambience_playing == my_true && !function_playing)) {
-				if (function_playing == my_true && ambience_musicplayed == index) {
+			if (!(ambience_musicplayed == index && ambience_playing == true && !function_playing)) {
+				if (function_playing == true && ambience_musicplayed == index) {
 					AudioPlayer_mapambience.UnPause ();
 					AudioPlayer_mapambience.volume = underlying_music_adjustmentlevel_ambience*musicvolume/100.01f;
-					ambience_playing = my_true;
+					ambience_playing = true;
 				} else {
 					AudioPlayer_mapambience.clip = MusicPieces_ambience [index];
 					underlying_music_adjustmentlevel_ambience = 1f;
 					AudioPlayer_mapambience.volume = underlying_music_adjustmentlevel_ambience*musicvolume/100.01f;
 					AudioPlayer_mapambience.Play ();
 					ambience_musicplayed = index;
-					ambience_playing = my_true;
+					ambience_playing = true;
 				}
 				if (function_playing) {
 					AudioPlayer_functions_and_menus.Stop ();
@@ -284,9 +281,8 @@ public class MusicMgr : MonoBehaviour {
 		}
 	}
 	public void play_fight_music(){
-		bool my_true = true;
 		if (MusicPieces_functions_and_menues.Count > 1) {
-			if (!(function_musicplayed == 1 && function_playing == my_true && !ambience_playing)) {
+			if (!(function_musicplayed == 1 && function_playing == true && !ambience_playing)) {
 				if (ambience_playing) {
 					AudioPlayer_mapambience.Pause ();
 					ambience_playing = false;
@@ -296,16 +292,15 @@ public class MusicMgr : MonoBehaviour {
 				AudioPlayer_functions_and_menus.volume = underlying_music_adjustmentlevel_function * musicvolume / 100.01f;
 				AudioPlayer_functions_and_menus.Play ();
 				function_musicplayed = 1;
-				function_playing = my_true;
+				function_playing = true;
 			}
 		} else {
 			Debug.LogError("unable to use music index 1 for fight music");
 		}
 	}
 	public void play_function_music(int index, float adj_factor){
-		bool my_true = true;
 		if (MusicPieces_functions_and_menues.Count > index) {
-			if (!(function_musicplayed == index && function_playing == my_true && !ambience_playing)) {
+			if (!(function_musicplayed == index && function_playing == true && !ambience_playing)) {
 				if (ambience_playing) {
 					AudioPlayer_mapambience.Pause ();
 					ambience_playing = false;
@@ -315,7 +310,7 @@ public class MusicMgr : MonoBehaviour {
 				AudioPlayer_functions_and_menus.volume = underlying_music_adjustmentlevel_function*adj_factor*musicvolume/100.01f;
 				AudioPlayer_functions_and_menus.Play ();
 				function_musicplayed = index;
-				function_playing = my_true;
+				function_playing = true;
 			}
 		} else {
 			Debug.LogWarning("requesting invalid music index: "+index);

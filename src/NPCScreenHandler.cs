@@ -169,9 +169,6 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void display_arenachallenge()
     {
-        var falsevalue = false;
-        var truevalue = true;
-
         godly_arenachallenge = -1;
         if (theNPC.arena_specs.the_challenges.Count > arenachallenge_selected)
         {
@@ -317,7 +314,7 @@ public class NPCScreenHandler : MonoBehaviour
             TEXT += "\nREWARD: " + REWARD;
             ArenaChallengeText.GetComponent<Text>().text = TEXT;
 
-            var challenge_can_be_fought = truevalue;
+            var challenge_can_be_fought = true;
 
             eligible_arena_players = new List<int>();
             chosen_arena_players = new List<int>();
@@ -353,13 +350,13 @@ public class NPCScreenHandler : MonoBehaviour
                                                                                         " WAVE DONE IN PREVIOUS";
                     }
 
-                    challenge_can_be_fought = falsevalue;
+                    challenge_can_be_fought = false;
                 }
             }
             else
             {
                 Debug.LogError("challenge " + arenachallenge_selected + " is not supposed to check previous ...");
-                challenge_can_be_fought = falsevalue;
+                challenge_can_be_fought = false;
             }
 
             foreach (var whichquest in theNPC.arena_specs.the_challenges[arenachallenge_selected]
@@ -367,7 +364,7 @@ public class NPCScreenHandler : MonoBehaviour
             {
                 if (!party.what_is_queststatus(whichquest).Equals("open"))
                 {
-                    challenge_can_be_fought = falsevalue;
+                    challenge_can_be_fought = false;
                     ArenaChallengeUnavailableReasonText.GetComponent<Text>().text = "NOT CURRENTLY OFFERED TO YOU";
                 }
             }
@@ -378,14 +375,14 @@ public class NPCScreenHandler : MonoBehaviour
                 if (!party.what_is_queststatus(whichquest).Equals("rewarded") &
                     !party.what_is_queststatus(whichquest).Equals("fulfilled"))
                 {
-                    challenge_can_be_fought = falsevalue;
+                    challenge_can_be_fought = false;
                     ArenaChallengeUnavailableReasonText.GetComponent<Text>().text = "NOT CURRENTLY OFFERED TO YOU";
                 }
             }
 
             if (theNPC.arena_specs.the_challenges[arenachallenge_selected].how_many_players == 6)
             {
-                ArenaChallengeSelectPlayerPanel.SetActive(falsevalue);
+                ArenaChallengeSelectPlayerPanel.SetActive(false);
             }
             else
             {
@@ -394,7 +391,7 @@ public class NPCScreenHandler : MonoBehaviour
 
                 if (eligible_arena_players.Count > 0)
                 {
-                    ArenaChallengeSelectPlayerPanel.SetActive(truevalue);
+                    ArenaChallengeSelectPlayerPanel.SetActive(true);
 
                     if (player_chosen_for_arena_challenge == -1)
                     {
@@ -409,14 +406,14 @@ public class NPCScreenHandler : MonoBehaviour
                 {
                     player_chosen_for_arena_challenge = -1;
                     player_chosen_INDEX = -1;
-                    ArenaChallengeSelectPlayerPanel.SetActive(falsevalue);
-                    challenge_can_be_fought = falsevalue;
+                    ArenaChallengeSelectPlayerPanel.SetActive(false);
+                    challenge_can_be_fought = false;
                     ArenaChallengeUnavailableReasonText.GetComponent<Text>().text =
                         "NONE OF YOUR PLAYERS IS THE RIGHT CLASS (AND ALIVE)";
                 }
             }
 
-            ArenaChallengeFightBtn.SetActive(challenge_can_be_fought == truevalue);
+            ArenaChallengeFightBtn.SetActive(challenge_can_be_fought == true);
         }
         else
         {
@@ -593,8 +590,6 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void calculate_eligible_guild_players()
     {
-        var truevalue = true;
-
         guild_eligible_players = new List<int>();
         for (var i = 0; i < 6; i++)
         {
@@ -622,7 +617,7 @@ public class NPCScreenHandler : MonoBehaviour
             {
                 if (guild.classes_that_can_change.Contains(players[i].plclass) |
                     DM.GetComponent<SaveLoadScript>().god_noguildrestrictions ==
-                    truevalue & !(guild.classid == players[i].plclass))
+                    true & !(guild.classid == players[i].plclass))
                 {
                     guild_eligible_players.Add(i);
                 }
@@ -668,14 +663,13 @@ public class NPCScreenHandler : MonoBehaviour
             }
             else
             {
-                var truevalue = true;
                 var was_given_right_now = false;
 
                 if (party.what_is_queststatus(questid).Equals("unknown"))
                 {
                     party.register_new_quest_and_timestamp(questid);
                     party.check_common_questtrackers(DM.GetComponent<SaveLoadScript>().what_is_difficulty());
-                    was_given_right_now = truevalue;
+                    was_given_right_now = true;
                     if (guild.quest_drawnmap_given > -1)
                     {
                         party.give_drawn_map(guild.quest_drawnmap_given);
@@ -687,12 +681,12 @@ public class NPCScreenHandler : MonoBehaviour
                     if (was_given_right_now)
                     {
                         GuildQuestOUTSTANDINGLabel.SetActive(false);
-                        GuildQuestGIVENLabel.SetActive(truevalue);
+                        GuildQuestGIVENLabel.SetActive(true);
                         GuildQuestDONELabel.SetActive(false);
                     }
                     else
                     {
-                        GuildQuestOUTSTANDINGLabel.SetActive(truevalue);
+                        GuildQuestOUTSTANDINGLabel.SetActive(true);
                         GuildQuestGIVENLabel.SetActive(false);
                         GuildQuestDONELabel.SetActive(false);
                     }
@@ -701,9 +695,9 @@ public class NPCScreenHandler : MonoBehaviour
                 {
                     GuildQuestOUTSTANDINGLabel.SetActive(false);
                     GuildQuestGIVENLabel.SetActive(false);
-                    GuildQuestDONELabel.SetActive(truevalue);
+                    GuildQuestDONELabel.SetActive(true);
                     // make change class possible
-                    GuildClassChangeViewBtn.SetActive(truevalue);
+                    GuildClassChangeViewBtn.SetActive(true);
                 }
 
                 GuildQuestDescription.GetComponent<Text>().text = guild.questinfotext + string.Empty;
@@ -716,8 +710,6 @@ public class NPCScreenHandler : MonoBehaviour
 
     public void show_guild_classchange()
     {
-        var truevalue = true;
-
         Music_mgr.play_turnpage_sound();
         GuildCongratulationsPanel.SetActive(false);
         GuildInfoText.SetActive(false);
@@ -794,13 +786,11 @@ public class NPCScreenHandler : MonoBehaviour
             GuildChangeDetailText.GetComponent<Text>().text = TEXT + string.Empty;
         }
 
-        GuildClassChangePanel.SetActive(truevalue);
+        GuildClassChangePanel.SetActive(true);
     }
 
     private void show_guildchanger()
     {
-        var truevalue = true;
-
         if (displayed_eligible_guildplayer > -1 & displayed_eligible_guildplayer < guild_eligible_players.Count)
         {
             var player_id = guild_eligible_players[displayed_eligible_guildplayer];
@@ -826,7 +816,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                   " TO " +
                                                                   name_ref.give_classname(guild.classid)
                                                                       .ToUpper() + " NOW?";
-                GuildChangeExecuteBtn.SetActive(truevalue);
+                GuildChangeExecuteBtn.SetActive(true);
             }
             else
             {
@@ -959,8 +949,6 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void show_guild_congratulations()
     {
-        var truevalue = true;
-
         if (displayed_eligible_guildplayer > -1 & displayed_eligible_guildplayer < guild_eligible_players.Count)
         {
             var player_id = guild_eligible_players[displayed_eligible_guildplayer];
@@ -1090,7 +1078,7 @@ public class NPCScreenHandler : MonoBehaviour
             Debug.LogError("invalid index for eligible players in guild: " + displayed_eligible_guildplayer);
         }
 
-        GuildCongratulationsPanel.SetActive(truevalue);
+        GuildCongratulationsPanel.SetActive(true);
         calculate_eligible_guild_players();
     }
 
@@ -1154,14 +1142,13 @@ public class NPCScreenHandler : MonoBehaviour
 
     public void TrainNowBtn_clicked()
     {
-        var truevalue = true;
         var no_talentneeded = false;
         var skill_ref_local = skill_ref.skills_data[trainer_skillid];
 
         if (skill_ref_local.skilltype.Equals("daily") &&
             players[player_getting_trained].what_is_skill_prof(trainer_skillid, false) == 0)
         {
-            no_talentneeded = truevalue;
+            no_talentneeded = true;
         }
 
         players[player_getting_trained].raise_skilllevel_by(trainer_skillid, skillgain);
@@ -1264,19 +1251,17 @@ public class NPCScreenHandler : MonoBehaviour
         TrainedSkillUpBtn.SetActive(counter < count);
         TrainedSkillDownBtn.SetActive(counter > 1);
 
-        var truevalue = true;
-
         var known_skill = !theNPC.any_trainer_capabilities[trainer_skill_chosen].locked_until_eligible;
         if (!known_skill && party.have_I_unlocked_a_skilltraining_here(party.currentmap, NPCid, trainer_skillid))
         {
-            known_skill = truevalue;
+            known_skill = true;
             party.record_new_skill_discovered(trainer_skillid);
         }
 
         all_is_well = known_skill;
         var Currentproficiency =
             players[player_getting_trained].what_is_skill_prof(trainer_skillid, false);
-        var real_proficiency = players[player_getting_trained].what_is_skill_prof(trainer_skillid, truevalue);
+        var real_proficiency = players[player_getting_trained].what_is_skill_prof(trainer_skillid, true);
         var theTrainersmax = theNPC.any_trainer_capabilities[trainer_skill_chosen].max_proficiencylevel;
         if (known_skill)
         {
@@ -1298,7 +1283,7 @@ public class NPCScreenHandler : MonoBehaviour
                 "TALENT POINTS: " + players[player_getting_trained].plleveluppoints + "  (NEEDED: 1)";
             if (players[player_getting_trained].plleveluppoints < 1)
             {
-                TalentpointRedcross.SetActive(truevalue);
+                TalentpointRedcross.SetActive(true);
                 TalentpointGreentick.SetActive(false);
                 all_is_well = false;
                 miss_reasons.Add("talentpoints needed");
@@ -1306,7 +1291,7 @@ public class NPCScreenHandler : MonoBehaviour
             else
             {
                 TalentpointRedcross.SetActive(false);
-                TalentpointGreentick.SetActive(truevalue);
+                TalentpointGreentick.SetActive(true);
             }
 
             if (Currentproficiency == real_proficiency)
@@ -1339,7 +1324,7 @@ public class NPCScreenHandler : MonoBehaviour
             ClassmaxText.GetComponent<Text>().text = "CLASS PRE-TRAIN MAX: " + classmax;
             if (classmax < Currentproficiency | classmax < 1)
             {
-                ClassmaxRedcross.SetActive(truevalue);
+                ClassmaxRedcross.SetActive(true);
                 ClassmaxGreentick.SetActive(false);
                 all_is_well = false;
                 miss_reasons.Add("classmax");
@@ -1347,13 +1332,13 @@ public class NPCScreenHandler : MonoBehaviour
             else
             {
                 ClassmaxRedcross.SetActive(false);
-                ClassmaxGreentick.SetActive(truevalue);
+                ClassmaxGreentick.SetActive(true);
             }
 
             TrainermaxText.GetComponent<Text>().text = "TRAINER PRE-TRAIN MAX: " + theTrainersmax;
             if (theTrainersmax < Currentproficiency | theTrainersmax < 1)
             {
-                TrainerRedcross.SetActive(truevalue);
+                TrainerRedcross.SetActive(true);
                 TrainerGreentick.SetActive(false);
                 all_is_well = false;
                 miss_reasons.Add("trainermax");
@@ -1361,7 +1346,7 @@ public class NPCScreenHandler : MonoBehaviour
             else
             {
                 TrainerRedcross.SetActive(false);
-                TrainerGreentick.SetActive(truevalue);
+                TrainerGreentick.SetActive(true);
             }
 
             // goldcost
@@ -1376,7 +1361,7 @@ public class NPCScreenHandler : MonoBehaviour
 
             if (party.partygold < goldcost)
             {
-                GoldRedcross.SetActive(truevalue);
+                GoldRedcross.SetActive(true);
                 GoldGreentick.SetActive(false);
                 all_is_well = false;
                 miss_reasons.Add("gold");
@@ -1384,7 +1369,7 @@ public class NPCScreenHandler : MonoBehaviour
             else
             {
                 GoldRedcross.SetActive(false);
-                GoldGreentick.SetActive(truevalue);
+                GoldGreentick.SetActive(true);
             }
         }
         else
@@ -1401,21 +1386,21 @@ public class NPCScreenHandler : MonoBehaviour
 
             TalentpointText.GetComponent<Text>().text =
                 "TALENT POINTS: " + players[player_getting_trained].plleveluppoints + "  (NEEDED: ?)";
-            TalentpointRedcross.SetActive(truevalue);
+            TalentpointRedcross.SetActive(true);
             TalentpointGreentick.SetActive(false);
 
             CurrentProficiencyText.GetComponent<Text>().text = "CURRENT PROFICIENCY: ??";
 
             ClassmaxText.GetComponent<Text>().text = "CLASS PRE-TRAIN MAX: ??";
-            ClassmaxRedcross.SetActive(truevalue);
+            ClassmaxRedcross.SetActive(true);
             ClassmaxGreentick.SetActive(false);
 
             TrainermaxText.GetComponent<Text>().text = "TRAINER PRE-TRAIN MAX: ??";
-            TrainerRedcross.SetActive(truevalue);
+            TrainerRedcross.SetActive(true);
             TrainerGreentick.SetActive(false);
 
             GoldText.GetComponent<Text>().text = "GOLD: " + party.partygold + "  (cost: ??)";
-            GoldRedcross.SetActive(truevalue);
+            GoldRedcross.SetActive(true);
             GoldGreentick.SetActive(false);
         }
 
@@ -1442,15 +1427,15 @@ public class NPCScreenHandler : MonoBehaviour
                 skillgain = 2;
             }
 
-            TrainNowBtn.SetActive(truevalue);
+            TrainNowBtn.SetActive(true);
             TrainDenyText.SetActive(false);
-            TrainImpactText.SetActive(truevalue);
+            TrainImpactText.SetActive(true);
             TrainImpactText.GetComponent<Text>().text = "SKILL IMPACT:  +" + skillgain + "\nTRAIN ?";
         }
         else
         {
             TrainNowBtn.SetActive(false);
-            TrainDenyText.SetActive(truevalue);
+            TrainDenyText.SetActive(true);
             TrainImpactText.SetActive(false);
             if (miss_reasons.Contains("unlock it"))
             {
@@ -1620,7 +1605,6 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void set_NPCpics_name_and_buttons()
     {
-        var truevalue = true;
         NPCNameText.GetComponent<Text>().text = theNPC.displayname;
         NPCImage.GetComponent<Image>().sprite = pic_ref.give_npc_pic(theNPC.NPCpicid);
         NPCSmileyImage.GetComponent<Image>().sprite = pic_ref.mood_pics[theNPC.happinessdisplayed];
@@ -1633,9 +1617,9 @@ public class NPCScreenHandler : MonoBehaviour
 
         GuildBtn.SetActive(theNPC.leader_for_a_guild > -1);
         SceneMgr.GetComponent<SceneManagement>().change_key_active("guild", theNPC.leader_for_a_guild > -1);
-        ArenaBtn.SetActive(theNPC.arena_specs.is_there_an_arena == truevalue);
+        ArenaBtn.SetActive(theNPC.arena_specs.is_there_an_arena == true);
         SceneMgr.GetComponent<SceneManagement>().change_key_active("arena", theNPC.arena_specs.is_there_an_arena);
-        ShopBtn.SetActive(theNPC.shop_specs.shop_active == truevalue);
+        ShopBtn.SetActive(theNPC.shop_specs.shop_active == true);
         SceneMgr.GetComponent<SceneManagement>().change_key_active("shop", theNPC.shop_specs.shop_active);
         CraftBtn.SetActive(false);
         CraftSecondaryBtn.SetActive(false);
@@ -1646,27 +1630,27 @@ public class NPCScreenHandler : MonoBehaviour
         BooksTertiaryBtn.SetActive(false);
         SceneMgr.GetComponent<SceneManagement>().change_key_active("books", false);
 
-        if (theNPC.enhance_specs.enhancing_active == truevalue)
+        if (theNPC.enhance_specs.enhancing_active == true)
         {
             SceneMgr.GetComponent<SceneManagement>().change_key_active("craft", true);
             if (theNPC.leader_for_a_guild <= -1)
             {
-                CraftBtn.SetActive(truevalue);
+                CraftBtn.SetActive(true);
                 CraftSecondaryBtn.SetActive(false);
                 CraftTertiaryBtn.SetActive(false);
             }
-            else if (!(theNPC.arena_specs.is_there_an_arena == truevalue) &
-                     !(theNPC.shop_specs.shop_active == truevalue))
+            else if (!(theNPC.arena_specs.is_there_an_arena == true) &
+                     !(theNPC.shop_specs.shop_active == true))
             {
                 CraftBtn.SetActive(false);
-                CraftSecondaryBtn.SetActive(truevalue);
+                CraftSecondaryBtn.SetActive(true);
                 CraftTertiaryBtn.SetActive(false);
             }
             else if (theNPC.any_trainer_capabilities.Count <= 0)
             {
                 CraftBtn.SetActive(false);
                 CraftSecondaryBtn.SetActive(false);
-                CraftTertiaryBtn.SetActive(truevalue);
+                CraftTertiaryBtn.SetActive(true);
             }
             else
             {
@@ -1684,25 +1668,25 @@ public class NPCScreenHandler : MonoBehaviour
             BooksTertiaryBtn.SetActive(false);
             if (theNPC.bookstore_specs.bookstore_active)
             {
-                SceneMgr.GetComponent<SceneManagement>().change_key_active("books", truevalue);
+                SceneMgr.GetComponent<SceneManagement>().change_key_active("books", true);
                 if (theNPC.leader_for_a_guild <= -1)
                 {
-                    BooksBtn.SetActive(truevalue);
+                    BooksBtn.SetActive(true);
                     BooksSecondaryBtn.SetActive(false);
                     BooksTertiaryBtn.SetActive(false);
                 }
-                else if (!(theNPC.arena_specs.is_there_an_arena == truevalue) &
-                         !(theNPC.shop_specs.shop_active == truevalue))
+                else if (!(theNPC.arena_specs.is_there_an_arena == true) &
+                         !(theNPC.shop_specs.shop_active == true))
                 {
                     BooksBtn.SetActive(false);
-                    BooksSecondaryBtn.SetActive(truevalue);
+                    BooksSecondaryBtn.SetActive(true);
                     BooksTertiaryBtn.SetActive(false);
                 }
                 else if (theNPC.any_trainer_capabilities.Count <= 0)
                 {
                     BooksBtn.SetActive(false);
                     BooksSecondaryBtn.SetActive(false);
-                    BooksTertiaryBtn.SetActive(truevalue);
+                    BooksTertiaryBtn.SetActive(true);
                 }
                 else
                 {
@@ -1759,10 +1743,8 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void show_npc_response(string question, int category)
     {
-        var truevalue = true;
-
         // sound effect to indicate NPC has spoken
-        Music_mgr.play_hmm_sound(truevalue);
+        Music_mgr.play_hmm_sound(true);
 
         var executepopup_shown = false;
 
@@ -1899,7 +1881,7 @@ public class NPCScreenHandler : MonoBehaviour
                 {
                     NPCclass.quest_impact composite_quest =
                         theNPC.quest_impacts_and_triggers[i];
-                    bool quest_is_available = truevalue;
+                    bool quest_is_available = true;
                     if (composite_quest.triggerquestion.Equals(question))
                     {
                         // route handling
@@ -2085,7 +2067,7 @@ public class NPCScreenHandler : MonoBehaviour
                                         {
                                             SceneMgr.GetComponent<InventoryScreenHandler>()
                                                 .execute_equipped_item_destruction_from_external(stashpos, invpos,
-                                                    truevalue);
+                                                    true);
                                         }
                                     }
                                 }
@@ -2111,7 +2093,7 @@ public class NPCScreenHandler : MonoBehaviour
                                         the_text =
                                             "Well, well. You really mean business, do you.So be it.  Thanks for the crystal.  Daklos is free to go, how about you break the news to him, if he won't have run already.";
                                         party.partyinvitems.RemoveAt(invpos);
-                                        quest_is_available = truevalue;
+                                        quest_is_available = true;
                                     }
                                     else
                                     {
@@ -2429,8 +2411,8 @@ public class NPCScreenHandler : MonoBehaviour
                                 }
                             }
 
-                            if (composite_quest.resurrects_dead == truevalue |
-                                composite_quest.heals_hp == truevalue)
+                            if (composite_quest.resurrects_dead == true |
+                                composite_quest.heals_hp == true)
                             {
                                 Music_mgr.play_fight_sound("blessing");
                             }
@@ -2478,9 +2460,9 @@ public class NPCScreenHandler : MonoBehaviour
                                             party.reset_quest_status_to_open(57);
                                             party.reset_quest_status_to_open(58);
                                             party.update_quest_as_fulfilled(56,
-                                                truevalue); // prevents arena issue
+                                                true); // prevents arena issue
                                             party.clear_any_map_knowledge_or_traces(33,
-                                                truevalue); // closed door system info lost ...
+                                                true); // closed door system info lost ...
                                         }
 
                                         if (DM.GetComponent<SaveLoadScript>().shrink_dialogue_text)
@@ -2509,9 +2491,9 @@ public class NPCScreenHandler : MonoBehaviour
                                             party.reset_quest_status_to_open(57);
                                             party.reset_quest_status_to_open(58);
                                             party.update_quest_as_fulfilled(57,
-                                                truevalue); // prevents arena issue
+                                                true); // prevents arena issue
                                             party.clear_any_map_knowledge_or_traces(34,
-                                                truevalue); // closed door system info lost ...
+                                                true); // closed door system info lost ...
                                         }
 
                                         if (DM.GetComponent<SaveLoadScript>().shrink_dialogue_text)
@@ -2540,9 +2522,9 @@ public class NPCScreenHandler : MonoBehaviour
                                             party.reset_quest_status_to_open(57);
                                             party.reset_quest_status_to_open(58);
                                             party.update_quest_as_fulfilled(58,
-                                                truevalue); // prevents arena issue
+                                                true); // prevents arena issue
                                             party.clear_any_map_knowledge_or_traces(37,
-                                                truevalue); // closed door system info lost ...
+                                                true); // closed door system info lost ...
                                         }
 
                                         if (DM.GetComponent<SaveLoadScript>().shrink_dialogue_text)
@@ -2614,8 +2596,8 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 135;
                                     Music_mgr.play_fight_sound("blessing");
                                     Music_mgr.play_fight_sound("explode");
-                                    executepopup_shown = truevalue;
-                                    SceneMgr.GetComponent<SceneManagement>().start_worldscene(truevalue, false);
+                                    executepopup_shown = true;
+                                    SceneMgr.GetComponent<SceneManagement>().start_worldscene(true, false);
                                 }
                                 else if (composite_quest.cinematic_type.Equals("prison breach"))
                                 {
@@ -2623,7 +2605,7 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 96;
 
                                     SceneMgr.GetComponent<SceneManagement>().go_to_prisonbreak();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("fleeing chaos"))
                                 {
@@ -2632,7 +2614,7 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 129;
 
                                     SceneMgr.GetComponent<SceneManagement>().go_to_fleeingchaos();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("escort to castle"))
                                 {
@@ -2641,7 +2623,7 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 106;
 
                                     SceneMgr.GetComponent<SceneManagement>().go_to_castleescort();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("escort to horse island"))
                                 {
@@ -2650,7 +2632,7 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 29;
 
                                     SceneMgr.GetComponent<SceneManagement>().go_to_horseisland();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("escort back from horse island"))
                                 {
@@ -2659,62 +2641,62 @@ public class NPCScreenHandler : MonoBehaviour
                                     party.posy = 142;
 
                                     SceneMgr.GetComponent<SceneManagement>().go_back_from_horseisland();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("druid meets archmage"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_druid_meets_archmage();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("end fight"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_end_fight();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("arrival at first node"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_first_node();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("arrival at second node"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_second_node();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("castle to Tartessos"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_castle_to_Tartessos();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Tartessos to Bracya"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_Tartessos_to_Bracya();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Tartessos to castle"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_Tartessos_to_castle();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Tartessos to sandy isles"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_Tartessos_to_sandy_isles();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Sandy isles to Tartessos"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_Sandy_isles_to_Tartessos();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Bracya to Tartessos"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_travel_Bracya_to_Tartessos();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else if (composite_quest.cinematic_type.Equals("Zalaan monologue"))
                                 {
                                     SceneMgr.GetComponent<SceneManagement>().go_to_Zalaan_monologue();
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                                 else
                                 {
@@ -2735,7 +2717,7 @@ public class NPCScreenHandler : MonoBehaviour
                                 {
                                     SceneMgr.GetComponent<SceneManagement>()
                                         .go_to_NPCfight_from_dialogue(composite_quest.monstergroup);
-                                    executepopup_shown = truevalue;
+                                    executepopup_shown = true;
                                 }
                             }
                         }
@@ -2872,10 +2854,8 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void show_dialoguescreen()
     {
-        var truevalue = true;
-
-        DialogueLeftPanel.SetActive(truevalue);
-        DialogueRightPanel.SetActive(truevalue);
+        DialogueLeftPanel.SetActive(true);
+        DialogueRightPanel.SetActive(true);
 
         TrainLeftPanel.SetActive(false);
         TrainRightPanel.SetActive(false);
@@ -2886,13 +2866,11 @@ public class NPCScreenHandler : MonoBehaviour
 
     private void show_trainingscreen()
     {
-        var truevalue = true;
-
         DialogueLeftPanel.SetActive(false);
         DialogueRightPanel.SetActive(false);
 
-        TrainLeftPanel.SetActive(truevalue);
-        TrainRightPanel.SetActive(truevalue);
+        TrainLeftPanel.SetActive(true);
+        TrainRightPanel.SetActive(true);
         GuildLeftPanel.SetActive(false);
         GuildRightPanel.SetActive(false);
         ArenaPanel.SetActive(false);

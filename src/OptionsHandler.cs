@@ -723,11 +723,10 @@ public class OptionsHandler : ManagersThatResizeStuff
 
 	void show_dialoguesoundhalvedbuttons()
 	{
-		bool enabled = true;
 		DialogueSoundHalvedEnableBtn.SetActive(!settings.tone_down_dialogue_hmm);
-		DialogueSoundHalvedDisableBtn.SetActive(settings.tone_down_dialogue_hmm == enabled);
+		DialogueSoundHalvedDisableBtn.SetActive(settings.tone_down_dialogue_hmm == true);
 		HmmOffEnableBtn.SetActive(!settings.turn_off_all_hmm);
-		HmmOffDisableBtn.SetActive(settings.turn_off_all_hmm == enabled);
+		HmmOffDisableBtn.SetActive(settings.turn_off_all_hmm == true);
 	}
 
 	public void hmmoff_enabled()
@@ -763,9 +762,8 @@ public class OptionsHandler : ManagersThatResizeStuff
 
 	void show_dialoguetextshrinkbuttons()
 	{
-		bool enabled = true;
 		DialogueTextShrinkEnableBtn.SetActive(!settings.shrink_dialogue_text);
-		DialogueTextShrinkDisableBtn.SetActive(settings.shrink_dialogue_text == enabled);
+		DialogueTextShrinkDisableBtn.SetActive(settings.shrink_dialogue_text == true);
 	}
 
 	public void dialoguetextshrink_enabled()
@@ -818,34 +816,30 @@ public class OptionsHandler : ManagersThatResizeStuff
 
 	public void deleteionsallowed_enabled()
 	{
-		bool enabled = true;
 		settings.deletions_allowed_in_options = true;
 		DeletionsAllowedEnableBtn.SetActive(!settings.deletions_allowed_in_options);
-		DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == enabled);
+		DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == true);
 	}
 
 	public void deleteionsallowed_disabled()
 	{
-		bool enabled = true;
 		settings.deletions_allowed_in_options = false;
 		DeletionsAllowedEnableBtn.SetActive(!settings.deletions_allowed_in_options);
-		DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == enabled);
+		DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == true);
 	}
 
 	public void autosave_enabled()
 	{
-		bool enabled = true;
 		settings.autosave_eachmap = true;
 		AutoSaveEnableBtn.SetActive(!settings.autosave_eachmap);
-		AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == enabled);
+		AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == true);
 	}
 
 	public void autosave_disabled()
     {
-		bool enabled = true;
 		settings.autosave_eachmap = false;
 		AutoSaveEnableBtn.SetActive(!settings.autosave_eachmap);
-		AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == enabled);
+		AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == true);
 	}
     
 	public void notifyskillreset_enabled()
@@ -957,7 +951,6 @@ public class OptionsHandler : ManagersThatResizeStuff
     
     public void show_options(int index, string where_from)
     {
-		bool enabled = true;
 		which_options = "normal";//just to make sure
 		check_optionpanels_size();
 		current_page_showing = index;
@@ -989,9 +982,9 @@ public class OptionsHandler : ManagersThatResizeStuff
 				DifficultySlider.GetComponent<Slider>().value = (int)(settings.what_is_difficulty());
 				show_difficulty_name();
 				AutoSaveEnableBtn.SetActive(!settings.autosave_eachmap);
-				AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == enabled);
+				AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == true);
 				DeletionsAllowedEnableBtn.SetActive(!settings.deletions_allowed_in_options);
-				DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == enabled);
+				DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == true);
 				break;
 			case 1:
 				FightSpeedSlider.GetComponent<Slider>().value = (int)(settings.fightspeed);
@@ -1088,58 +1081,50 @@ public class OptionsHandler : ManagersThatResizeStuff
 
 	public void god_noskillcaps_enabled()
 	{
-		bool enabled = true;
 		settings.god_nofightcaps = true;
-		GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == enabled);
+		GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == true);
 	}
 
 	public void god_noskillcaps_disabled()
 	{
-		bool enabled = true;
 		settings.god_nofightcaps = false;
-		GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == enabled);
+		GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == true);
 	}
 
 	public void god_noxpreduction_enabled()
 	{
-		bool enabled = true;
 		settings.god_noxpkillreduction = true;
-		GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == enabled);
+		GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == true);
 	}
 
 	public void god_noxpreduction_disabled()
 	{
-		bool enabled = true;
 		settings.god_noxpkillreduction = false;
-		GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == enabled);
+		GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == true);
 	}
 
 	public void god_revival_enabled()
 	{
-		bool enabled = true;
 		settings.god_revival = true;
-		GodRevivalDisableBtn.SetActive(settings.god_revival == enabled);
+		GodRevivalDisableBtn.SetActive(settings.god_revival == true);
 	}
 
 	public void god_revival_disabled()
 	{
-		bool enabled = true;
 		settings.god_revival = false;
-		GodRevivalDisableBtn.SetActive(settings.god_revival == enabled);
+		GodRevivalDisableBtn.SetActive(settings.god_revival == true);
 	}
 
 	public void god_summoning_enabled()
 	{
-		bool enabled = true;
 		settings.god_summoning = true;
-		GodSummoningDisableBtn.SetActive(settings.god_summoning == enabled);
+		GodSummoningDisableBtn.SetActive(settings.god_summoning == true);
 	}
 
 	public void god_summoning_disabled()
 	{
-		bool enabled = true;
 		settings.god_summoning = false;
-		GodSummoningDisableBtn.SetActive(settings.god_summoning == enabled);
+		GodSummoningDisableBtn.SetActive(settings.god_summoning == true);
 	}
 
 	public void god_invisexpiry_reveal()
@@ -1171,161 +1156,138 @@ public class OptionsHandler : ManagersThatResizeStuff
 
 	public void god_anyitem_enabled()
 	{
-		bool enabled = true;
 		settings.god_noitemrestrictions = true;
-		GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == enabled);
+		GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == true);
 	}
 
 	public void god_anyitem_disabled()
 	{
-		bool enabled = true;
 		settings.god_noitemrestrictions = false;
-		GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == enabled);
+		GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == true);
 	}
     
 	public void god_doubleenhancements_enabled()
 	{
-		bool enabled = true;
 		settings.god_doubleenhancements = true;
-		GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == enabled);
+		GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == true);
 	}
 
 	public void god_doubleenhancements_disabled()
 	{
-		bool enabled = true;
 		settings.god_doubleenhancements = false;
-		GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == enabled);
+		GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == true);
 	}
     
 	public void god_fullmap_enabled()
 	{
-		bool enabled = true;
 		settings.god_fullmap = true;
-		GodFullMapDisableBtn.SetActive(settings.god_fullmap == enabled);
+		GodFullMapDisableBtn.SetActive(settings.god_fullmap == true);
 	}
 
 	public void god_fullmap_disabled()
 	{
-		bool enabled = true;
 		settings.god_fullmap = false;
-		GodFullMapDisableBtn.SetActive(settings.god_fullmap == enabled);
+		GodFullMapDisableBtn.SetActive(settings.god_fullmap == true);
 	}
     
 	public void god_levelup_enabled()
 	{
-		bool enabled = true;
 		settings.god_freelvlups = true;
-		GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == enabled);
+		GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == true);
 	}
 
 	public void god_levelup_disabled()
 	{
-		bool enabled = true;
 		settings.god_freelvlups = false;
-		GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == enabled);
+		GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == true);
 	}
     
 	public void god_restock_enabled()
 	{
-		bool enabled = true;
 		settings.god_restock = true;
-		GodRestockDisableBtn.SetActive(settings.god_restock == enabled);
+		GodRestockDisableBtn.SetActive(settings.god_restock == true);
 	}
 
 	public void god_restock_disabled()
 	{
-		bool enabled = true;
 		settings.god_restock = false;
-		GodRestockDisableBtn.SetActive(settings.god_restock == enabled);
+		GodRestockDisableBtn.SetActive(settings.god_restock == true);
 	}
     
 	public void god_gold_enabled()
 	{
-		bool enabled = true;
 		settings.god_gold = true;
-		GodGoldDisableBtn.SetActive(settings.god_gold == enabled);
+		GodGoldDisableBtn.SetActive(settings.god_gold == true);
 	}
 
 	public void god_gold_disabled()
 	{
-		bool enabled = true;
 		settings.god_gold = false;
-		GodGoldDisableBtn.SetActive(settings.god_gold == enabled);
+		GodGoldDisableBtn.SetActive(settings.god_gold == true);
 	}
 
 	public void god_teleportation_enabled()
 	{
-		bool enabled = true;
 		settings.god_teleport = true;
-		GodTeleportationDisableBtn.SetActive(settings.god_teleport == enabled);
+		GodTeleportationDisableBtn.SetActive(settings.god_teleport == true);
 	}
 
 	public void god_teleportation_disabled()
 	{
-		bool enabled = true;
 		settings.god_teleport = false;
-		GodTeleportationDisableBtn.SetActive(settings.god_teleport == enabled);
+		GodTeleportationDisableBtn.SetActive(settings.god_teleport == true);
 	}
 
 	public void god_allbirthfeats_enabled()
 	{
-		bool enabled = true;
 		settings.god_allbirthfeats = true;
-		GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == enabled);
+		GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == true);
 	}
 
 	public void god_allbirthfeats_disabled()
 	{
-		bool enabled = true;
 		settings.god_allbirthfeats = false;
-		GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == enabled);
+		GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == true);
 	}
 
 	public void god_twobirthfeats_enabled()
 	{
-		bool enabled = true;
 		settings.god_twobirthfeats = true;
-		GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == enabled);
+		GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == true);
 	}
 
 	public void god_twobirthfeats_disabled()
     {
-		bool enabled = true;
 		settings.god_twobirthfeats = false;
-		GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == enabled);
+		GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == true);
 	}
 
 	public void god_anyguild_enabled()
 	{
-		bool enabled = true;
 		settings.god_noguildrestrictions = true;
-		GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == enabled);
+		GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == true);
 	}
 
 	public void god_anyguild_disabled()
 	{
-		bool enabled = true;
 		settings.god_noguildrestrictions = false;
-		GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == enabled);
+		GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == true);
 	}
 
 	public void god_classcap99_enabled()
 	{
-		bool enabled = true;
 		settings.god_noskillspellcaps = true;
-		GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == enabled);
+		GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == true);
 	}
 
 	public void god_classcap99_disabled()
 	{
-		bool enabled = true;
 		settings.god_noskillspellcaps = false;
-		GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == enabled);
+		GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == true);
 	}
     
 	public void show_godoptions(int index, string where_from)
 	{
-		bool enabled = true;
 		which_options = "god";
 		check_optionpanels_size();
 		current_page_showing = index;
@@ -1358,38 +1320,38 @@ public class OptionsHandler : ManagersThatResizeStuff
 				GodMobStrengthText.GetComponent<Text>().text = "" + settings.god_monpowerfactor + "%";
                 break;
 			case 1:
-				GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == enabled);
-				GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == enabled);
+				GodNoGainCapsDisableBtn.SetActive(settings.god_nofightcaps == true);
+				GodNoXPReductionDisableBtn.SetActive(settings.god_noxpkillreduction == true);
 				GodBestWaveNormalText.GetComponent<Text>().text = "" + settings.god_unlimitedarenawavecount_normal;
 				GodBestWaveBotsText.GetComponent<Text>().text = "" + settings.god_unlimitedarenawavecount_bots;
 				GodBestWaveTerminatorsText.GetComponent<Text>().text = "" + settings.god_unlimitedarenawavecount_terminators;
                 break;
 			case 2:
-				GodRevivalDisableBtn.SetActive(settings.god_revival == enabled);
-				GodSummoningDisableBtn.SetActive(settings.god_summoning == enabled);
+				GodRevivalDisableBtn.SetActive(settings.god_revival == true);
+				GodSummoningDisableBtn.SetActive(settings.god_summoning == true);
 				GodBecomeVisibleDisableBtn.SetActive(settings.god_invisibilityexpiryoption.Equals("REVEAL"));
 				GodAutoFleeDisableBtn.SetActive(settings.god_invisibilityexpiryoption.Equals("FLEE"));
                 break;
 			case 3:
 				GodLootSlider.GetComponent<Slider>().value = settings.god_lootfactor;
 				GodLootText.GetComponent<Text>().text = "" + settings.god_lootfactor + "%";
-				GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == enabled);
-				GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == enabled);
+				GodAnyItemDisableBtn.SetActive(settings.god_noitemrestrictions == true);
+				GodDoubleEnhancementsDisableBtn.SetActive(settings.god_doubleenhancements == true);
                 break;
 			case 4:
-				GodFullMapDisableBtn.SetActive(settings.god_fullmap == enabled);
-				GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == enabled);
-				GodRestockDisableBtn.SetActive(settings.god_restock == enabled);
-				GodGoldDisableBtn.SetActive(settings.god_gold == enabled);
-				GodTeleportationDisableBtn.SetActive(settings.god_teleport == enabled);
+				GodFullMapDisableBtn.SetActive(settings.god_fullmap == true);
+				GodLevelUpDisableBtn.SetActive(settings.god_freelvlups == true);
+				GodRestockDisableBtn.SetActive(settings.god_restock == true);
+				GodGoldDisableBtn.SetActive(settings.god_gold == true);
+				GodTeleportationDisableBtn.SetActive(settings.god_teleport == true);
                 break;
 			case 5:
-				GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == enabled);
-				GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == enabled);
+				GodAllBirthFeatsDisableBtn.SetActive(settings.god_allbirthfeats == true);
+				GodTwoBirthFeatsDisableBtn.SetActive(settings.god_twobirthfeats == true);
 				break;
 			case 6:
-				GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == enabled);
-				GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == enabled);
+				GodAnyGuildDisableBtn.SetActive(settings.god_noguildrestrictions == true);
+				GodClassCap99DisableBtn.SetActive(settings.god_noskillspellcaps == true);
 				break;
 			default:
 				Debug.LogError("unsupported GOD options page: " + index);

@@ -253,9 +253,8 @@ public partial class SaveLoadScript : XML_Parser
 	// for endbosses
 	public bool is_endboss_achievement_triggered(bool override_if_false)
 	{
-		bool trueval = true;
 		bool tempvar = AchievementRef.is_endboss_achievement_triggered(override_if_false, what_is_specialtag(false));
-		if(override_if_false == trueval && !tempvar)
+		if(override_if_false == true && !tempvar)
 		{
 			save_overarching_data(true);
 			sync_achievements_to_steam();

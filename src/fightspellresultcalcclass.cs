@@ -54,7 +54,6 @@ public class fightspellresultcalcclass
     public bool is_there_timedistortion_active_on_player(int pl)
     {
         bool returner = false;
-        bool ts = true;
         fightspellClass theSpell;
         int loopLength = calculator.active_fightspells.Count;
 
@@ -62,7 +61,7 @@ public class fightspellresultcalcclass
         for (int z = 0; z < loopLength; z++)
         {
             theSpell = calculator.active_fightspells[z];
-            if (theSpell.time_distortion == ts && (theSpell.targetgroup == "players" || theSpell.targetgroup == "all" || theSpell.targetgroup == "player" && theSpell.targetID == pl))
+            if (theSpell.time_distortion == true && (theSpell.targetgroup == "players" || theSpell.targetgroup == "all" || theSpell.targetgroup == "player" && theSpell.targetID == pl))
             {
                 returner = true;
             }
@@ -73,7 +72,6 @@ public class fightspellresultcalcclass
 
     public List<int> tell_me_oathgivers(int pl)
     {
-        bool ts = true;
         List<int> returner = new List<int>();
         fightspellClass theSpell;
         int loopLength = calculator.active_fightspells.Count;
@@ -82,7 +80,7 @@ public class fightspellresultcalcclass
         for (int z = 0; z < loopLength; z++)
         {
             theSpell = calculator.active_fightspells[z];
-            if (theSpell.oath == ts && theSpell.targetgroup == "player" && theSpell.targetID == pl)
+            if (theSpell.oath == true && theSpell.targetgroup == "player" && theSpell.targetID == pl)
             {
                 returner.Add(theSpell.caster_id);
             }
@@ -94,7 +92,6 @@ public class fightspellresultcalcclass
     public bool is_there_magicblock_active_on_player(int pl)
     {
         bool returner = false;
-        bool ts = true;
         fightspellClass theSpell;
         int loopLength = calculator.active_fightspells.Count;
 
@@ -102,7 +99,7 @@ public class fightspellresultcalcclass
         for (int z = 0; z < loopLength; z++)
         {
             theSpell = calculator.active_fightspells[z];
-            if (theSpell.magicblock == ts && (theSpell.targetgroup == "players" || theSpell.targetgroup == "all" || theSpell.targetgroup == "player" && theSpell.targetID == pl))
+            if (theSpell.magicblock == true && (theSpell.targetgroup == "players" || theSpell.targetgroup == "all" || theSpell.targetgroup == "player" && theSpell.targetID == pl))
             {
                 returner = true;
             }
