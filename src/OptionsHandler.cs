@@ -979,7 +979,7 @@ public class OptionsHandler : ManagersThatResizeStuff
 			case 0 :
 				MusicSlider.GetComponent<Slider>().value = settings.musicvolume / 10;
 				SoundSlider.GetComponent<Slider>().value = settings.soundvolume / 10;
-				DifficultySlider.GetComponent<Slider>().value = (int)(settings.what_is_difficulty());
+				DifficultySlider.GetComponent<Slider>().value = settings.what_is_difficulty();
 				show_difficulty_name();
 				AutoSaveEnableBtn.SetActive(!settings.autosave_eachmap);
 				AutoSaveDisableBtn.SetActive(settings.autosave_eachmap == true);
@@ -987,11 +987,11 @@ public class OptionsHandler : ManagersThatResizeStuff
 				DeletionsAllowedDisableBtn.SetActive(settings.deletions_allowed_in_options == true);
 				break;
 			case 1:
-				FightSpeedSlider.GetComponent<Slider>().value = (int)(settings.fightspeed);
+				FightSpeedSlider.GetComponent<Slider>().value = settings.fightspeed;
 				show_fightmessagebuttons();
 				show_fightongoingdambuttons();
-				FightMessageFadeSlider.GetComponent<Slider>().value = (int)(settings.fightmessage_fadetime);
-				FightMusicSlider.GetComponent<Slider>().value = (int)(settings.fightmusicfactor / 10);
+				FightMessageFadeSlider.GetComponent<Slider>().value = settings.fightmessage_fadetime;
+				FightMusicSlider.GetComponent<Slider>().value = settings.fightmusicfactor / 10;
 				FightMusicResultText.GetComponent<Text>().text = "" + settings.fightmusicfactor + "% OF GENERAL MUSIC VOLUME";
 
 				show_dialoguesoundhalvedbuttons();
@@ -1001,7 +1001,7 @@ public class OptionsHandler : ManagersThatResizeStuff
 				show_daynightbuttons();
 				NotifySkillResetEnableBtn.SetActive(!settings.show_dailyskillreset);
 				NotifySkillResetDisableBtn.SetActive(settings.show_dailyskillreset);
-				MapspeedSlider.GetComponent<Slider>().value = (int)(settings.stepdelay);
+				MapspeedSlider.GetComponent<Slider>().value = settings.stepdelay;
 				MovestopSlider.GetComponent<Slider>().value = settings.movestopvicinity;
 				show_movestoptext();
 				DirBtnSlider.GetComponent<Slider>().value = settings.dirbutton_size;

@@ -417,7 +417,7 @@ public partial class SaveLoadScript : XML_Parser
 		if(read_backup_data(backup_no))
 		{
 			toggle_mask_data();
-			return ((object)XMLData).ToString();
+			return XMLData.ToString();
 		}
 		return "read failed, no backup file";
 	}
@@ -482,7 +482,7 @@ public partial class SaveLoadScript : XML_Parser
 	
 	private bool write_xml_savegame_data_to_file(int save_no)
 	{
-		File.WriteAllText(give_normal_filepath_for_savegame(save_no),((object)XMLData).ToString());
+		File.WriteAllText(give_normal_filepath_for_savegame(save_no),XMLData.ToString());
 			
 		if(File.Exists(give_normal_filepath_for_savegame(save_no)))
 		{
@@ -494,7 +494,7 @@ public partial class SaveLoadScript : XML_Parser
 	private bool write_backup_data(int backup_no)
 	{
 		
-		File.WriteAllText(give_normal_filepath_for_backup(backup_no),((object)XMLData).ToString());
+		File.WriteAllText(give_normal_filepath_for_backup(backup_no),XMLData.ToString());
 
         Debug.Log("file written, filename: " + give_normal_filepath_for_backup(backup_no));
 			
