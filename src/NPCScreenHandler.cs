@@ -962,7 +962,7 @@ public class NPCScreenHandler : MonoBehaviour
                 extraplus = "+ !!";
             }
 
-            var xp = players[player_id].what_tp_gained_on_levelup();
+            var tp = players[player_id].what_tp_gained_on_levelup();
             GuildNewMemberImage.GetComponent<Image>().sprite = pic_ref.give_playerclass_pic(
                 players[player_id].plclass,
                 players[player_id].plpic_index);
@@ -983,7 +983,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                       name_ref.give_classname(guild.classid)
                                                                           .ToUpper() +
                                                                       "!\nHERE ARE SEVERAL ITEMS TO START YOUR NEW PATH (ADDED TO INVENTORY), AND YOU NOW HAVE NEW SKILL AND/OR SPELL ABILITIES.\nYOU WILL EARN " +
-                                                                      xp +
+                                                                      tp +
                                                                       " TALENT POINTS (TP) PER LEVEL. " +
                                                                       SceneMgr.GetComponent<InventoryScreenHandler>()
                                                                           .give_levelup_class_hints(players[player_id]
@@ -997,7 +997,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                       name_ref.give_classname(guild.classid)
                                                                           .ToUpper() +
                                                                       "!\nHERE ARE SEVERAL ITEMS TO START YOUR NEW PATH (ADDED TO INVENTORY), AND YOU NOW HAVE NEW SKILL AND/OR SPELL ABILITIES.\nYOU WILL EARN " +
-                                                                      xp +
+                                                                      tp +
                                                                       " TALENT POINTS (TP) PER LEVEL. " +
                                                                       SceneMgr.GetComponent<InventoryScreenHandler>()
                                                                           .give_levelup_class_hints(
@@ -1023,7 +1023,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                       name_ref.give_classname(guild.classid)
                                                                           .ToUpper() +
                                                                       "!\nHERE IS AN INSIGNIA ITEM TO START YOUR NEW PATH (ADDED TO INVENTORY), AND YOU NOW HAVE NEW SKILL AND/OR SPELL ABILITIES.\nYOU WILL EARN " +
-                                                                      xp +
+                                                                      tp +
                                                                       " TALENT POINTS (TP) PER LEVEL. " +
                                                                       SceneMgr.GetComponent<InventoryScreenHandler>()
                                                                           .give_levelup_class_hints(players[player_id]
@@ -1043,7 +1043,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                           name_ref.give_classname(guild.classid)
                                                                               .ToUpper() +
                                                                           "!\nYOU NOW HAVE NEW SKILL ABILITIES AND CAN FIND YOURSELF SOME NIFTY INSTRUMENTS TO USE.\nYOU WILL EARN " +
-                                                                          xp +
+                                                                          tp +
                                                                           " TALENT POINTS (TP) PER LEVEL. " +
                                                                           SceneMgr
                                                                               .GetComponent<InventoryScreenHandler>()
@@ -1059,7 +1059,7 @@ public class NPCScreenHandler : MonoBehaviour
                                                                           name_ref.give_classname(guild.classid)
                                                                               .ToUpper() +
                                                                           "!\nHERE IS AN INSIGNIA ITEM TO START YOUR NEW PATH (ADDED TO INVENTORY), AND YOU NOW HAVE NEW SKILL AND/OR SPELL ABILITIES.\nYOU WILL EARN " +
-                                                                          xp +
+                                                                          tp +
                                                                           " TALENT POINTS (TP) PER LEVEL. " +
                                                                           SceneMgr
                                                                               .GetComponent<InventoryScreenHandler>()
