@@ -253,9 +253,8 @@ public partial class SaveLoadScript : XML_Parser
 	// for endbosses
 	public bool is_endboss_achievement_triggered(bool override_if_false)
 	{
-		bool trueval = true;
 		bool tempvar = AchievementRef.is_endboss_achievement_triggered(override_if_false, what_is_specialtag(false));
-		if(override_if_false == trueval && !tempvar)
+		if(override_if_false == true && !tempvar)
 		{
 			save_overarching_data(true);
 			sync_achievements_to_steam();
@@ -418,7 +417,7 @@ public partial class SaveLoadScript : XML_Parser
 		if(read_backup_data(backup_no))
 		{
 			toggle_mask_data();
-			return ((object)XMLData).ToString();
+			return XMLData.ToString();
 		}
 		return "read failed, no backup file";
 	}
@@ -483,7 +482,7 @@ public partial class SaveLoadScript : XML_Parser
 	
 	private bool write_xml_savegame_data_to_file(int save_no)
 	{
-		File.WriteAllText(give_normal_filepath_for_savegame(save_no),((object)XMLData).ToString());
+		File.WriteAllText(give_normal_filepath_for_savegame(save_no),XMLData.ToString());
 			
 		if(File.Exists(give_normal_filepath_for_savegame(save_no)))
 		{
@@ -495,7 +494,7 @@ public partial class SaveLoadScript : XML_Parser
 	private bool write_backup_data(int backup_no)
 	{
 		
-		File.WriteAllText(give_normal_filepath_for_backup(backup_no),((object)XMLData).ToString());
+		File.WriteAllText(give_normal_filepath_for_backup(backup_no),XMLData.ToString());
 
         Debug.Log("file written, filename: " + give_normal_filepath_for_backup(backup_no));
 			
