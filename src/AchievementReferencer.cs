@@ -95,9 +95,8 @@ public class AchievementReferencer{
 	private string lastfault = string.Empty;
 
 	public bool is_endboss_achievement_triggered(bool override_if_false, string specialtag){
-		bool results = true;
 		bool count = do_achievements_contain_string ("defeat chaos lord_true", specialtag);
-		if ((!count) & (override_if_false == results)) {
+		if ((!count) & (override_if_false == true)) {
 			index = give_indexof_achievement_with_name ("defeat chaos lord_false", specialtag);
 			if (index > -1) {
 				set_achievement_to (index,"defeat chaos lord_true", specialtag);

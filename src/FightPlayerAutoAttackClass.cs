@@ -36,7 +36,6 @@ public class FightPlayerAutoAttackClass
     public void pl_acts_automatically(int pl)
     {
         /* script to determine automatic player actions for 1 player */
-        bool a = true;
         bool gameover = false;
 
         f_scene.AutoInProgressLabel.GetComponent<Text>().text = "CLICK ANY PLAYER PIC OR TACTICS BUTTON TO STOP AUTO MODE";
@@ -63,11 +62,11 @@ public class FightPlayerAutoAttackClass
 
         //FIRST order of business: RESTORATION spells  and COOLDOWNS and IMPORTANT SPECIAL CASES THAT MUST TRIGGER REGARDLESS OF TACTICS SETTING 
         // check if you are the healer 
-        if (!done_magic & no_heal_spell_restriction == a)
+        if (!done_magic & no_heal_spell_restriction == true)
         {
             if (magicschoolprof + healingaura_prof+pryoschoolprof > 0)
             {
-                if (players[pl].plautomatic_heal == a)
+                if (players[pl].plautomatic_heal == true)
                 {
                     bool too_badly_injured = f_scene.calculator.fscalculator.is_there_magicblock_active_on_player(pl);
                     if (too_badly_injured == false)
@@ -150,9 +149,9 @@ public class FightPlayerAutoAttackClass
         
 
         // cooldowns
-        if (!done_magic & players[pl].plautomatic_use_cooldowns == a)
+        if (!done_magic & players[pl].plautomatic_use_cooldowns == true)
         {
-            if (players[pl].do_I_carry_ranged_weapon() == a & players[pl].what_is_skill_prof(49,true) > 0 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 49) == a) & players[pl].what_is_tracker(49) < 1 & closestdistance == 1)
+            if (players[pl].do_I_carry_ranged_weapon() == true & players[pl].what_is_skill_prof(49,true) > 0 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 49) == true) & players[pl].what_is_tracker(49) < 1 & closestdistance == 1)
             {
                 // use pointblank shot
                 int target_mon=f_scene.calculator.closestmonster_ID(pl,true);
@@ -166,7 +165,7 @@ public class FightPlayerAutoAttackClass
                 int spl = f_scene.skill_ref.max_skilllevel_at_prof(49, players[pl].what_is_skill_prof(49, true));
                 f_scene.QA_script.execute_pointblank_and_all_visuals(pl, target_mon, spl, f_scene.difficulty, true);
             }
-            else if (players[pl].what_is_skill_prof(20,true)>0 & players[pl].what_is_tracker(20) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 20) == a) & f_scene.calculator.distancetonextmonster(pl) < 4)
+            else if (players[pl].what_is_skill_prof(20,true)>0 & players[pl].what_is_tracker(20) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 20) == true) & f_scene.calculator.distancetonextmonster(pl) < 4)
             {
                 //activate harden up skill
 				int untappedskilllevel = f_scene.skill_ref.max_skilllevel_at_prof(20, players[pl].what_is_skill_prof(20, true));
@@ -175,7 +174,7 @@ public class FightPlayerAutoAttackClass
                 done_magic = true;
 
             }
-            else if (players[pl].what_is_skill_prof(33, true) > 0 & players[pl].what_is_tracker(33) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 33) == a) & f_scene.calculator.distancetonextmonster(pl) < 4)
+            else if (players[pl].what_is_skill_prof(33, true) > 0 & players[pl].what_is_tracker(33) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 33) == true) & f_scene.calculator.distancetonextmonster(pl) < 4)
             {
                 //activate tank stance skill
                 int untappedskilllevel = f_scene.skill_ref.max_skilllevel_at_prof(33, players[pl].what_is_skill_prof(33, true));
@@ -186,7 +185,7 @@ public class FightPlayerAutoAttackClass
             // shieldbash and corrode
             if (done_magic == false & closestdistance == 1)
             {
-                if (players[pl].can_I_shield_bash(true,true)==a & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 26) == a))
+                if (players[pl].can_I_shield_bash(true,true)==true & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 26) == true))
                 {
                     // intiate shieldbash
                     f_scene.targettingtype = "skill";
@@ -195,7 +194,7 @@ public class FightPlayerAutoAttackClass
                     f_scene.calculator.record_a_rechargeable_skilluse_in_skilldailytracker(pl, 26);
                     skill_initiated = true;
                 }
-                else if (players[pl].what_is_skill_prof(27,true) > 0 & players[pl].what_is_tracker(27) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 27) == a))
+                else if (players[pl].what_is_skill_prof(27,true) > 0 & players[pl].what_is_tracker(27) < 1 & (players[pl].plautomatic_QArestriction == false | is_there_a_quickaction_for_cooldownskill(pl, 27) == true))
                 {
                     // initiate corrode (no need to check if weapon or shield is equipped as this was done in the section where pl.can_I_shield_bash was checked)
                     f_scene.targettingtype = "skill";
@@ -399,11 +398,11 @@ public class FightPlayerAutoAttackClass
         }
         
         // IN THE ABSENCE OF OTHER TACTICS AND COOLDOWNS ETC, decide what to do for deciduous attack 
-        if (done_magic == false & (skill_initiated == a|players[pl].plautomatic_main_tactic.Equals("attack")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.distancetonextmonster(pl) < 2|worthless_tactics_move == a|(players[pl].plautomatic_main_tactic.Equals("passive") & (f_scene.calculator.distancetonextmonster(pl) < 2) & players[pl].god_invisible != a)))
+        if (done_magic == false & (skill_initiated == true|players[pl].plautomatic_main_tactic.Equals("attack")|players[pl].plautomatic_main_tactic.Contains("magicattack") & f_scene.calculator.distancetonextmonster(pl) < 2|worthless_tactics_move == true|(players[pl].plautomatic_main_tactic.Equals("passive") & (f_scene.calculator.distancetonextmonster(pl) < 2) & players[pl].god_invisible != true)))
         {
             bool stepclose = false;
             bool isdone = false;
-            if (closestdistance > f_scene.attackrange|worthless_tactics_move == a)
+            if (closestdistance > f_scene.attackrange|worthless_tactics_move == true)
             {
                 stepclose = true;
             }
@@ -412,7 +411,7 @@ public class FightPlayerAutoAttackClass
                 string bob = players[pl].platwillaction_name;
                 int bw = f_scene.waction_ref.index_of_weaponaction(bob,false);
                 WeaponactionsReferencer.Weaponactionclass bh = f_scene.waction_ref.weaponactions_data[bw];
-                if (closestdistance == 1 & bh.all_adjacent == a)
+                if (closestdistance == 1 & bh.all_adjacent == true)
                 {
                     done_magic = true;
                     f_scene.pl_multiattack(pl);
@@ -422,7 +421,7 @@ public class FightPlayerAutoAttackClass
                     List<FightSceneManagement.TileClickReaction> potentialtargets = new List<FightSceneManagement.TileClickReaction>();
                     foreach (KeyValuePair<string, FightSceneManagement.TileClickReaction> entry in f_scene.clickable_tiles)
                     {
-                        if (entry.Value.active == a && entry.Value.targettype.Equals("monster") && entry.Value.reaction.Contains("attack"))
+                        if (entry.Value.active == true && entry.Value.targettype.Equals("monster") && entry.Value.reaction.Contains("attack"))
                         {
                             potentialtargets.Add(entry.Value);
                         }
@@ -470,7 +469,7 @@ public class FightPlayerAutoAttackClass
             }
             if (isdone) { done_magic = true; }
 
-            if (stepclose == a & done_magic == false)
+            if (stepclose == true & done_magic == false)
             {
 
                 int targetmon = f_scene.calculator.closestmonster_ID(pl, false);
@@ -483,7 +482,7 @@ public class FightPlayerAutoAttackClass
                 else
                 {
                     int sprintskilledby = players[pl].what_is_skill_prof(22, true);
-                    if (sprintskilledby > 0 & players[pl].what_is_tracker(22) < 1 & players[pl].plautomatic_use_sprint == a)
+                    if (sprintskilledby > 0 & players[pl].what_is_tracker(22) < 1 & players[pl].plautomatic_use_sprint == true)
                     {
                         int skillpower = f_scene.skill_ref.max_skilllevel_at_prof(22, sprintskilledby);
                         f_scene.sprintfactor = 35 + (skillpower * 4);

@@ -55,7 +55,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
     public int distancetonextplayer(int mid, bool see_invisible_players)
     {
-        bool true_value = true;
         int dist = 99;
         monx_dist_to_pl = calculator.all_monsters[mid].posx;
         mony_dist_to_pl = calculator.all_monsters[mid].posy;
@@ -65,7 +64,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
         for (plnum = 0; plnum < 6; plnum++)
         {
-            if (calculator.fight_playerdata[plnum].status.Equals("alive") & (!players[plnum].god_invisible | see_invisible_players == true_value))
+            if (calculator.fight_playerdata[plnum].status.Equals("alive") & (!players[plnum].god_invisible | see_invisible_players == true))
             {
                 xb_dist_mon = calculator.fight_playerdata[plnum].posx;
                 yb_dist_mon = calculator.fight_playerdata[plnum].posy;

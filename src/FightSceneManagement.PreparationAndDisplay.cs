@@ -439,7 +439,6 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 
 
 	private void register_spawn_and_show_party() {
-		bool truebool = true;
 		calculator.anyone_not_visible_left = allycount_sfi > 0;
 		calculator.fight_playerdata = new List<fightplayerclass> ();
 		spawn_x_rs = 3 + Random.Range (0, 2);
@@ -452,7 +451,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 		for (int a = 0; a < 6; a++) {
 			bool player_is_okay = true;
 			if (this_is_MIN_based_specialarena) {
-				player_is_okay = arenaMgr.players_involved_in_challenge[a] == truebool;   
+				player_is_okay = arenaMgr.players_involved_in_challenge[a] == true;   
 			} else {
 				player_is_okay = players [a].plhp > 0;
 			}

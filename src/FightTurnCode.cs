@@ -8,7 +8,6 @@ public class FightTurnCode {
 	
 	public void fightturn() {
 		
-		bool pl = true;
 		if(f_scene.calculator.active_monsters_and_their_ID.Count < 1) {
 			f_scene.fightoutcome = "victory";
 			Debug.LogWarning("using safeguard fightturn check to declare victory");
@@ -38,7 +37,7 @@ public class FightTurnCode {
 			int other_acting_entities = 0;
 			for(int i=0; i< 6; i++) {
 				if(f_scene.calculator.fight_playerdata[i].status.Equals("alive")) {
-					if(!(f_scene.players[i].plautoactivated == pl & f_scene.players[i].plautomatic_main_tactic.Equals("passive"))) {
+					if(!(f_scene.players[i].plautoactivated == true & f_scene.players[i].plautomatic_main_tactic.Equals("passive"))) {
 						other_acting_entities = other_acting_entities + 1;
 					}
 				}

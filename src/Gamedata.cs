@@ -98,7 +98,6 @@ private void safety_check_skillspelldata(int pl) {
 	
     public void calculate_playerstats(int pl, bool is_this_chapter3) {
 
-		bool on = true;
         safety_check_skillspelldata(pl);
         thepl = player_data[pl];  //to calulate attributes etc. for a certain character
 
@@ -223,7 +222,7 @@ private void safety_check_skillspelldata(int pl) {
 			if ( thepl.playerfeats.Contains("FOUL ONE") | thepl.playerfeats.Contains("foul one") ) { thepl.pldam_drain_min = 4 * (100+2*thepl.pllevel)/100; thepl.pldam_drain_max = 13 * (100+3*thepl.pllevel)/100;  } //foul_one unarmed bonus			
         }
 
-        if ((!weapon_is_bare_hands) || (both_slots_are_bareweapons == on))      {
+        if ((!weapon_is_bare_hands) || (both_slots_are_bareweapons == true))      {
             theitem = thepl.playerequipment[(int)Equipslots_Enum.main];
             calccut = calccut + theitem.cut_chance;
             calcstun = calcstun + theitem.stun_chance;
@@ -306,7 +305,7 @@ private void safety_check_skillspelldata(int pl) {
 			
 			
 	//offhand
-            if ((has_weapon_offhand == on) && (thepl.playerequipmenttracker[(int)Equipslots_Enum.main].Equals("filled")) && (!weapon_is_bare_hands))        {
+            if ((has_weapon_offhand == true) && (thepl.playerequipmenttracker[(int)Equipslots_Enum.main].Equals("filled")) && (!weapon_is_bare_hands))        {
                 theitem = thepl.playerequipment[(int)Equipslots_Enum.off];
                 calcstone = calcstone + theitem.stone_chance;
                 calcslicemin = calcslicemin + theitem.dam_slice_min;

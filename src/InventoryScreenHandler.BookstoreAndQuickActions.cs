@@ -7,7 +7,6 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
 
     private void show_bookstore_result(bool just_book_selection_change) {
 
-        bool true_false = true;
         bool booktest;
         bool party_wants;
         bool owner_contains;
@@ -19,7 +18,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
             BookStoreSwapPointsText.GetComponent<Text>().text = string.Empty + bookstore_karmabalance;
             BookStoreSpellgroupText.GetComponent<Text>().text = spell_ref.give_spellgroup_display_name(bookstore_spellgroup);
             BookStoreSpellgroupImage.GetComponent<Image>().sprite = pic_ref.give_spellgroup_pic(bookstore_spellgroup);
-            if (bookstore_specs.does_store_have_any_books_for_this_spell(thespellid) == true_false | party.is_spell_known(thespellid) == true_false)
+            if (bookstore_specs.does_store_have_any_books_for_this_spell(thespellid) == true | party.is_spell_known(thespellid) == true)
             {
                 BookStoreSpellText.GetComponent<Text>().text = string.Empty + spell_ref.spells_data[thespellid].displayname_nobreak;
                 BookStoreSpellImage.GetComponent<Image>().sprite = pic_ref.give_spell_pic(thespellid);
@@ -166,11 +165,11 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
             }
 
             BookStorePartyBookImages[i - 1].SetActive(party_contains);
-            BookStorePartyExclamations[i - 1].SetActive(party_contains == false & owner_contains == true_false);
+            BookStorePartyExclamations[i - 1].SetActive(party_contains == false & owner_contains == true);
         }
 
         // show book name at bottom AND "other"
-        if (book_selected > 0 & ((bookstore_specs.does_store_have_any_books_for_this_spell(thespellid) == true_false) | (party.is_spell_known(thespellid) == true_false)))
+        if (book_selected > 0 & ((bookstore_specs.does_store_have_any_books_for_this_spell(thespellid) == true) | (party.is_spell_known(thespellid) == true)))
         {
             BookStoreBookSelectedText.GetComponent<Text>().text = give_spellbook_name(thespellid, book_selected);
         }

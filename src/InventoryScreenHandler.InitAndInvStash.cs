@@ -703,9 +703,8 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
 
 
 	bool item_is_carved_or_uncarved_trinket (int theitemID) {
-		bool stringent = true;	//includes carvings
 	
-		return (item_is_uncarved_trinket (theitemID) == stringent) | (item_is_carved_trinket (theitemID) == stringent);
+		return (item_is_uncarved_trinket (theitemID) == true) | (item_is_carved_trinket (theitemID) == true);
 
 	}
 

@@ -552,7 +552,6 @@ public class LogViewManager : MonoBehaviour {
 		}
 	}
 	void display_NPC() {
-		bool literalbool = true;
 		NPCsText.GetComponent<Text> ().text = "NPC   "+(displayed_ID_npcs_in_this_map+1)+" of "+npcs_in_this_map.Count+":";
 		NPCsMinusBtn.SetActive (displayed_ID_npcs_in_this_map > 0);
 		NPCsPlusBtn.SetActive (displayed_ID_npcs_in_this_map < (npcs_in_this_map.Count)-1);
@@ -586,7 +585,7 @@ public class LogViewManager : MonoBehaviour {
 			string assemble = string.Empty;
 			int deets = 0;
 			for (int i=0; i<tmp_npc.any_trainer_capabilities.Count;i++) {
-				bool found = !(tmp_npc.any_trainer_capabilities[i].locked_until_eligible == literalbool);
+				bool found = !(tmp_npc.any_trainer_capabilities[i].locked_until_eligible == true);
 				int sk = tmp_npc.any_trainer_capabilities[i].skillid;
 				if (!found) {
 					if (party.have_I_unlocked_a_skilltraining_here (mapid, npcid, sk)) {

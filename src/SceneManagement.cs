@@ -1630,7 +1630,6 @@ public class SceneManagement : MonoBehaviour
 	void Update () 
 	{
 		
-		bool tn = true;
 
 		if (initiated) {
 			if (!delayed_key_state.Equals (string.Empty)) {
@@ -1643,7 +1642,7 @@ public class SceneManagement : MonoBehaviour
 				reacted = false;
 
 				foreach (KeyBindingClass one_binding in keybindings)	{
-					if (one_binding.is_active == tn) {
+					if (one_binding.is_active == true) {
 						if (		
 							(!reacted	)	   
 							&	(   (one_binding.allowed_situations.Contains("ALL") | (one_binding.allowed_situations.Contains(key_state)))	)

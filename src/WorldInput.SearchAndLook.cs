@@ -378,7 +378,6 @@ public partial class WorldInput : MonoBehaviour {
 	}
 	
 	private void give_loot(MapClass.loot_specs thischest) {
-		bool true_str = true;
 		SceneMgr.GetComponent<SceneManagement>().set_safety_key_state();
 		
 		loot_gl = new List<Itemclass>();
@@ -493,7 +492,7 @@ public partial class WorldInput : MonoBehaviour {
 			thebook_gl = maxbook_gl;
 			spellid_gl = spellbooks_earned_gl[i].spellid;
 			Int2 chosenbook = new Int2(spellid_gl,maxbook_gl);
-			while ((party.is_spellbook_owned(spellid_gl,thebook_gl) == true_str) && (thebook_gl > 0)) { // wasnt 0
+			while ((party.is_spellbook_owned(spellid_gl,thebook_gl) == true) && (thebook_gl > 0)) { // wasnt 0
 				thebook_gl--;
 			}
 			if (thebook_gl > 0) { // no check of mage... can also nab crap for non-mage

@@ -385,7 +385,6 @@ public partial class WorldInput : MonoBehaviour
 	// resize of directional buttons
 	public void resize_directional_buttons()
 	{
-		bool activeitem=true;
 
 		db_size_rdb = DM.GetComponent<SaveLoadScript>().dirbutton_size;
 		
@@ -408,8 +407,8 @@ public partial class WorldInput : MonoBehaviour
 			RectTransform dir=DirectionsPanel.GetComponent<RectTransform>();
 			dir.anchorMax=new Vector2(x_max_rdb, y_max_rdb);
 
-			DungeonRunFrame.SetActive(DM.GetComponent<SaveLoadScript>().dungeon_run_walkmode==activeitem & !(DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode==activeitem));
-			DungeonRunActiveImage.SetActive(party.dungeon_run_active==activeitem);
+			DungeonRunFrame.SetActive(DM.GetComponent<SaveLoadScript>().dungeon_run_walkmode==true & !(DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode==true));
+			DungeonRunActiveImage.SetActive(party.dungeon_run_active==true);
 		}
 	}
 	

@@ -381,8 +381,6 @@ public class line_of_sight_script : MonoBehaviour {
 	
 	private void determine_visibility_override(int posx, int posy) {
 		
-		//out var is true
-		bool IN = true;
 		
 		for (int xc = xtilecoord_start; xc < xtilecoord_end + 1; xc ++) {
 			for (int yc = ytilecoord_start; yc < ytilecoord_end + 1; yc ++) {
@@ -420,7 +418,7 @@ public class line_of_sight_script : MonoBehaviour {
 								} else {
 									outB = true;
 								}
-								if (outA == IN & outB == IN) { detected_look_through_spot = true; }
+								if (outA == true & outB == true) { detected_look_through_spot = true; }
 							}                        
 						} else if (xc < posx) {
 							outA = false; outB = false;
@@ -442,7 +440,7 @@ public class line_of_sight_script : MonoBehaviour {
 								} else {
 									outB = true;
 								}
-								if (outA == IN & outB == IN) { detected_look_through_spot = true; }
+								if (outA == true & outB == true) { detected_look_through_spot = true; }
 							}     						
 						}
 						nextdoor_x = xc;
@@ -466,7 +464,7 @@ public class line_of_sight_script : MonoBehaviour {
 								} else {
 									outB = true;
 								}
-								if (outA == IN & outB == IN) { detected_look_through_spot = true; }
+								if (outA == true & outB == true) { detected_look_through_spot = true; }
 							}     						
 						} else if (yc < posy) {
 							outA = false; outB = false;
@@ -488,7 +486,7 @@ public class line_of_sight_script : MonoBehaviour {
 								} else {
 									outB = true;
 								}
-								if (outA == IN & outB == IN) { detected_look_through_spot = true; }
+								if (outA == true & outB == true) { detected_look_through_spot = true; }
 							}     						
 						}
 						
