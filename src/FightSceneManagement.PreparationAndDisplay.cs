@@ -442,7 +442,7 @@ public partial class FightSceneManagement : ManagersThatResizeStuff {
 		calculator.anyone_not_visible_left = allycount_sfi > 0;
 		calculator.fight_playerdata = new List<fightplayerclass> ();
 		spawn_x_rs = 3 + Random.Range (0, 2);
-		spawn_y_rs = Random.Range (4, ((int)arenasize_y - 5)) + Random.Range (-1, 2);
+		spawn_y_rs = Random.Range (4, (arenasize_y - 5)) + Random.Range (-1, 2);
 		if (this_is_MIN_based_specialarena) {
 			SpriteTile.Int2 spawnpoint_special_fa = arenaMgr.where_does_party_spawn(arenaMgr.special_arena_ID, arenaMgr.special_arena_partyspawnarea);
 			spawn_x_rs = spawnpoint_special_fa.x;

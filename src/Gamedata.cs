@@ -204,7 +204,7 @@ private void safety_check_skillspelldata(int pl) {
         //unarmed
         if (weapon_is_bare_hands)           {
             unarmed_skill = thepl.what_is_skill_prof(1, true);  //unarmed skillnumber 1
-			diff_factor = (float)(diffy * 0.05f);
+			diff_factor = diffy * 0.05f;
             if (unarmed_skill > 0)            {
                 calcbludgmin = 1 + (int)(unarmed_skill * (0.65f - diff_factor));
                 calcbludgmax = 20 + (int)(unarmed_skill * (1.20f - diff_factor)); //unarmed bonus: for dmg, according to skill. if no skill, it's zero
@@ -239,7 +239,7 @@ private void safety_check_skillspelldata(int pl) {
             calcbludgmin = calcbludgmin + theitem.dam_bludg_min;
             calcbludgmax = calcbludgmax + theitem.dam_bludg_max;
 			
-			diff_factor = (float)(diffy * 0.20f);
+			diff_factor = diffy * 0.20f;
 
 			
 			
@@ -315,7 +315,7 @@ private void safety_check_skillspelldata(int pl) {
                 calcbludgmin = calcbludgmin + theitem.dam_bludg_min;
                 calcbludgmax = calcbludgmax + theitem.dam_bludg_max;
 				
-				diff_factor = (float)(diffy * 0.2f);
+				diff_factor = diffy * 0.2f;
 				if (calcstr > strreq) {
 				//str skalierung der dmg erst thmw chapter2. but implementation stays without flair of specific ch. for now.
 				//slice
