@@ -226,7 +226,7 @@ public class FightPlayerAutoAttackClass
                 if (lof_factor < 100) //otherwise we have no line of sight!
                 {
                     int magicspellnum = -1; 
-                    int b1; int b2; int b3;
+                    int magicmissileprof; int lightningstrikeprof; int hotspotprof;
                     if (fracstuff[1].Equals("9")|fracstuff[1].Equals("11") | fracstuff[1].Equals("12") | fracstuff[1].Equals("15") | fracstuff[1].Equals("19") | fracstuff[1].Equals("34") | fracstuff[1].Equals("42")| fracstuff[1].Equals("26") | fracstuff[1].Equals("51") | fracstuff[1].Equals("61"))
                     {
                         if (int.TryParse(fracstuff[1], out magicspellnum) == false)
@@ -238,12 +238,12 @@ public class FightPlayerAutoAttackClass
                     else
                     {
                         Debug.LogError("invalid spellid for auto attack: " + fracstuff[1]);
-                        b1 = players[pl].what_is_spell_prof(11, true);
-                        b2 = players[pl].what_is_spell_prof(12, true);
-                        b3 = players[pl].what_is_spell_prof(15, true);
-                        if (b1 >= b2)
+                        magicmissileprof = players[pl].what_is_spell_prof(11, true);
+                        lightningstrikeprof = players[pl].what_is_spell_prof(12, true);
+                        hotspotprof = players[pl].what_is_spell_prof(15, true);
+                        if (magicmissileprof >= lightningstrikeprof)
                         {
-                            if (b1 >= b3)
+                            if (magicmissileprof >= hotspotprof)
                             {
                                 magicspellnum = 11;
                             }
@@ -254,7 +254,7 @@ public class FightPlayerAutoAttackClass
                         }
                         else
                         {
-                            if (b2 > b3)
+                            if (lightningstrikeprof > hotspotprof)
                             {
                                 magicspellnum = 12;
                             }
@@ -265,9 +265,9 @@ public class FightPlayerAutoAttackClass
                         }
                         players[pl].plautomatic_main_tactic = "magicattack#" + magicspellnum;
                     }
-                    int skillprof = players[pl].what_is_spell_prof(magicspellnum, true);
-                    int skilllev = f_scene.spell_ref.max_spelllevel_at_prof(magicspellnum, skillprof);
-                    int manacost = f_scene.spell_ref.manacost_by_level(magicspellnum, skilllev);
+                    int spellprof = players[pl].what_is_spell_prof(magicspellnum, true);
+                    int spelllev = f_scene.spell_ref.max_spelllevel_at_prof(magicspellnum, spellprof);
+                    int manacost = f_scene.spell_ref.manacost_by_level(magicspellnum, spelllev);
                     int manaceiling = (players[pl].plautomatic_magic_cap * players[pl].plspmax / 100);
                     if (players[pl].plsp < manacost | players[pl].plsp < manaceiling)
                     {
@@ -279,26 +279,26 @@ public class FightPlayerAutoAttackClass
                         bool record_kill = true;
                         bool record_spuse = true;
 
-                        f_scene.calculator.fight_playerdata[pl].playertimer = Mathf.Max(f_scene.calculator.fight_playerdata[pl].playertimer + f_scene.spell_ref.timecost_for_spellprof_notlevel(magicspellnum, skillprof), f_scene.spell_ref.timecost_for_spellprof_notlevel(magicspellnum, skillprof));
+                        f_scene.calculator.fight_playerdata[pl].playertimer = Mathf.Max(f_scene.calculator.fight_playerdata[pl].playertimer + f_scene.spell_ref.timecost_for_spellprof_notlevel(magicspellnum, spellprof), f_scene.spell_ref.timecost_for_spellprof_notlevel(magicspellnum, spellprof));
                         damageparametersClass bdp = new damageparametersClass();
 
                         if (magicspellnum == 9)
                         {
-                            bdp = f_scene.QA_script.specify_damageparameters_for_poisondart(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_poisondart(spelllev, pl, target);
                             f_scene.visualiser.send_projectile(f_scene.calculator.fight_playerdata[pl].posx, f_scene.calculator.fight_playerdata[pl].posy, f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy, "poisondart", 0.25F, false);
                             f_scene.Music_mgr.play_spell_sound("bowhit");
                             last_action_was_something_else_than_attack = true;
                         }
                         else if (magicspellnum == 11)
                         {
-                            bdp = f_scene.QA_script.specify_damageparameters_for_magicmissile(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_magicmissile(spelllev, pl, target);
                             f_scene.visualiser.send_projectile(f_scene.calculator.fight_playerdata[pl].posx, f_scene.calculator.fight_playerdata[pl].posy, f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy, "magicmissile", 0.2F, false);
                             f_scene.Music_mgr.play_spell_sound("missile");
                             last_action_was_something_else_than_attack = true;
                         }
                         else if (magicspellnum == 12)
                         {
-                            bdp = f_scene.QA_script.specify_damageparameters_for_lightningstrike(skilllev, pl, target, false, false,1);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_lightningstrike(spelllev, pl, target, false, false,1);
                             f_scene.visualiser.show_particles_elec_immediate(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy);
                             f_scene.Music_mgr.play_lightning_sound();
                             last_action_was_something_else_than_attack = true;
@@ -308,20 +308,20 @@ public class FightPlayerAutoAttackClass
                             //ignite spell
                             record_kill = false;
                             record_spuse = false;
-                            f_scene.QA_script.execute_ignite_spell(pl, skilllev);
+                            f_scene.QA_script.execute_ignite_spell(pl, spelllev);
                             last_action_was_something_else_than_attack = true;
                         }
                         else if (magicspellnum == 34)
                         {
                             record_kill = false;
                             record_spuse = false;
-                            f_scene.QA_script.execute_magicrupture_spell(pl, skilllev);
+                            f_scene.QA_script.execute_magicrupture_spell(pl, spelllev);
                             last_action_was_something_else_than_attack = true;
                         }
                         else if (magicspellnum == 42)
                         {
                             // meteor
-                            bdp = f_scene.QA_script.specify_damageparameters_for_meteor(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_meteor(spelllev, pl, target);
                             f_scene.visualiser.show_particles_smoke_immediate(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy);
                             f_scene.visualiser.turn_arena_tile_to_ashes(new Int2(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy));
                             f_scene.Music_mgr.play_spell_sound("explode");
@@ -330,9 +330,9 @@ public class FightPlayerAutoAttackClass
                         else if (magicspellnum == 51)
                         {
                             //hellplasma
-                            f_scene.calculator.active_fightspells.Add(f_scene.QA_script.specify_fightspell_from_hellplasma_spell(pl, target, skilllev));
+                            f_scene.calculator.active_fightspells.Add(f_scene.QA_script.specify_fightspell_from_hellplasma_spell(pl, target, spelllev));
                             f_scene.update_fightspelldisplay();
-                            bdp = f_scene.QA_script.specify_damageparameters_for_hellplasma(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_hellplasma(spelllev, pl, target);
                             f_scene.visualiser.send_projectile(f_scene.calculator.fight_playerdata[pl].posx, f_scene.calculator.fight_playerdata[pl].posy, f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy, "fire", 0.2F, false);
                             f_scene.visualiser.show_particles_smoke_immediate(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy);
                             f_scene.visualiser.turn_arena_tile_to_ashes(new Int2(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy));
@@ -342,9 +342,9 @@ public class FightPlayerAutoAttackClass
                         else if (magicspellnum == 61)
                         {
                             // witherray
-                            f_scene.calculator.active_fightspells.Add(f_scene.QA_script.specify_fightspell_from_witherray_spell(target, skilllev));
+                            f_scene.calculator.active_fightspells.Add(f_scene.QA_script.specify_fightspell_from_witherray_spell(target, spelllev));
                             f_scene.update_fightspelldisplay();
-                            bdp = f_scene.QA_script.specify_damageparameters_for_witherray(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_witherray(spelllev, pl, target);
                             f_scene.visualiser.send_projectile(f_scene.calculator.fight_playerdata[pl].posx, f_scene.calculator.fight_playerdata[pl].posy, f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy, "magicmissile", 0.2F, false);
                             f_scene.visualiser.show_particles_smoke_immediate(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy);
                             f_scene.Music_mgr.play_spell_sound("ghost shout");
@@ -353,7 +353,7 @@ public class FightPlayerAutoAttackClass
                         else if (magicspellnum == 26)
                         {
                             // cryocharge
-                            bdp = f_scene.QA_script.specify_damageparameters_for_cryocharge(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_cryocharge(spelllev, pl, target);
                             f_scene.visualiser.send_projectile(f_scene.calculator.fight_playerdata[pl].posx, f_scene.calculator.fight_playerdata[pl].posy, f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy, "cold", 0.2F, false);
                             f_scene.visualiser.turn_arena_tile_to_snow(new Int2(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy));
                             f_scene.Music_mgr.play_spell_sound("freeze");
@@ -363,7 +363,7 @@ public class FightPlayerAutoAttackClass
                         {
                             if (magicspellnum != 15) { Debug.LogError("invalid 'magicattack' spellid: " + magicspellnum); magicspellnum = 15; }
 
-                            bdp = f_scene.QA_script.specify_damageparameters_for_hotspot(skilllev, pl, target);
+                            bdp = f_scene.QA_script.specify_damageparameters_for_hotspot(spelllev, pl, target);
                             f_scene.visualiser.show_particles_fire_immediate(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy);
                             f_scene.visualiser.turn_arena_tile_to_ashes(new Int2(f_scene.calculator.all_monsters[target].posx, f_scene.calculator.all_monsters[target].posy));
                             f_scene.Music_mgr.play_spell_sound("fire");

@@ -195,47 +195,47 @@ public class Playerclass
 		if (this.plautomatic_main_tactic.Equals("magicattack"))
 		{
 			Debug.LogWarning("have to sanitise old autotactic: " + this.plautomatic_main_tactic);
-			int frostskill = this.what_is_spell_prof(11, true);
-			int firebladeskill = this.what_is_spell_prof(12, true);
-			int lightningskill = this.what_is_spell_prof(15, true);
-			int winningskill = 15;
-			if(frostskill >= firebladeskill) {
-				if(frostskill>=lightningskill)	{
-					winningskill = 11;
+			int magicmissileprof = this.what_is_spell_prof(11, true);
+			int lightningstrikeprof = this.what_is_spell_prof(12, true);
+			int hotspotprof = this.what_is_spell_prof(15, true);
+			int winningspell = 15;
+			if(magicmissileprof >= lightningstrikeprof) {
+				if(magicmissileprof>=hotspotprof)	{
+					winningspell = 11;
 				} else {
-					winningskill = 15;
+					winningspell = 15;
 				}
 			} else {
-				if(firebladeskill > lightningskill)	{
-					winningskill = 12;
+				if(lightningstrikeprof > hotspotprof)	{
+					winningspell = 12;
 				} else {
-					winningskill = 15;
+					winningspell = 15;
 				}
 			}
-			this.plautomatic_main_tactic = "magicattack#" + winningskill;
+			this.plautomatic_main_tactic = "magicattack#" + winningspell;
 			Debug.Log ("changed to " + this.plautomatic_main_tactic);
 		}
 		if (this.plsavedautomatic_main_tactic.Equals("magicattack"))
 		{
 			Debug.LogWarning("have to sanitise old saved autotactic: " + this.plsavedautomatic_main_tactic);
-			int frostskill = this.what_is_spell_prof(11, true);
-			int firebladeskill = this.what_is_spell_prof(12, true);
-			int lightningskill = this.what_is_spell_prof(15, true);
-			int winningskill = 15;
-			if(frostskill >= firebladeskill) {
-				if(frostskill>=lightningskill)	{
-					winningskill = 11;
+			int magicmissileprof = this.what_is_spell_prof(11, true);
+			int lightningstrikeprof = this.what_is_spell_prof(12, true);
+			int hotspotprof = this.what_is_spell_prof(15, true);
+			int winningspell = 15;
+			if(magicmissileprof >= lightningstrikeprof) {
+				if(magicmissileprof>=hotspotprof)	{
+					winningspell = 11;
 				} else {
-					winningskill = 15;
+					winningspell = 15;
 				}
 			} else {
-				if(firebladeskill > lightningskill)	{
-					winningskill = 12;
+				if(lightningstrikeprof > hotspotprof)	{
+					winningspell = 12;
 				} else {
-					winningskill = 15;
+					winningspell = 15;
 				}
 			}
-			this.plsavedautomatic_main_tactic = "magicattack#" + winningskill;	
+			this.plsavedautomatic_main_tactic = "magicattack#" + winningspell;	
 			Debug.Log ("changed to " + this.plsavedautomatic_main_tactic);
 	}
 	}
