@@ -98,7 +98,6 @@ private void safety_check_skillspelldata(int pl) {
 	
     public void calculate_playerstats(int pl, bool is_this_chapter3) {
 
-		bool on = true;
         safety_check_skillspelldata(pl);
         thepl = player_data[pl];  //to calulate attributes etc. for a certain character
 
@@ -205,7 +204,7 @@ private void safety_check_skillspelldata(int pl) {
         //unarmed
         if (weapon_is_bare_hands)           {
             unarmed_skill = thepl.what_is_skill_prof(1, true);  //unarmed skillnumber 1
-			diff_factor = (float)(diffy * 0.05f);
+			diff_factor = diffy * 0.05f;
             if (unarmed_skill > 0)            {
                 calcbludgmin = 1 + (int)(unarmed_skill * (0.65f - diff_factor));
                 calcbludgmax = 20 + (int)(unarmed_skill * (1.20f - diff_factor)); //unarmed bonus: for dmg, according to skill. if no skill, it's zero
@@ -223,7 +222,7 @@ private void safety_check_skillspelldata(int pl) {
 			if ( thepl.playerfeats.Contains("FOUL ONE") | thepl.playerfeats.Contains("foul one") ) { thepl.pldam_drain_min = 4 * (100+2*thepl.pllevel)/100; thepl.pldam_drain_max = 13 * (100+3*thepl.pllevel)/100;  } //foul_one unarmed bonus			
         }
 
-        if ((!weapon_is_bare_hands) || (both_slots_are_bareweapons == on))      {
+        if ((!weapon_is_bare_hands) || (both_slots_are_bareweapons == true))      {
             theitem = thepl.playerequipment[(int)Equipslots_Enum.main];
             calccut = calccut + theitem.cut_chance;
             calcstun = calcstun + theitem.stun_chance;
@@ -240,7 +239,7 @@ private void safety_check_skillspelldata(int pl) {
             calcbludgmin = calcbludgmin + theitem.dam_bludg_min;
             calcbludgmax = calcbludgmax + theitem.dam_bludg_max;
 			
-			diff_factor = (float)(diffy * 0.20f);
+			diff_factor = diffy * 0.20f;
 
 			
 			
@@ -306,7 +305,7 @@ private void safety_check_skillspelldata(int pl) {
 			
 			
 	//offhand
-            if ((has_weapon_offhand == on) && (thepl.playerequipmenttracker[(int)Equipslots_Enum.main].Equals("filled")) && (!weapon_is_bare_hands))        {
+            if ((has_weapon_offhand == true) && (thepl.playerequipmenttracker[(int)Equipslots_Enum.main].Equals("filled")) && (!weapon_is_bare_hands))        {
                 theitem = thepl.playerequipment[(int)Equipslots_Enum.off];
                 calcstone = calcstone + theitem.stone_chance;
                 calcslicemin = calcslicemin + theitem.dam_slice_min;
@@ -316,7 +315,7 @@ private void safety_check_skillspelldata(int pl) {
                 calcbludgmin = calcbludgmin + theitem.dam_bludg_min;
                 calcbludgmax = calcbludgmax + theitem.dam_bludg_max;
 				
-				diff_factor = (float)(diffy * 0.2f);
+				diff_factor = diffy * 0.2f;
 				if (calcstr > strreq) {
 				//str skalierung der dmg erst thmw chapter2. but implementation stays without flair of specific ch. for now.
 				//slice
