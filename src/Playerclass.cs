@@ -241,9 +241,9 @@ public class Playerclass
 	}
 	public bool do_I_carry_a_real_bow() // "real" inasmuch as a crossbow doesn't count, according to Deltarune's rules
 	{
-		if(this.playerequipmenttracker[3].Equals("filled")) {
-			if(this.playerequipment[3].item_class.Equals("ranged")) {
-				if(this.playerequipment[3].item_ID==130|this.playerequipment[3].item_ID==131|this.playerequipment[3].item_ID==132|this.playerequipment[3].item_ID==133|this.playerequipment[3].item_ID==137|this.playerequipment[3].item_ID==143) { // most types of crossbows - AKA everything that doesn't have the ability to fire shooting arrows
+		if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")) {
+			if(this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class.Equals("ranged")) {
+				if(this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==130|this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==131|this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==132|this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==133|this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==137|this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_ID==143) { // most types of crossbows - AKA everything that doesn't have the ability to fire shooting arrows
 					return false;
 				} else {
 					return true;
@@ -257,8 +257,8 @@ public class Playerclass
 	}
 	public bool do_I_carry_ranged_weapon()
 	{
-		if(this.playerequipmenttracker[3].Equals("filled")) {
-			if(this.playerequipment[3].item_class.Equals("ranged")) {
+		if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")) {
+			if(this.playerequipment[(int)Gamedata.Equipslots_Enum.main].item_class.Equals("ranged")) {
 				return true;
 				
 			} else {
@@ -277,12 +277,12 @@ public class Playerclass
 	}
 	public string can_I_execute_weapon_swap() {
 		string toreturn="yes";
-		if(this.playerequipmenttracker[3].Equals("filled")) {
-			if(this.playerequipmenttracker[5].Equals("filled")) {
+		if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.main].Equals("filled")) {
+			if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off].Equals("filled")) {
 				if(this.do_I_have_weaponswap_skill()) {
-					if(this.playerequipment[5].item_class.Equals("shield")) {
+					if(this.playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("shield")) {
 						toreturn = "no, shield";
-					} else if(this.playerequipment[5].item_class.Equals("offhand")) {
+					} else if(this.playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("offhand")) {
 						toreturn = "no, offhand";
 					}
 				} else {
@@ -298,10 +298,10 @@ public class Playerclass
 	}
 	public bool can_I_shield_bash(bool in_fight, bool need_to_check_skilltracker)
 	{
-		if(this.playerequipmenttracker[5].Equals("filled")&this.what_is_skill_prof(26, true)>0) {
-			if(in_fight==false && this.playerequipment[5].item_class.Equals("shield")) { // not in combat
+		if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.off].Equals("filled")&this.what_is_skill_prof(26, true)>0) {
+			if(in_fight==false && this.playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("shield")) { // not in combat
 				return true;
-			} else if((need_to_check_skilltracker==false|this.plskillcooldailytracker[26]<1)&this.playerequipment[5].item_class.Equals("shield")) { // in combat, but haven't used shieldbash yet
+			} else if((need_to_check_skilltracker==false|this.plskillcooldailytracker[26]<1)&this.playerequipment[(int)Gamedata.Equipslots_Enum.off].item_class.Equals("shield")) { // in combat, but haven't used shieldbash yet
 				return true;
 			} else {
 				return false;
@@ -315,8 +315,8 @@ public class Playerclass
 	public bool can_this_player_overcome_manarecoveryblock() // like the ring of the alaloth
 	{
 		bool toreturn=false;
-		if(this.playerequipmenttracker[6].Equals("filled")) {
-			if(this.playerequipment[6].item_ID==389) {
+		if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled")) {
+			if(this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].item_ID==389) {
 				toreturn=true;
 			}
 		}
@@ -585,9 +585,9 @@ public class Playerclass
 		if(this.plspelllevels.Count>spellid)
 		{
 			toreturn = this.plspelllevels[spellid];
-			if(this.playerequipmenttracker[6].Equals("filled")&include_insignia==merge_insignia)
+			if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled")&include_insignia==merge_insignia)
 			{
-				List<Itemclass.insignia_boosts> itsboosts = this.playerequipment[6].boosts;
+				List<Itemclass.insignia_boosts> itsboosts = this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts;
 				for(int j=0; j<itsboosts.Count;j++)
 				{
 					if(itsboosts[j].boost_type.Equals("spell") && itsboosts[j].boost_ID==spellid) // there IS a boost concerning the very skill
@@ -859,15 +859,15 @@ public class Playerclass
 		{
 			toreturn = this.plskilllevels[skillid];
 			if(playerequipmenttracker.Count>6) {
-				if(this.playerequipmenttracker[6].Equals("filled")&include_insignia==merge_insignia)
+				if(this.playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia].Equals("filled")&include_insignia==merge_insignia)
 				{
-					List<Itemclass.insignia_boosts> itsboosts = this.playerequipment[6].boosts;
-					if(this.playerequipment[6].boosts==null) {
-						this.playerequipment[6].boosts = new List<Itemclass.insignia_boosts>();
-						itsboosts = this.playerequipment[6].boosts;
-						Debug.LogError("falsely thinking there is an insigniaitem in slot 6 of player " + playername + " because it says: " + playerequipmenttracker[6]);
+					List<Itemclass.insignia_boosts> itsboosts = this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts;
+					if(this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts==null) {
+						this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts = new List<Itemclass.insignia_boosts>();
+						itsboosts = this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts;
+						Debug.LogError("falsely thinking there is an insigniaitem in slot 6 of player " + playername + " because it says: " + playerequipmenttracker[(int)Gamedata.Equipslots_Enum.insignia]);
 					}
-					if(this.playerequipment[6].boosts!=null) {
+					if(this.playerequipment[(int)Gamedata.Equipslots_Enum.insignia].boosts!=null) {
 						for(int j=0; j<itsboosts.Count;j++)
 						{
 							if(itsboosts[j].boost_type.Equals("skill") && itsboosts[j].boost_ID==skillid) // there IS a boost concerning the very skill
