@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Linq;
-using System.Collections.Generic;
 using UnityEngine.UI;
 using SpriteTile;
 
