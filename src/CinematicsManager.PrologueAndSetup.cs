@@ -20,53 +20,53 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 
 	private void progress_prologue()
 	{
-		float num = 0f;
+		float sleeplength = 0f;
 		going_through_timed_sequence = true;
-		bool flag = false;
+		bool trigger_instant_step = false;
 		switch (movie_step)
 		{
 		case 0:
 			Music_mgr.play_function_music(4, 1f);
-			num = 0.5f;
+			sleeplength = 0.5f;
 			temp_repeater = 1;
 			break;
 		case 1:
 			if (temp_repeater < 15)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_up(3);
 			}
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 2:
-			num = 0.4f;
+			sleeplength = 0.4f;
 			talk_LOTS_left(3, "Master!\nI thought you had\nbeen banished?");
 			break;
 		case 3:
-			num = 5.4f;
+			sleeplength = 5.4f;
 			break;
 		case 4:
 			hide_left_talk();
 			talk_LOTS_right(2, "THE BALANCE HAS BEEN SHIFTED.\nI HAVE A MISSION FOR YOU.");
-			num = 1.4f;
+			sleeplength = 1.4f;
 			break;
 		case 5:
-			num = 5.4f;
+			sleeplength = 5.4f;
 			break;
 		case 6:
 			hide_right_talk();
 			talk_LOTS_left(3, "\nHow can I be of service?\n");
-			num = 4.4f;
+			sleeplength = 4.4f;
 			break;
 		case 7:
 			talk_LOTS_right(2, "HOLD STILL.\nTHIS WON'T HURT\nA BIT.");
-			num = 3.8f;
+			sleeplength = 3.8f;
 			break;
 		case 8:
 			hide_left_talk();
 			hide_right_talk();
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 9:
 			effects.Add(new protagonist(new Int2(60, 23), new Int2(11, 242), -1, string.Empty));
@@ -78,14 +78,14 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			effects.Add(new protagonist(new Int2(59, 22), new Int2(11, 242), -1, string.Empty));
 			effects.Add(new protagonist(new Int2(59, 23), new Int2(11, 242), -1, string.Empty));
 			draw_all_effects();
-			num = 0.1f;
+			sleeplength = 0.1f;
 			temp_repeater = 1;
 			break;
 		case 10:
 			if (temp_repeater < 5)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_effect_up(0);
 				move_effect_right(1);
 				move_effect_up(1);
@@ -102,7 +102,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			else if (temp_repeater < 9)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				hide_effect(0);
 				hide_effect(1);
 				hide_effect(7);
@@ -141,113 +141,113 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 				Tile.SetTile(new Int2(57, 18), 1, new TileInfo(6, 58));
 				Tile.SetTile(new Int2(63, 18), 1, new TileInfo(6, 58));
 			}
-			num = 0.15f;
+			sleeplength = 0.15f;
 			break;
 		case 11:
 			move_actor_up(3);
-			num = 1.3f;
+			sleeplength = 1.3f;
 			break;
 		case 12:
 			talk_LOTS_right(2, "OUR TIME HAS COME.\nVENTURE FORTH...\n");
-			num = 5.8f;
+			sleeplength = 5.8f;
 			break;
 		case 13:
 			hide_right_talk();
 			Music_mgr.play_function_music(1, 0.7f);
-			num = 1f;
+			sleeplength = 1f;
 			set_tileposition(20, 20);
 			break;
 		case 14:
 			talk_LOTS_right(9, " In the castle of\n Lord Aldrich ...");
-			num = 4.8f;
+			sleeplength = 4.8f;
 			temp_repeater = 1;
 			break;
 		case 15:
 			if (temp_repeater < 8)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(0);
-				num = 0.25f;
+				sleeplength = 0.25f;
 			}
 			else
 			{
-				num = 0.02f;
+				sleeplength = 0.02f;
 			}
 			break;
 		case 16:
 			move_actor_right(1);
 			move_actor_down(0);
 			hide_right_talk();
-			num = 1.3f;
+			sleeplength = 1.3f;
 			break;
 		case 17:
 			talk_LOTS_left(0, "Sire,\nthere is something\nevil approaching.");
-			num = 3.8f;
+			sleeplength = 3.8f;
 			break;
 		case 18:
 			talk_LOTS_right(1, "GUARDS,\nCLOSE THE GATES!");
-			num = 1.3f;
+			sleeplength = 1.3f;
 			break;
 		case 19:
 			hide_left_talk();
 			Tile.SetTile(new Int2(20, 16), 1, new TileInfo(2, 50));
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 20:
 			Tile.SetTile(new Int2(17, 18), 1, new TileInfo(2, 64));
 			Tile.SetTile(new Int2(23, 18), 1, new TileInfo(2, 64));
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 21:
 			Tile.SetTile(new Int2(25, 19), 1, new TileInfo(2, 64));
 			Tile.SetTile(new Int2(15, 19), 1, new TileInfo(2, 64));
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 22:
 			Tile.SetTile(new Int2(20, 22), 1, new TileInfo(2, 64));
-			num = 0.6f;
+			sleeplength = 0.6f;
 			hide_right_talk();
 			break;
 		case 23:
-			num = 1f;
+			sleeplength = 1f;
 			temp_repeater = 1;
 			break;
 		case 24:
 			if (temp_repeater < 7)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_up(10);
 				move_actor_up(11);
 				move_actor_up(12);
 			}
-			num = 0.16f;
+			sleeplength = 0.16f;
 			break;
 		case 25:
 			move_actor_left(10);
 			move_actor_up(10);
 			move_actor_up(11);
 			move_actor_up(12);
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 26:
 			move_actor_right(11);
 			move_actor_up(11);
 			move_actor_up(12);
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 27:
 			move_actor_up(12);
 			Music_mgr.play_physical_hit_sound();
-			num = 0.25f;
+			sleeplength = 0.25f;
 			temp_repeater = 1;
 			break;
 		case 28:
 			if (temp_repeater < 22)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				Music_mgr.play_physical_hit_sound();
 			}
 			if (temp_repeater == 16)
@@ -258,277 +258,277 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			{
 				Tile.SetTile(new Int2(21, 15), 2, new TileInfo(4, 100));
 			}
-			num = 0.06f + 0.02f * UnityEngine.Random.Range(1, 10);
+			sleeplength = 0.06f + 0.02f * UnityEngine.Random.Range(1, 10);
 			break;
 		case 29:
 			talk_LOTS_right(1, "Move everyone downstairs.\nGUARDS, barricade and hold position!");
-			num = 6.8f;
+			sleeplength = 6.8f;
 			break;
 		case 30:
 			hide_right_talk();
 			set_tileposition(140, 20);
-			num = 1f;
+			sleeplength = 1f;
 			break;
 		case 31:
 			move_actor_right(8);
 			move_actor_right(8);
 			temp_repeater = 1;
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 32:
 			if (temp_repeater < 8)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_right(8);
 				move_actor_right(7);
 			}
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 33:
 			Music_mgr.play_spell_sound("freeze");
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 34:
 			Tile.SetTile(new Int2(129, 21), 2, new TileInfo(5, 16));
 			Tile.SetTile(new Int2(129, 20), 2, new TileInfo(5, 16));
-			num = 2f;
+			sleeplength = 2f;
 			break;
 		case 35:
 			move_actor_right(7);
-			num = 0.25f;
+			sleeplength = 0.25f;
 			temp_repeater = 1;
 			break;
 		case 36:
 			if (temp_repeater < 5)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(8);
 				move_actor_down(7);
 			}
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 37:
 			talk_LOTS_left(7, "This won't hold long. We have not seen such evil force for over a hundred years.");
-			num = 6.8f;
+			sleeplength = 6.8f;
 			break;
 		case 38:
 			talk_LOTS_right(8, "We need to counterattack. But we cannot risk the lives of the townsfolk. Can you bring them to safety?");
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 39:
 			hide_left_talk();
-			num = 6.4f;
+			sleeplength = 6.4f;
 			break;
 		case 40:
 			talk_LOTS_left(7, "I am afraid there is no safe place in this castle or anywhere we could reach from here.");
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 41:
 			hide_right_talk();
-			num = 6.4f;
+			sleeplength = 6.4f;
 			break;
 		case 42:
 			talk_LOTS_right(8, "You may be right. Then we have no choice. Take them through the blue portal.");
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 43:
 			hide_left_talk();
-			num = 6.2f;
+			sleeplength = 6.2f;
 			break;
 		case 44:
 			talk_LOTS_left(7, "Sire, that would mean I have to leave your side and you could not retreat yourself.");
-			num = 0.4f;
+			sleeplength = 0.4f;
 			break;
 		case 45:
 			hide_right_talk();
-			num = 6.4f;
+			sleeplength = 6.4f;
 			break;
 		case 46:
 			talk_LOTS_right(8, "These are my orders.  Hide them on the outer islands and take shelter.  We will find you once it is safe.");
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 47:
 			hide_left_talk();
-			num = 6.6f;
+			sleeplength = 6.6f;
 			break;
 		case 48:
 			hide_right_talk();
 			talk_LOTS_left(7, "Yes, Sire.\n<He starts to cast a powerful spell>");
 			Music_mgr.play_spell_sound("teleport");
-			num = 1.6f;
+			sleeplength = 1.6f;
 			break;
 		case 49:
 			Tile.SetTile(new Int2(131, 19), 1, new TileInfo(2, 57));
-			num = 4.4f;
+			sleeplength = 4.4f;
 			break;
 		case 50:
 			hide_left_talk();
-			num = 1.4f;
+			sleeplength = 1.4f;
 			break;
 		case 51:
 			talk_LOTS_left(7, "Everyone follow me.  Quick.\n");
-			num = 1.6f;
+			sleeplength = 1.6f;
 			break;
 		case 52:
 			move_actor_up(7);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 53:
 			move_actor_up(7);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 54:
 			hide_actor(7);
-			num = 1.8f;
+			sleeplength = 1.8f;
 			break;
 		case 55:
 			hide_left_talk();
 			set_tileposition(100, 20);
 			Music_mgr.play_ambience_music(2);
-			num = 1f;
+			sleeplength = 1f;
 			actors[7].current_pos = new Int2(104, 17);
 			break;
 		case 56:
 			temp_repeater = 1;
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 57:
 			if (temp_repeater < 4)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(4);
-				num = 0.2f;
+				sleeplength = 0.2f;
 			}
 			else if (temp_repeater < 6)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_right(4);
-				num = 0.2f;
+				sleeplength = 0.2f;
 			}
 			else if (temp_repeater == 6)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				Tile.DeleteTile(new Int2(106, 22), 1);
-				num = 0.6f;
+				sleeplength = 0.6f;
 			}
 			else if (temp_repeater == 7)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				talk_LOTS_left(5, "We will be safe here, the portal is closed and cannot be reopened. This is Bracya, the far western island.");
-				num = 6.6f;
+				sleeplength = 6.6f;
 			}
 			else
 			{
-				num = 0.02f;
+				sleeplength = 0.02f;
 			}
 			break;
 		case 58:
-			num = 0.2f;
+			sleeplength = 0.2f;
 			temp_repeater = 1;
 			break;
 		case 59:
 			if (temp_repeater < 4)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(4);
-				num = 0.2f;
+				sleeplength = 0.2f;
 			}
 			else
 			{
-				num = 0.02f;
+				sleeplength = 0.02f;
 			}
 			break;
 		case 60:
 			if (temp_repeater < 7)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_left(4);
 			}
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 61:
 			hide_left_talk();
 			talk_LOTS_right(4, "I will secure the cave, it has been many years since we had an outpost here.");
-			num = 5.6f;
+			sleeplength = 5.6f;
 			break;
 		case 62:
 			talk_LOTS_left(5, "Good. Hopefully we will have news from them no later than tomorrow.");
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 63:
 			hide_right_talk();
-			num = 5.6f;
+			sleeplength = 5.6f;
 			break;
 		case 64:
 			hide_left_talk();
 			set_tileposition(180, 20);
-			num = 1f;
+			sleeplength = 1f;
 			temp_repeater = 1;
 			break;
 		case 65:
 			if (temp_repeater < 9)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(13);
 			}
 			else if (temp_repeater < 12)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_right(13);
 			}
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 66:
 			talk_LOTS_left(4, "Sire, it has been over a week now, and we still haven't heard.");
-			num = 5.6f;
+			sleeplength = 5.6f;
 			break;
 		case 67:
 			talk_LOTS_right(5, "I know. This does not bode well. Send for the novices.");
-			num = 1.6f;
+			sleeplength = 1.6f;
 			break;
 		case 68:
 			hide_left_talk();
-			num = 5.6f;
+			sleeplength = 5.6f;
 			break;
 		case 69:
 			hide_right_talk();
-			num = 0.1f;
+			sleeplength = 0.1f;
 			temp_repeater = 1;
 			break;
 		case 70:
 			if (temp_repeater < 4)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_left(13);
 			}
 			else if (temp_repeater < 12)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_up(13);
 			}
-			num = 0.25f;
+			sleeplength = 0.25f;
 			break;
 		case 71:
-			num = 0.1f;
+			sleeplength = 0.1f;
 			temp_repeater = 1;
 			break;
 		case 72:
 			if (temp_repeater < 11)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_down(14);
 				move_actor_down(15);
 				move_actor_down(16);
@@ -542,7 +542,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			else if (temp_repeater < 13)
 			{
 				temp_repeater++;
-				flag = true;
+				trigger_instant_step = true;
 				move_actor_right(14);
 				move_actor_right(15);
 				move_actor_down(16);
@@ -564,7 +564,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 				move_actor_down(21);
 				move_actor_down(22);
 			}
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 73:
 			move_actor_right(16);
@@ -575,7 +575,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			move_actor_down(20);
 			move_actor_down(21);
 			move_actor_down(22);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 74:
 			move_actor_right(16);
@@ -584,7 +584,7 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			move_actor_down(20);
 			move_actor_down(21);
 			move_actor_down(22);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 75:
 			move_actor_right(16);
@@ -592,51 +592,51 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 			move_actor_down(20);
 			move_actor_down(21);
 			move_actor_down(22);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 76:
 			move_actor_right(20);
 			move_actor_right(21);
 			move_actor_right(22);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 77:
 			move_actor_right(20);
 			move_actor_right(22);
-			num = 0.3f;
+			sleeplength = 0.3f;
 			break;
 		case 78:
 			talk_LOTS_right(5, "Thank you for coming. Wortas has given you some training. This was not just to protect us here.");
-			num = 6.6f;
+			sleeplength = 6.6f;
 			break;
 		case 79:
 			hide_right_talk();
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 80:
 			talk_LOTS_right(5, "You know we have not heard from our friends yet.  I need your help to go on a few missions for me.");
-			num = 6.6f;
+			sleeplength = 6.6f;
 			break;
 		case 81:
 			hide_right_talk();
-			num = 0.6f;
+			sleeplength = 0.6f;
 			break;
 		case 82:
 			talk_LOTS_right(5, "Each of you has proven a promising apprentice in their chosen class. I need 6 volunteers to form a party.");
-			num = 7.6f;
+			sleeplength = 7.6f;
 			break;
 		case 83:
 			hide_right_talk();
-			num = 0.2f;
+			sleeplength = 0.2f;
 			break;
 		case 84:
-			num = 1.3f;
+			sleeplength = 1.3f;
 			break;
 		}
-		if (num > 0f)
+		if (sleeplength > 0f)
 		{
-			sequencetrigger = Time.time + num;
-			if (!flag)
+			sequencetrigger = Time.time + sleeplength;
+			if (!trigger_instant_step)
 			{
 				movie_step++;
 			}
@@ -653,11 +653,11 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 		if (!screen_coords_determined)
 		{
 			screen_coords_determined = true;
-			float num = ((float)Screen.width + 1E-05f) / ((float)Screen.height + 1E-05f);
-			float num2 = -0.8f * (1.7777f - num) / -0.44439995f;
-			float num3 = 0f * (1.7777f - num) / -0.44439995f;
-			finalposxvariant = Mathf.Round((3.18f - num2) * 100f) / 100f;
-			finalposyvariant = Mathf.Round((0.55f - num3) * 100f) / 100f;
+			float aspectratio = ((float)Screen.width + 1E-05f) / ((float)Screen.height + 1E-05f);
+			float xcorrection = -0.8f * (1.7777f - aspectratio) / -0.44439995f;
+			float ycorrection = 0f * (1.7777f - aspectratio) / -0.44439995f;
+			finalposxvariant = Mathf.Round((3.18f - xcorrection) * 100f) / 100f;
+			finalposyvariant = Mathf.Round((0.55f - ycorrection) * 100f) / 100f;
 		}
 		TheCamera.GetComponent<Camera>().orthographicSize = what_is_zoomedout_camsize();
 		float x = (float)tilecoordx * 0.972f + finalposxvariant;
@@ -800,14 +800,14 @@ public partial class CinematicsManager : ManagersThatResizeStuff
 
 	private void choose_font_sizes()
 	{
-		float num = 0.32f * (float)Screen.width * 0.88f;
-		float num2 = 0.4f * (float)Screen.height * 0.52f;
-		float num3 = num * num2;
-		int num4 = (int)(Mathf.Sqrt(num3) / 7f);
-		left_fontsize = num4;
-		right_fontsize = num4;
-		SpeechLeftText.GetComponent<Text>().fontSize = num4;
-		SpeechRightText.GetComponent<Text>().fontSize = num4;
+		float textwidth = 0.32f * (float)Screen.width * 0.88f;
+		float textheight = 0.4f * (float)Screen.height * 0.52f;
+		float textarea = textwidth * textheight;
+		int fontsize = (int)(Mathf.Sqrt(textarea) / 7f);
+		left_fontsize = fontsize;
+		right_fontsize = fontsize;
+		SpeechLeftText.GetComponent<Text>().fontSize = fontsize;
+		SpeechRightText.GetComponent<Text>().fontSize = fontsize;
 	}
 
 	private void choose_button_sizes()
