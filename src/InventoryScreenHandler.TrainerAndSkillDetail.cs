@@ -125,16 +125,16 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 		this.TPOwnerImage.GetComponent<Image>().sprite = this.pic_ref.give_playerclass_pic(this.players[this.pl].plclass, this.players[this.pl].plpic_index);
 		int plbaseSTR = this.players[this.pl].plbaseSTR;
 		int plbaseDEX = this.players[this.pl].plbaseDEX;
-		int num = this.TP_needed_to_raise_stat(plbaseSTR);
-		int num2 = this.TP_needed_to_raise_stat(plbaseDEX);
+		int tp_for_str = this.TP_needed_to_raise_stat(plbaseSTR);
+		int tp_for_dex = this.TP_needed_to_raise_stat(plbaseDEX);
 		int plleveluppoints = this.players[this.pl].plleveluppoints;
 		this.TPOwnerText.GetComponent<Text>().text = "TALENT POINTS: " + plleveluppoints;
-		if (num > plleveluppoints)
+		if (tp_for_str > plleveluppoints)
 		{
 			this.RaiseSTRText.GetComponent<Text>().text = string.Concat(new object[]
 			{
 				"YOU LACK THE ",
-				num,
+				tp_for_str,
 				" TP\nTO RAISE STR TO ",
 				plbaseSTR + 1
 			});
@@ -154,17 +154,17 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 				" TO ",
 				plbaseSTR + 1,
 				"\nFOR ",
-				num,
+				tp_for_str,
 				" TALENT POINTS"
 			});
 			this.RaiseSTRBtn.SetActive(true);
 		}
-		if (num2 > plleveluppoints)
+		if (tp_for_dex > plleveluppoints)
 		{
 			this.RaiseDEXText.GetComponent<Text>().text = string.Concat(new object[]
 			{
 				"YOU LACK THE ",
-				num2,
+				tp_for_dex,
 				" TP\nTO RAISE DEX TO ",
 				plbaseDEX + 1
 			});
@@ -184,7 +184,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 				" TO ",
 				plbaseDEX + 1,
 				"\nFOR ",
-				num2,
+				tp_for_dex,
 				" TALENT POINTS"
 			});
 			this.RaiseDEXBtn.SetActive(true);
@@ -201,52 +201,52 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 	private void display_weapondetails()
 	{
 		int platwillaction_weaponid = this.players[this.pl].platwillaction_weaponid;
-		List<string> list;
-		List<int> list2;
+		List<string> weaponactions;
+		List<int> weaponactions_prof_req;
 		if (platwillaction_weaponid == -1 | platwillaction_weaponid > 397)
 		{
-			list = this.waction_ref.weaponactions_for_unarmed;
-			list2 = this.waction_ref.weaponactions_prof_req_for_unarmed;
-			int num = 1;
+			weaponactions = this.waction_ref.weaponactions_for_unarmed;
+			weaponactions_prof_req = this.waction_ref.weaponactions_prof_req_for_unarmed;
+			int skillid = 1;
 			this.WeaponText.GetComponent<Text>().text = "UNARMED ATTACKS";
-			this.WeaponImage.GetComponent<Image>().sprite = this.pic_ref.give_skill_pic(num);
+			this.WeaponImage.GetComponent<Image>().sprite = this.pic_ref.give_skill_pic(skillid);
 			this.WeaponSkillTypeText.GetComponent<Text>().text = "For unarmed attacks the UNARMED skill applies.";
-			int num2 = this.players[this.pl].what_is_skill_prof(num, true);
-			int num3 = this.skill_ref.skills_data[num].maxlevel_by_playerclass[this.players[this.pl].plclass];
+			int skillprof = this.players[this.pl].what_is_skill_prof(skillid, true);
+			int classmax = this.skill_ref.skills_data[skillid].maxlevel_by_playerclass[this.players[this.pl].plclass];
 			this.WeaponSkillText.GetComponent<Text>().text = string.Concat(new object[]
 			{
-				num2,
+				skillprof,
 				"\n",
-				num3
+				classmax
 			});
 		}
 		else
 		{
-			list = this.item_ref.itemtypes[platwillaction_weaponid].weaponactions;
-			list2 = this.item_ref.itemtypes[platwillaction_weaponid].weaponactions_prof_req;
+			weaponactions = this.item_ref.itemtypes[platwillaction_weaponid].weaponactions;
+			weaponactions_prof_req = this.item_ref.itemtypes[platwillaction_weaponid].weaponactions_prof_req;
 			this.WeaponText.GetComponent<Text>().text = this.item_ref.itemtypes[platwillaction_weaponid].itemname;
 			this.WeaponImage.GetComponent<Image>().sprite = this.pic_ref.items_pics[platwillaction_weaponid];
 			string itemclass = this.item_ref.itemtypes[platwillaction_weaponid].itemclass;
-			int num = this.skill_ref.quick_skillnamelookup.IndexOf(itemclass);
-			int num2 = this.players[this.pl].what_is_skill_prof(num, true);
+			int skillid = this.skill_ref.quick_skillnamelookup.IndexOf(itemclass);
+			int skillprof = this.players[this.pl].what_is_skill_prof(skillid, true);
 			this.WeaponSkillTypeText.GetComponent<Text>().text = "For this weapon the\n" + itemclass + " skill applies.";
-			int num3 = this.skill_ref.skills_data[num].maxlevel_by_playerclass[this.players[this.pl].plclass];
+			int classmax = this.skill_ref.skills_data[skillid].maxlevel_by_playerclass[this.players[this.pl].plclass];
 			this.WeaponSkillText.GetComponent<Text>().text = string.Concat(new object[]
 			{
-				num2,
+				skillprof,
 				"\n",
-				num3
+				classmax
 			});
 		}
-		int num4 = this.waction_ref.max_weaponaction_for_pl(this.pl, platwillaction_weaponid);
-		if (num4 < list.Count - 1)
+		int maxactionindex = this.waction_ref.max_weaponaction_for_pl(this.pl, platwillaction_weaponid);
+		if (maxactionindex < weaponactions.Count - 1)
 		{
 			this.WeaponActionOutlookText.GetComponent<Text>().text = string.Concat(new object[]
 			{
 				"A new attack technique (",
-				list[num4 + 1],
+				weaponactions[maxactionindex + 1],
 				") would be available at proficiency ",
-				list2[num4 + 1],
+				weaponactions_prof_req[maxactionindex + 1],
 				"."
 			});
 		}
@@ -256,19 +256,19 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 		}
 		for (int i = 0; i < 8; i++)
 		{
-			if (list.Count > i)
+			if (weaponactions.Count > i)
 			{
-				int num5 = this.waction_ref.weaponactions_quicknamelookup.IndexOf(list[i]);
+				int actionid = this.waction_ref.weaponactions_quicknamelookup.IndexOf(weaponactions[i]);
 				this.WeaponActionPanels[i].SetActive(true);
-				if (num4 + 1 == i)
+				if (maxactionindex + 1 == i)
 				{
 					this.WeaponActionTickedImages[i].SetActive(false);
 					this.WeaponActionChoiceBtns[i].SetActive(false);
 					this.WeaponActionRedcrossImages[i].SetActive(true);
-					this.WeaponActionNames[i].GetComponent<Text>().text = list[i];
+					this.WeaponActionNames[i].GetComponent<Text>().text = weaponactions[i];
 					this.WeaponActionTexts[i].GetComponent<Text>().text = "AVAILABLE AT HIGHER PROFICIENCY";
 				}
-				else if (num4 < i)
+				else if (maxactionindex < i)
 				{
 					this.WeaponActionTickedImages[i].SetActive(false);
 					this.WeaponActionChoiceBtns[i].SetActive(false);
@@ -279,8 +279,8 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 				else
 				{
 					this.WeaponActionRedcrossImages[i].SetActive(false);
-					this.WeaponActionNames[i].GetComponent<Text>().text = list[i];
-					this.WeaponActionTexts[i].GetComponent<Text>().text = this.waction_ref.weaponactions_data[num5].actiondescription;
+					this.WeaponActionNames[i].GetComponent<Text>().text = weaponactions[i];
+					this.WeaponActionTexts[i].GetComponent<Text>().text = this.waction_ref.weaponactions_data[actionid].actiondescription;
 					if (this.players[this.pl].platwillaction_actionid == i)
 					{
 						this.WeaponActionTickedImages[i].SetActive(true);
@@ -359,8 +359,8 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 			this.SkillNarrativeImage.GetComponent<Image>().sprite = this.pic_ref.skill_pics[skillID];
 			this.SkillNarrativeNameText.GetComponent<Text>().text = this.skill_ref.skills_data[skillID].displayname;
 			this.SkillNarrativeBodyText.GetComponent<Text>().text = this.skill_ref.skills_data[skillID].skillshortdescription;
-			int num = this.players[this.pl].what_is_skill_prof(skillID, true);
-			int num2 = this.players[this.pl].what_is_skill_prof(skillID, false);
+			int theskillprof = this.players[this.pl].what_is_skill_prof(skillID, true);
+			int playerprof = this.players[this.pl].what_is_skill_prof(skillID, false);
 			int maxskilllevel = this.skill_ref.skills_data[skillID].maxlevel_by_playerclass[this.players[this.pl].plclass];
 			if (this.skill_ref.does_skillcap_get_raised_to_99(skillID, this.players[this.pl].playerfeats, this.DM.GetComponent<SaveLoadScript>().god_noskillspellcaps))
 			{
@@ -370,55 +370,55 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 			{
 				maxskilllevel = 0;
 			}
-			int num3 = this.skill_ref.max_skilllevel_at_prof(skillID, num);
-			int num4 = this.skill_ref.next_skilllevel_at_prof(skillID, num);
-			int num5 = this.skill_ref.cooldailynumber_for_skillprof(skillID, num);
-			int num6 = this.players[this.pl].plskillcooldailytracker[skillID];
+			int max_skilllevel_for_thisprof = this.skill_ref.max_skilllevel_at_prof(skillID, theskillprof);
+			int next_skilllevel_for_thisprof = this.skill_ref.next_skilllevel_at_prof(skillID, theskillprof);
+			int dailyuses = this.skill_ref.cooldailynumber_for_skillprof(skillID, theskillprof);
+			int dailyusesleft = this.players[this.pl].plskillcooldailytracker[skillID];
 			if (this.skill_ref.skills_data[skillID].skilltype.Equals("cooldown"))
 			{
 				this.SkillNarrativeChargingText.GetComponent<Text>().text = "Recharges\nduring fight.";
 				this.RaiseSkillCurrentLabel.GetComponent<Text>().text = "Proficiency:\nAdvancement:\nSkill level:\n ";
-				string text;
-				if (num3 == -1)
+				string basenextlevel;
+				if (max_skilllevel_for_thisprof == -1)
 				{
-					text = "N/A";
+					basenextlevel = "N/A";
 				}
-				else if (num4 == 999)
+				else if (next_skilllevel_for_thisprof == 999)
 				{
-					text = string.Empty + num3 + " (maxed)";
+					basenextlevel = string.Empty + max_skilllevel_for_thisprof + " (maxed)";
 				}
 				else
 				{
-					text = string.Concat(new object[]
+					basenextlevel = string.Concat(new object[]
 					{
 						string.Empty,
-						num3,
+						max_skilllevel_for_thisprof,
 						" (next at pr. ",
-						num4,
+						next_skilllevel_for_thisprof,
 						")"
 					});
 				}
-				int num7 = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
-				string text2 = "skill never used";
-				if (num7 > -1)
+				int howfaradvanced = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
+				string str_howfaradvanced = "skill never used";
+				if (howfaradvanced > -1)
 				{
-					num7 = Mathf.Min(num7, 99);
-					text2 = string.Empty + num7 + "% to next prof.";
+					howfaradvanced = Mathf.Min(howfaradvanced, 99);
+					str_howfaradvanced = string.Empty + howfaradvanced + "% to next prof.";
 				}
-				if (num == num2)
+				if (theskillprof == playerprof)
 				{
 					if (!this.skill_ref.bardsong_skill_or_not(skillID))
 					{
 						this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 						{
 							string.Empty,
-							num,
+							theskillprof,
 							" (class cap:",
 							maxskilllevel,
 							")\n",
-							text2,
+							str_howfaradvanced,
 							"\n",
-							text,
+							basenextlevel,
 							"\n"
 						});
 					}
@@ -427,30 +427,30 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 						this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 						{
 							string.Empty,
-							num,
+							theskillprof,
 							" (instrument)\n",
-							text2,
+							str_howfaradvanced,
 							"\n",
-							text,
+							basenextlevel,
 							"\n"
 						});
 					}
 				}
 				else if (!this.skill_ref.bardsong_skill_or_not(skillID))
 				{
-					int num8 = num - num2;
+					int onbooksplus = theskillprof - playerprof;
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num2,
+						playerprof,
 						"+",
-						num8,
+						onbooksplus,
 						" (cl/cap:",
 						maxskilllevel,
 						")\n",
-						text2,
+						str_howfaradvanced,
 						"\n",
-						text,
+						basenextlevel,
 						"\n"
 					});
 				}
@@ -459,11 +459,11 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num,
+						theskillprof,
 						" (instrument)\n",
-						text2,
+						str_howfaradvanced,
 						"\n",
-						text,
+						basenextlevel,
 						"\n"
 					});
 				}
@@ -472,71 +472,71 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 			{
 				this.SkillNarrativeChargingText.GetComponent<Text>().text = "Can be used a few times per day.";
 				this.RaiseSkillCurrentLabel.GetComponent<Text>().text = "Proficiency:\nAdvancement:\nSkill level:\nDaily uses:";
-				string text3;
-				if (num3 == -1)
+				string basenextlevel;
+				if (max_skilllevel_for_thisprof == -1)
 				{
-					text3 = "N/A";
+					basenextlevel = "N/A";
 				}
-				else if (num4 == 999)
+				else if (next_skilllevel_for_thisprof == 999)
 				{
-					text3 = string.Empty + num3 + " (maxed)";
+					basenextlevel = string.Empty + max_skilllevel_for_thisprof + " (maxed)";
 				}
 				else
 				{
-					text3 = string.Concat(new object[]
+					basenextlevel = string.Concat(new object[]
 					{
 						string.Empty,
-						num3,
+						max_skilllevel_for_thisprof,
 						" (next at pr. ",
-						num4,
+						next_skilllevel_for_thisprof,
 						")"
 					});
 				}
-				int num9 = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
-				string text4 = "skill never used";
-				if (num9 > -1)
+				int howfaradvanced = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
+				string str_howfaradvanced = "skill never used";
+				if (howfaradvanced > -1)
 				{
-					num9 = Mathf.Min(num9, 99);
-					text4 = string.Empty + num9 + "% to next prof.";
+					howfaradvanced = Mathf.Min(howfaradvanced, 99);
+					str_howfaradvanced = string.Empty + howfaradvanced + "% to next prof.";
 				}
-				if (num == num2)
+				if (theskillprof == playerprof)
 				{
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num,
+						theskillprof,
 						" (class cap:",
 						maxskilllevel,
 						")\n",
-						text4,
+						str_howfaradvanced,
 						"\n",
-						text3,
+						basenextlevel,
 						"\n",
-						num5,
+						dailyuses,
 						" (",
-						num6,
+						dailyusesleft,
 						" left)"
 					});
 				}
 				else
 				{
-					int num10 = num - num2;
+					int onbooksplus = theskillprof - playerprof;
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num2,
+						playerprof,
 						"+",
-						num10,
+						onbooksplus,
 						" (cl/cap:",
 						maxskilllevel,
 						")\n",
-						text4,
+						str_howfaradvanced,
 						"\n",
-						text3,
+						basenextlevel,
 						"\n",
-						num5,
+						dailyuses,
 						" (",
-						num6,
+						dailyusesleft,
 						" left)"
 					});
 				}
@@ -545,63 +545,63 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 			{
 				this.SkillNarrativeChargingText.GetComponent<Text>().text = "Passive, applied automatically.";
 				this.RaiseSkillCurrentLabel.GetComponent<Text>().text = "Proficiency:\nAdvancement:\nSkill level:\n";
-				string text5;
-				if (num3 == -1)
+				string basenextlevel;
+				if (max_skilllevel_for_thisprof == -1)
 				{
-					text5 = "N/A";
+					basenextlevel = "N/A";
 				}
-				else if (num4 == 999)
+				else if (next_skilllevel_for_thisprof == 999)
 				{
-					text5 = string.Empty + num3 + " (maxed)";
+					basenextlevel = string.Empty + max_skilllevel_for_thisprof + " (maxed)";
 				}
 				else
 				{
-					text5 = string.Concat(new object[]
+					basenextlevel = string.Concat(new object[]
 					{
 						string.Empty,
-						num3,
+						max_skilllevel_for_thisprof,
 						" (next at pr. ",
-						num4,
+						next_skilllevel_for_thisprof,
 						")"
 					});
 				}
-				int num11 = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
-				string text6 = "skill never used";
-				if (num11 > -1)
+				int howfaradvanced = this.players[this.pl].how_advanced_is_skill(skillID, this.skill_ref.skills_data[skillID].skillrepeatstoadvance, this.DM.GetComponent<SaveLoadScript>().what_is_difficulty(), maxskilllevel);
+				string str_howfaradvanced = "skill never used";
+				if (howfaradvanced > -1)
 				{
-					num11 = Mathf.Min(num11, 99);
-					text6 = string.Empty + num11 + "% to next prof.";
+					howfaradvanced = Mathf.Min(howfaradvanced, 99);
+					str_howfaradvanced = string.Empty + howfaradvanced + "% to next prof.";
 				}
-				if (num == num2)
+				if (theskillprof == playerprof)
 				{
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num,
+						theskillprof,
 						" (class cap:",
 						maxskilllevel,
 						")\n",
-						text6,
+						str_howfaradvanced,
 						"\n",
-						text5,
+						basenextlevel,
 						"\n"
 					});
 				}
 				else
 				{
-					int num12 = num - num2;
+					int onbooksplus = theskillprof - playerprof;
 					this.RaiseSkillCurrentText.GetComponent<Text>().text = string.Concat(new object[]
 					{
 						string.Empty,
-						num2,
+						playerprof,
 						"+",
-						num12,
+						onbooksplus,
 						" (cl/cap:",
 						maxskilllevel,
 						")\n",
-						text6,
+						str_howfaradvanced,
 						"\n",
-						text5,
+						basenextlevel,
 						"\n"
 					});
 				}
@@ -616,26 +616,26 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
 			{
 				if (i < this.party.knownnpcs_NPCid.Count)
 				{
-					NPCclass npcclass = this.NPC_ref.give_NPC(this.party.knownnpcs_mapid[i], this.party.knownnpcs_NPCid[i]);
-					for (int j = 0; j < npcclass.any_trainer_capabilities.Count; j++)
+					NPCclass theNPC = this.NPC_ref.give_NPC(this.party.knownnpcs_mapid[i], this.party.knownnpcs_NPCid[i]);
+					for (int j = 0; j < theNPC.any_trainer_capabilities.Count; j++)
 					{
-						if (npcclass.any_trainer_capabilities[j].skillid == skillID)
+						if (theNPC.any_trainer_capabilities[j].skillid == skillID)
 						{
-							bool flag = !npcclass.any_trainer_capabilities[j].locked_until_eligible;
-							if (!flag && this.party.have_I_unlocked_a_skilltraining_here(this.party.knownnpcs_mapid[i], this.party.knownnpcs_NPCid[i], skillID))
+							bool trainer_available = !theNPC.any_trainer_capabilities[j].locked_until_eligible;
+							if (!trainer_available && this.party.have_I_unlocked_a_skilltraining_here(this.party.knownnpcs_mapid[i], this.party.knownnpcs_NPCid[i], skillID))
 							{
-								flag = true;
+								trainer_available = true;
 							}
-							if (flag)
+							if (trainer_available)
 							{
-								InventoryScreenHandler.npctrainerdata item = new InventoryScreenHandler.npctrainerdata
+								InventoryScreenHandler.npctrainerdata onetrainer = new InventoryScreenHandler.npctrainerdata
 								{
-									npcname = npcclass.displayname,
+									npcname = theNPC.displayname,
 									locationname = this.map_ref.map_data[this.party.knownnpcs_mapid[i]].mapdisplayname,
-									skillmax = npcclass.any_trainer_capabilities[j].max_proficiencylevel,
-									pic = this.pic_ref.give_npc_pic(npcclass.NPCpicid)
+									skillmax = theNPC.any_trainer_capabilities[j].max_proficiencylevel,
+									pic = this.pic_ref.give_npc_pic(theNPC.NPCpicid)
 								};
-								this.trainerdata.Add(item);
+								this.trainerdata.Add(onetrainer);
 							}
 						}
 					}
