@@ -16,30 +16,30 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
                 spellsinthisgroupandtheirID.Add(i);
             }
         }
-        for (int i2 = 0; i2 < 8; i2++)
+        for (int slot = 0; slot < 8; slot++)
         {
-            if (spellsinthisgroupandtheirID.Count > i2)
+            if (spellsinthisgroupandtheirID.Count > slot)
             {
-                SpellSkillslot_image[i2].SetActive(true);
-                int num2 = spellsinthisgroupandtheirID[i2];
-                party.check_for_spell_prof_although_unknown(num2);
-                if (party.is_spell_known(num2))
+                SpellSkillslot_image[slot].SetActive(true);
+                int spellID = spellsinthisgroupandtheirID[slot];
+                party.check_for_spell_prof_although_unknown(spellID);
+                if (party.is_spell_known(spellID))
                 {
-                    SpellSkillslot_image[i2].SetActive(true);
-                    SpellSkillslot_image[i2].GetComponent<Image>().sprite = pic_ref.give_spell_pic(num2);
-                    SpellSkillslot_text[i2].GetComponent<Text>().text = spell_ref.spells_data[num2].displayname;
+                    SpellSkillslot_image[slot].SetActive(true);
+                    SpellSkillslot_image[slot].GetComponent<Image>().sprite = pic_ref.give_spell_pic(spellID);
+                    SpellSkillslot_text[slot].GetComponent<Text>().text = spell_ref.spells_data[spellID].displayname;
                 }
                 else
                 {
-                    SpellSkillslot_image[i2].SetActive(true);
-                    SpellSkillslot_image[i2].GetComponent<Image>().sprite = pic_ref.questionmark;
-                    SpellSkillslot_text[i2].GetComponent<Text>().text = "UNKNOWN\nSPELL";
+                    SpellSkillslot_image[slot].SetActive(true);
+                    SpellSkillslot_image[slot].GetComponent<Image>().sprite = pic_ref.questionmark;
+                    SpellSkillslot_text[slot].GetComponent<Text>().text = "UNKNOWN\nSPELL";
                 }
             }
             else
             {
-                SpellSkillslot_image[i2].SetActive(false);
-                SpellSkillslot_text[i2].GetComponent<Text>().text = string.Empty;
+                SpellSkillslot_image[slot].SetActive(false);
+                SpellSkillslot_text[slot].GetComponent<Text>().text = string.Empty;
             }
         }
     }
@@ -57,30 +57,30 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
                 skillsinthisgroupandtheirID.Add(i);
             }
         }
-        for (int i2 = 0; i2 < 8; i2++)
+        for (int slot = 0; slot < 8; slot++)
         {
-            if (skillsinthisgroupandtheirID.Count > i2)
+            if (skillsinthisgroupandtheirID.Count > slot)
             {
-                SpellSkillslot_image[i2].SetActive(true);
-                int num2 = skillsinthisgroupandtheirID[i2];
-                party.check_for_skill_prof_although_unknown(num2);
-                if (party.is_skill_known(num2))
+                SpellSkillslot_image[slot].SetActive(true);
+                int skillID = skillsinthisgroupandtheirID[slot];
+                party.check_for_skill_prof_although_unknown(skillID);
+                if (party.is_skill_known(skillID))
                 {
-                    SpellSkillslot_image[i2].SetActive(true);
-                    SpellSkillslot_image[i2].GetComponent<Image>().sprite = pic_ref.skill_pics[num2];
-                    SpellSkillslot_text[i2].GetComponent<Text>().text = skill_ref.skills_data[num2].displayname;
+                    SpellSkillslot_image[slot].SetActive(true);
+                    SpellSkillslot_image[slot].GetComponent<Image>().sprite = pic_ref.skill_pics[skillID];
+                    SpellSkillslot_text[slot].GetComponent<Text>().text = skill_ref.skills_data[skillID].displayname;
                 }
                 else
                 {
-                    SpellSkillslot_image[i2].SetActive(true);
-                    SpellSkillslot_image[i2].GetComponent<Image>().sprite = pic_ref.questionmark;
-                    SpellSkillslot_text[i2].GetComponent<Text>().text = "UNKNOWN\nSKILL";
+                    SpellSkillslot_image[slot].SetActive(true);
+                    SpellSkillslot_image[slot].GetComponent<Image>().sprite = pic_ref.questionmark;
+                    SpellSkillslot_text[slot].GetComponent<Text>().text = "UNKNOWN\nSKILL";
                 }
             }
             else
             {
-                SpellSkillslot_image[i2].SetActive(false);
-                SpellSkillslot_text[i2].GetComponent<Text>().text = string.Empty;
+                SpellSkillslot_image[slot].SetActive(false);
+                SpellSkillslot_text[slot].GetComponent<Text>().text = string.Empty;
             }
         }
     }
@@ -222,34 +222,34 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         {
             players[pl].pllevelups = Mathf.Max(0, players[pl].pllevelups - 1);
         }
-        int num = players[pl].what_tp_gained_on_levelup();
-        players[pl].plleveluppoints += num;
-        int num2 = (Random.Range(90, 110) + Random.Range(-5, 6) + Random.Range(-5, 6)) * players[pl].what_hp_gained_on_levelup() / 100;
-        int num3 = DM.GetComponent<SaveLoadScript>().what_is_difficulty();
-        if (num3 > 5)
+        int tpgain = players[pl].what_tp_gained_on_levelup();
+        players[pl].plleveluppoints += tpgain;
+        int hpgain = (Random.Range(90, 110) + Random.Range(-5, 6) + Random.Range(-5, 6)) * players[pl].what_hp_gained_on_levelup() / 100;
+        int difficulty = DM.GetComponent<SaveLoadScript>().what_is_difficulty();
+        if (difficulty > 5)
         {
-            int num4 = num3 - 5;
-            num2 = num2 * 100 / (100 + num4 * 15);
+            int difficulty_above_5 = difficulty - 5;
+            hpgain = hpgain * 100 / (100 + difficulty_above_5 * 15);
         }
-        num2 = Mathf.Max(1, num2);
-        players[pl].plhpmax += num2;
-        players[pl].plbasehpmax += num2;
+        hpgain = Mathf.Max(1, hpgain);
+        players[pl].plhpmax += hpgain;
+        players[pl].plbasehpmax += hpgain;
         if (players[pl].plhp > 0 & !am_I_in_fight)
         {
-            players[pl].plhp += num2;
+            players[pl].plhp += hpgain;
         }
-        int num5 = (Random.Range(90, 110) + Random.Range(-5, 6) + Random.Range(-5, 6)) * players[pl].what_sp_gained_on_levelup() / 100;
-        if (num3 > 5)
+        int spgain = (Random.Range(90, 110) + Random.Range(-5, 6) + Random.Range(-5, 6)) * players[pl].what_sp_gained_on_levelup() / 100;
+        if (difficulty > 5)
         {
-            int num4 = num3 - 5;
-            num5 = num5 * 100 / (100 + num4 * 15);
+            int difficulty_above_5 = difficulty - 5;
+            spgain = spgain * 100 / (100 + difficulty_above_5 * 15);
         }
-        num5 = Mathf.Max(Random.Range(0, 13) / 10, num5);
-        players[pl].plspmax += num5;
-        players[pl].plbasespmax += num5;
+        spgain = Mathf.Max(Random.Range(0, 13) / 10, spgain);
+        players[pl].plspmax += spgain;
+        players[pl].plbasespmax += spgain;
         if (!am_I_in_fight)
         {
-            players[pl].plsp += num5;
+            players[pl].plsp += spgain;
         }
         if (players[pl].what_is_skill_prof(62, false) < 100)
         {
@@ -273,201 +273,201 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         {
             players[pl].increase_skilllevel(64, 1);
         }
-        string text = "HE";
+        string heshe = "HE";
         if (!players[pl].is_male)
         {
-            text = "SHE";
+            heshe = "SHE";
         }
         LevelUpHeaderText.GetComponent<Text>().text = players[pl].playername.ToUpper() + " HAS ADVANCED A LEVEL!";
-        LevelUpLevelText.GetComponent<Text>().text = text + " IS NOW OVERALL LEVEL " + players[pl].pllevel + ",";
+        LevelUpLevelText.GetComponent<Text>().text = heshe + " IS NOW OVERALL LEVEL " + players[pl].pllevel + ",";
         LevelUpClasslevelText.GetComponent<Text>().text = "AND A LEVEL " + players[pl].plclasslevel + " " + name_ref.give_classname(players[pl].plclass).ToUpper() + ".";
-        LevelUpHPText.GetComponent<Text>().text = "HEALTH + " + num2;
-        LevelUpSPText.GetComponent<Text>().text = "MANA + " + num5;
-        LevelUpTPText.GetComponent<Text>().text = "TALENTPOINTS +" + num;
+        LevelUpHPText.GetComponent<Text>().text = "HEALTH + " + hpgain;
+        LevelUpSPText.GetComponent<Text>().text = "MANA + " + spgain;
+        LevelUpTPText.GetComponent<Text>().text = "TALENTPOINTS +" + tpgain;
         LevelUpExtraImage.GetComponent<Image>().sprite = pic_ref.give_playerclass_pic(players[pl].plclass, players[pl].plpic_index);
         LevelUpExtraText.GetComponent<Text>().text = string.Empty;
-        string text2 = players[pl].what_extra_gained_on_levelup(false);
-        string text3 = string.Empty;
-        if (text2.Equals("hp"))
+        string levelupbonus = players[pl].what_extra_gained_on_levelup(false);
+        string bonustext = string.Empty;
+        if (levelupbonus.Equals("hp"))
         {
-            num2 = Mathf.Max(num2 + 1, (Random.Range(100, 110) + Random.Range(0, 11) + Random.Range(0, 11)) * num2 / 100);
-            players[pl].plhpmax += num2;
-            players[pl].plbasehpmax += num2;
+            hpgain = Mathf.Max(hpgain + 1, (Random.Range(100, 110) + Random.Range(0, 11) + Random.Range(0, 11)) * hpgain / 100);
+            players[pl].plhpmax += hpgain;
+            players[pl].plbasehpmax += hpgain;
             if (players[pl].plhp > 0)
             {
-                players[pl].plhp += num2;
+                players[pl].plhp += hpgain;
             }
-            text3 = "BONUS: HEALTH + " + num2;
+            bonustext = "BONUS: HEALTH + " + hpgain;
         }
-        else if (text2.Equals("sp"))
+        else if (levelupbonus.Equals("sp"))
         {
-            num5 = Mathf.Max(num5 + 1, (Random.Range(100, 110) + Random.Range(0, 11) + Random.Range(0, 11)) * num5 / 100);
-            players[pl].plspmax += num5;
-            players[pl].plbasespmax += num5;
-            players[pl].plsp += num5;
-            text3 = "BONUS: MANA + " + num5;
+            spgain = Mathf.Max(spgain + 1, (Random.Range(100, 110) + Random.Range(0, 11) + Random.Range(0, 11)) * spgain / 100);
+            players[pl].plspmax += spgain;
+            players[pl].plbasespmax += spgain;
+            players[pl].plsp += spgain;
+            bonustext = "BONUS: MANA + " + spgain;
         }
-        else if (text2.Equals("str"))
+        else if (levelupbonus.Equals("str"))
         {
             players[pl].plbaseSTR = 1 + players[pl].plbaseSTR;
-            text3 = "BONUS: STRENGTH + 1";
+            bonustext = "BONUS: STRENGTH + 1";
         }
-        else if (text2.Equals("dex"))
+        else if (levelupbonus.Equals("dex"))
         {
             players[pl].plbaseDEX = 1 + players[pl].plbaseDEX;
-            text3 = "BONUS: DEXTERITY + 1";
+            bonustext = "BONUS: DEXTERITY + 1";
         }
-        else if (text2.Contains("acc +"))
+        else if (levelupbonus.Contains("acc +"))
         {
-            int num6 = 3;
-            if (!int.TryParse(text2[5] + string.Empty, out num6))
+            int bonus = 3;
+            if (!int.TryParse(levelupbonus[5] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num6 = 3;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 3;
             }
-            players[pl].plbasetohit = num6 + players[pl].plbasetohit;
-            text3 = "BONUS: ACCURACY + " + num6;
+            players[pl].plbasetohit = bonus + players[pl].plbasetohit;
+            bonustext = "BONUS: ACCURACY + " + bonus;
         }
-        else if (text2.Contains("evade +"))
+        else if (levelupbonus.Contains("evade +"))
         {
-            int num7 = 3;
-            if (!int.TryParse(text2[7] + string.Empty, out num7))
+            int bonus = 3;
+            if (!int.TryParse(levelupbonus[7] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num7 = 3;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 3;
             }
-            players[pl].plbaseevade = num7 + players[pl].plbaseevade;
-            text3 = "BONUS: EVASION + " + num7;
+            players[pl].plbaseevade = bonus + players[pl].plbaseevade;
+            bonustext = "BONUS: EVASION + " + bonus;
         }
-        else if (text2.Contains("armor +"))
+        else if (levelupbonus.Contains("armor +"))
         {
-            int num8 = 5;
-            if (!int.TryParse(text2[7] + string.Empty, out num8))
+            int bonus = 5;
+            if (!int.TryParse(levelupbonus[7] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num8 = 5;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 5;
             }
-            players[pl].plbaseAC_bludg = num8 + players[pl].plbaseAC_bludg;
-            players[pl].plbaseAC_pierce = num8 + players[pl].plbaseAC_pierce;
-            players[pl].plbaseAC_slice = num8 + players[pl].plbaseAC_slice;
-            text3 = "BONUS: ARMOR CLASS + " + num8 + "/" + num8 + "/" + num8;
+            players[pl].plbaseAC_bludg = bonus + players[pl].plbaseAC_bludg;
+            players[pl].plbaseAC_pierce = bonus + players[pl].plbaseAC_pierce;
+            players[pl].plbaseAC_slice = bonus + players[pl].plbaseAC_slice;
+            bonustext = "BONUS: ARMOR CLASS + " + bonus + "/" + bonus + "/" + bonus;
         }
-        else if (text2.Contains("resist elem +"))
+        else if (levelupbonus.Contains("resist elem +"))
         {
-            int num9 = 3;
-            if (!int.TryParse(text2[13] + string.Empty, out num9))
+            int bonus = 3;
+            if (!int.TryParse(levelupbonus[13] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num9 = 3;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 3;
             }
-            players[pl].plbaserescold = num9 + players[pl].plbaserescold;
-            players[pl].plbasereselec = num9 + players[pl].plbasereselec;
-            players[pl].plbaseresfire = num9 + players[pl].plbaseresfire;
-            players[pl].plbaserespoison = num9 + players[pl].plbaserespoison;
-            text3 = "BONUS: RESIST CO/FI/LI/PO + " + num9;
+            players[pl].plbaserescold = bonus + players[pl].plbaserescold;
+            players[pl].plbasereselec = bonus + players[pl].plbasereselec;
+            players[pl].plbaseresfire = bonus + players[pl].plbaseresfire;
+            players[pl].plbaserespoison = bonus + players[pl].plbaserespoison;
+            bonustext = "BONUS: RESIST CO/FI/LI/PO + " + bonus;
         }
-        else if (text2.Contains("speed +"))
+        else if (levelupbonus.Contains("speed +"))
         {
-            int num10 = 2;
-            if (!int.TryParse(text2[7] + string.Empty, out num10))
+            int bonus = 2;
+            if (!int.TryParse(levelupbonus[7] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num10 = 2;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 2;
             }
-            players[pl].plbasespeed = num10 + players[pl].plbasespeed;
-            text3 = "BONUS: SPEED + " + num10;
+            players[pl].plbasespeed = bonus + players[pl].plbasespeed;
+            bonustext = "BONUS: SPEED + " + bonus;
         }
-        else if (text2.Contains("crit +"))
+        else if (levelupbonus.Contains("crit +"))
         {
-            int num11 = 1;
-            if (!int.TryParse(text2[6] + string.Empty, out num11))
+            int bonus = 1;
+            if (!int.TryParse(levelupbonus[6] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num11 = 1;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 1;
             }
-            players[pl].plchancecritbase += num11;
-            text3 = "BONUS: CRITICAL HITS +" + num11 + "%";
+            players[pl].plchancecritbase += bonus;
+            bonustext = "BONUS: CRITICAL HITS +" + bonus + "%";
         }
-        else if (text2.Contains("vs undead +"))
+        else if (levelupbonus.Contains("vs undead +"))
         {
-            int num12 = 5;
-            string text4 = string.Empty + text2[11] + text2[12] + string.Empty;
-            if (!int.TryParse(text4, out num12))
+            int bonus = 5;
+            string undeadbonus_digits = string.Empty + levelupbonus[11] + levelupbonus[12] + string.Empty;
+            if (!int.TryParse(undeadbonus_digits, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num12 = 5;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 5;
             }
-            players[pl].plbaseundead_boost = num12 + players[pl].plbaseundead_boost;
-            text3 = "BONUS: DAM VS UNDEAD +" + num12 + "%";
+            players[pl].plbaseundead_boost = bonus + players[pl].plbaseundead_boost;
+            bonustext = "BONUS: DAM VS UNDEAD +" + bonus + "%";
         }
-        else if (text2.Contains("tp +"))
+        else if (levelupbonus.Contains("tp +"))
         {
-            int num13 = 1;
-            if (!int.TryParse(text2[4] + string.Empty, out num13))
+            int bonus = 1;
+            if (!int.TryParse(levelupbonus[4] + string.Empty, out bonus))
             {
-                Debug.LogError("invalid levelup bonus: " + text2);
-                num13 = 1;
+                Debug.LogError("invalid levelup bonus: " + levelupbonus);
+                bonus = 1;
             }
-            players[pl].plleveluppoints += num13;
-            text3 = "BONUS: TALENTPOINTS + " + num13;
+            players[pl].plleveluppoints += bonus;
+            bonustext = "BONUS: TALENTPOINTS + " + bonus;
         }
         else
         {
-            Debug.LogError("invalid levelup bonus: " + text2);
+            Debug.LogError("invalid levelup bonus: " + levelupbonus);
             players[pl].plbaseSTR = 1 + players[pl].plbaseSTR;
-            text3 = "BONUS: STRENGTH + 1";
+            bonustext = "BONUS: STRENGTH + 1";
         }
         if (players[pl].playerfeats.Contains("FOUL ONE"))
         {
-            bool flag3 = false;
-            bool flag4 = false;
+            bool undeadskill1_raised = false;
+            bool undeadskill2_raised = false;
             if (players[pl].what_is_skill_prof(67, false) < 99)
             {
                 players[pl].increase_skilllevel(67, 1);
-                flag3 = true;
+                undeadskill1_raised = true;
             }
             if (players[pl].what_is_skill_prof(68, false) < 99 && players[pl].pllevel > 14)
             {
                 players[pl].increase_skilllevel(68, 1);
-                flag4 = true;
+                undeadskill2_raised = true;
             }
-            if (flag3 && flag4)
+            if (undeadskill1_raised && undeadskill2_raised)
             {
-                text3 += ", UNDEAD SKILLS+";
+                bonustext += ", UNDEAD SKILLS+";
             }
-            else if (flag3 | flag4)
+            else if (undeadskill1_raised | undeadskill2_raised)
             {
-                text3 += ", UNDEAD SKILL+";
+                bonustext += ", UNDEAD SKILL+";
             }
         }
         if (players[pl].playerfeats.Contains("EMITTER"))
         {
-            bool flag5 = false;
-            bool flag6 = false;
+            bool emitterskill1_raised = false;
+            bool emitterskill2_raised = false;
             if (players[pl].what_is_skill_prof(69, false) < 99)
             {
                 players[pl].increase_skilllevel(69, 1);
-                flag5 = true;
+                emitterskill1_raised = true;
             }
             if (players[pl].what_is_skill_prof(70, false) < 99 && players[pl].pllevel > 7)
             {
                 players[pl].increase_skilllevel(70, 1);
-                flag6 = true;
+                emitterskill2_raised = true;
             }
-            if (flag5 && flag6)
+            if (emitterskill1_raised && emitterskill2_raised)
             {
-                text3 += ", EMITTER SKILLS+";
+                bonustext += ", EMITTER SKILLS+";
             }
-            else if (flag5 | flag6)
+            else if (emitterskill1_raised | emitterskill2_raised)
             {
-                text3 += ", EMITTER SKILL+";
+                bonustext += ", EMITTER SKILL+";
             }
         }
-        LevelUpExtraText.GetComponent<Text>().text = string.Empty + text3;
+        LevelUpExtraText.GetComponent<Text>().text = string.Empty + bonustext;
         bool quest60fulfil = party.what_is_queststatus(60).Equals("fulfilled") | party.what_is_queststatus(60).Equals("rewarded");
         game_data.calculate_playerstats(pl, quest60fulfil);
-        string text5 = give_levelup_class_hints(players[pl].plclass);
-        LevelUpHelpText.GetComponent<Text>().text = string.Empty + text5;
+        string classhints = give_levelup_class_hints(players[pl].plclass);
+        LevelUpHelpText.GetComponent<Text>().text = string.Empty + classhints;
         LevelUpPanel.SetActive(true);
         party.check_all_quickactions__for_updates(pl);
     }
@@ -544,12 +544,12 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
     public void god_extragold()
     {
         Music_mgr.play_gold_sound();
-        int num = Mathf.Min(1000000, Mathf.Max(50000, party.partygold / 2));
+        int goldgain = Mathf.Min(1000000, Mathf.Max(50000, party.partygold / 2));
         if (party.partygold > 1000000000)
         {
-            num = 0;
+            goldgain = 0;
         }
-        party.partygold += num;
+        party.partygold += goldgain;
         if (party.partygold < 0)
         {
             party.partygold = 0;
@@ -592,15 +592,15 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
                 FeatText.GetComponent<Text>().text = "BIRTH FEAT:\nNONE";
             }
         }
-        string text = string.Empty;
+        string extraplus = string.Empty;
         if (players[pl].pllevelups > 0)
         {
-            text = "+ !!";
+            extraplus = "+ !!";
         }
-        string text2 = players[pl].playername + " ( Level " + players[pl].pllevel + text + " )";
-        string text3 = name_ref.give_classname(players[pl].plclass) + " ( Class Level " + players[pl].plclasslevel + " )";
-        string text4 = "Next: " + players[pl].plexpfornextlevel + " XP";
-        Char_classtext.GetComponent<Text>().text = text2 + ". " + text4 + "\n" + text3;
+        string nameline = players[pl].playername + " ( Level " + players[pl].pllevel + extraplus + " )";
+        string classline = name_ref.give_classname(players[pl].plclass) + " ( Class Level " + players[pl].plclasslevel + " )";
+        string nextline = "Next: " + players[pl].plexpfornextlevel + " XP";
+        Char_classtext.GetComponent<Text>().text = nameline + ". " + nextline + "\n" + classline;
         Char_hptext.GetComponent<Text>().text = players[pl].plhp + " / " + players[pl].plhpmax;
         Char_sptext.GetComponent<Text>().text = players[pl].plsp + " / " + players[pl].plspmax;
         Char_goldtext.GetComponent<Text>().text = string.Empty + party.partygold;
