@@ -8,8 +8,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         clear_spelldetail();
         string spellgroup = spell_ref.give_spellgroup_internal_name(current_spellgroup);
         spellsinthisgroupandtheirID = new System.Collections.Generic.List<int>();
-        int num = spell_ref.spells_data.Count;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < spell_ref.spells_data.Count; i++)
         {
             if (spell_ref.spells_data[i].spellgroup.Equals(spellgroup))
             {
@@ -49,8 +48,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         clear_skilldetail();
         string group = skill_ref.skillgroupnames[current_skillgroup];
         skillsinthisgroupandtheirID = new System.Collections.Generic.List<int>();
-        int num = skill_ref.skills_data.Count;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < skill_ref.skills_data.Count; i++)
         {
             if (skill_ref.skills_data[i].skillgroup.Equals(group))
             {
