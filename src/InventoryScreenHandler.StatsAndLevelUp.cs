@@ -389,7 +389,7 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff
         else if (levelupbonus.Contains("vs undead +"))
         {
             int bonus = 5;
-            string undeadbonus_digits = string.Empty + levelupbonus[11] + levelupbonus[12] + string.Empty;
+            string undeadbonus_digits = string.Empty + levelupbonus[11] + levelupbonus[12];
             if (!int.TryParse(undeadbonus_digits, out bonus))
             {
                 Debug.LogError("invalid levelup bonus: " + levelupbonus);
