@@ -13,170 +13,170 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
             players[pl].playerequipment[enhancing_activeitem].dex_req = players[pl].playerequipment[enhancing_activeitem].dex_req + enhancement_specs.dex_req_inc;
 
         //EFFECTS LOOP
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
+        int fxval1 = 0;
+        int fxval2 = 0;
+        int fxval3 = 0;
+        int roundingbonus = 0;
 
         foreach (string fx in enhancement_specs.effects) {
             string[] str_Data = fx.Split ('@');
             if (str_Data [0].Equals ("range")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable RANGE effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].range = players[pl].playerequipment[enhancing_activeitem].range + num;
+                    players[pl].playerequipment[enhancing_activeitem].range = players[pl].playerequipment[enhancing_activeitem].range + fxval1;
             } else if (str_Data [0].Equals ("acc")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable ACCURACY effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].hit_boost = players[pl].playerequipment[enhancing_activeitem].hit_boost + num;
+                    players[pl].playerequipment[enhancing_activeitem].hit_boost = players[pl].playerequipment[enhancing_activeitem].hit_boost + fxval1;
             } else if (str_Data [0].Equals ("evade")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable EVADE effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].evade_plus = players[pl].playerequipment[enhancing_activeitem].evade_plus + num;
+                    players[pl].playerequipment[enhancing_activeitem].evade_plus = players[pl].playerequipment[enhancing_activeitem].evade_plus + fxval1;
             } else if (str_Data [0].Equals ("phys")) {
                 //percentage calculation for every value, with a rounding bonus on the max values.
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable PHYS DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_slice_min = (players[pl].playerequipment[enhancing_activeitem].dam_slice_min * (100 + num)) / 100;
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_slice_max, num);
-                    players[pl].playerequipment[enhancing_activeitem].dam_slice_max = num4 + (players[pl].playerequipment[enhancing_activeitem].dam_slice_max * (100 + num)) / 100;
+                    players[pl].playerequipment[enhancing_activeitem].dam_slice_min = (players[pl].playerequipment[enhancing_activeitem].dam_slice_min * (100 + fxval1)) / 100;
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_slice_max, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].dam_slice_max = roundingbonus + (players[pl].playerequipment[enhancing_activeitem].dam_slice_max * (100 + fxval1)) / 100;
 
-                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_min = (players[pl].playerequipment[enhancing_activeitem].dam_pierce_min * (100 + num)) / 100;
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_pierce_max, num);
-                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_max = num4 + ((players[pl].playerequipment[enhancing_activeitem].dam_pierce_max * (100 + num)) / 100);
+                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_min = (players[pl].playerequipment[enhancing_activeitem].dam_pierce_min * (100 + fxval1)) / 100;
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_pierce_max, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_max = roundingbonus + ((players[pl].playerequipment[enhancing_activeitem].dam_pierce_max * (100 + fxval1)) / 100);
 
 
-                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_min = (players[pl].playerequipment[enhancing_activeitem].dam_bludg_min * (100 + num)) / 100;
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_bludg_max, num);
-                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_max = num4 + (players[pl].playerequipment[enhancing_activeitem].dam_bludg_max * (100 + num)) / 100;
+                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_min = (players[pl].playerequipment[enhancing_activeitem].dam_bludg_min * (100 + fxval1)) / 100;
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].dam_bludg_max, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_max = roundingbonus + (players[pl].playerequipment[enhancing_activeitem].dam_bludg_max * (100 + fxval1)) / 100;
                 }
             } else if (str_Data [0].Equals ("physgap")) {
                 //shifts the gap in the slice/pierce/bludg weapons
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable PHYS DAM GAP effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_slice_min = players[pl].playerequipment[enhancing_activeitem].dam_slice_min + ((players[pl].playerequipment[enhancing_activeitem].dam_slice_max - players[pl].playerequipment[enhancing_activeitem].dam_slice_min) * num) / 100;
-                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_min = players[pl].playerequipment[enhancing_activeitem].dam_pierce_min + ((players[pl].playerequipment[enhancing_activeitem].dam_pierce_max - players[pl].playerequipment[enhancing_activeitem].dam_pierce_min) * num) / 100;
-                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_min = players[pl].playerequipment[enhancing_activeitem].dam_bludg_min + ((players[pl].playerequipment[enhancing_activeitem].dam_bludg_max - players[pl].playerequipment[enhancing_activeitem].dam_bludg_min) * num) / 100;
+                    players[pl].playerequipment[enhancing_activeitem].dam_slice_min = players[pl].playerequipment[enhancing_activeitem].dam_slice_min + ((players[pl].playerequipment[enhancing_activeitem].dam_slice_max - players[pl].playerequipment[enhancing_activeitem].dam_slice_min) * fxval1) / 100;
+                    players[pl].playerequipment[enhancing_activeitem].dam_pierce_min = players[pl].playerequipment[enhancing_activeitem].dam_pierce_min + ((players[pl].playerequipment[enhancing_activeitem].dam_pierce_max - players[pl].playerequipment[enhancing_activeitem].dam_pierce_min) * fxval1) / 100;
+                    players[pl].playerequipment[enhancing_activeitem].dam_bludg_min = players[pl].playerequipment[enhancing_activeitem].dam_bludg_min + ((players[pl].playerequipment[enhancing_activeitem].dam_bludg_max - players[pl].playerequipment[enhancing_activeitem].dam_bludg_min) * fxval1) / 100;
                 }
             } else if (str_Data [0].Equals ("str")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable STR effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].str_plus = players[pl].playerequipment[enhancing_activeitem].str_plus + num;
+                    players[pl].playerequipment[enhancing_activeitem].str_plus = players[pl].playerequipment[enhancing_activeitem].str_plus + fxval1;
             } else if (str_Data [0].Equals ("dex")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable DEX effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].dex_plus = players[pl].playerequipment[enhancing_activeitem].dex_plus + num;
+                    players[pl].playerequipment[enhancing_activeitem].dex_plus = players[pl].playerequipment[enhancing_activeitem].dex_plus + fxval1;
             } else if (str_Data [0].Equals ("speed")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable SPEED effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].speed_plus = players[pl].playerequipment[enhancing_activeitem].speed_plus + num;
+                    players[pl].playerequipment[enhancing_activeitem].speed_plus = players[pl].playerequipment[enhancing_activeitem].speed_plus + fxval1;
             } else if (str_Data [0].Equals ("lifesteal")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable LIFESTEAL effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].lifesteal_perc = players[pl].playerequipment[enhancing_activeitem].lifesteal_perc + num;
+                    players[pl].playerequipment[enhancing_activeitem].lifesteal_perc = players[pl].playerequipment[enhancing_activeitem].lifesteal_perc + fxval1;
             } else if (str_Data [0].Equals ("undead")) {
-                if (!int.TryParse (str_Data [1], out num)) {
+                if (!int.TryParse (str_Data [1], out fxval1)) {
                     Debug.LogError ("unparseable UNDEAD effect in enhancement: " + fx);
                 } else
-                    players[pl].playerequipment[enhancing_activeitem].undead_boost = players[pl].playerequipment[enhancing_activeitem].undead_boost + num;
+                    players[pl].playerequipment[enhancing_activeitem].undead_boost = players[pl].playerequipment[enhancing_activeitem].undead_boost + fxval1;
 
                 //MAGIC family
             } else if (str_Data [0].Equals ("magic")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable MAGIC DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_magic_min = players[pl].playerequipment[enhancing_activeitem].dam_magic_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_magic_max = players[pl].playerequipment[enhancing_activeitem].dam_magic_max + num2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_magic_min = players[pl].playerequipment[enhancing_activeitem].dam_magic_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_magic_max = players[pl].playerequipment[enhancing_activeitem].dam_magic_max + fxval2;
                 }
             } else if (str_Data [0].Equals ("fire")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable FIRE DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_fire_min = players[pl].playerequipment[enhancing_activeitem].dam_fire_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_fire_max = players[pl].playerequipment[enhancing_activeitem].dam_fire_max + num2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_fire_min = players[pl].playerequipment[enhancing_activeitem].dam_fire_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_fire_max = players[pl].playerequipment[enhancing_activeitem].dam_fire_max + fxval2;
                 }
             } else if (str_Data [0].Equals ("elec")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable ELEC DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_elec_min = players[pl].playerequipment[enhancing_activeitem].dam_elec_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_elec_max = players[pl].playerequipment[enhancing_activeitem].dam_elec_max + num2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_elec_min = players[pl].playerequipment[enhancing_activeitem].dam_elec_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_elec_max = players[pl].playerequipment[enhancing_activeitem].dam_elec_max + fxval2;
                 }
             } else if (str_Data [0].Equals ("cold")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2) & int.TryParse (str_Data [3], out num3))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2) & int.TryParse (str_Data [3], out fxval3))) {
                     Debug.LogError ("unparseable COLD DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_cold_min = players[pl].playerequipment[enhancing_activeitem].dam_cold_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_cold_max = players[pl].playerequipment[enhancing_activeitem].dam_cold_max + num2;
-                    players[pl].playerequipment[enhancing_activeitem].dam_cold_slow = players[pl].playerequipment[enhancing_activeitem].dam_cold_slow + num3;
+                    players[pl].playerequipment[enhancing_activeitem].dam_cold_min = players[pl].playerequipment[enhancing_activeitem].dam_cold_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_cold_max = players[pl].playerequipment[enhancing_activeitem].dam_cold_max + fxval2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_cold_slow = players[pl].playerequipment[enhancing_activeitem].dam_cold_slow + fxval3;
                 }
             } else if (str_Data [0].Equals ("poison")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable POISON DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_poison_min = players[pl].playerequipment[enhancing_activeitem].dam_poison_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_poison_max = players[pl].playerequipment[enhancing_activeitem].dam_poison_max + num2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_poison_min = players[pl].playerequipment[enhancing_activeitem].dam_poison_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_poison_max = players[pl].playerequipment[enhancing_activeitem].dam_poison_max + fxval2;
                 }
             } else if (str_Data [0].Equals ("drain")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable DRAIN DAM effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].dam_drain_min = players[pl].playerequipment[enhancing_activeitem].dam_drain_min + num;
-                    players[pl].playerequipment[enhancing_activeitem].dam_drain_max = players[pl].playerequipment[enhancing_activeitem].dam_drain_max + num2;
+                    players[pl].playerequipment[enhancing_activeitem].dam_drain_min = players[pl].playerequipment[enhancing_activeitem].dam_drain_min + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].dam_drain_max = players[pl].playerequipment[enhancing_activeitem].dam_drain_max + fxval2;
                 }
 
                 //RESIST family
             } else if (str_Data [0].Equals ("resevil")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable RES EVIL effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].res_drain = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_drain, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_drain + num, num2));
+                    players[pl].playerequipment[enhancing_activeitem].res_drain = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_drain, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_drain + fxval1, fxval2));
                 }
             } else if (str_Data [0].Equals ("resfire")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable RES FIRE effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].res_fire = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_fire, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_fire + num, num2));
+                    players[pl].playerequipment[enhancing_activeitem].res_fire = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_fire, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_fire + fxval1, fxval2));
                 }
             } else if (str_Data [0].Equals ("rescold")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable RES COLD effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].res_cold = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_cold, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_cold + num, num2));
+                    players[pl].playerequipment[enhancing_activeitem].res_cold = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_cold, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_cold + fxval1, fxval2));
                 }
             } else if (str_Data [0].Equals ("reselec")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable RES ELEC effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].res_elec = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_elec, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_elec + num, num2));
+                    players[pl].playerequipment[enhancing_activeitem].res_elec = Mathf.Max (players[pl].playerequipment[enhancing_activeitem].res_elec, Mathf.Min (players[pl].playerequipment[enhancing_activeitem].res_elec + fxval1, fxval2));
                 }
             }
             //DEFENSE family
             else if (str_Data [0].Equals ("AC")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable AC effect in enhancement: " + fx);
                 } else {
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_slice, num);
-                    players[pl].playerequipment[enhancing_activeitem].AC_slice = Mathf.Max(num4 + ((players[pl].playerequipment[enhancing_activeitem].AC_slice * (100 + num)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_slice + num2);
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_pierce, num);
-                    players[pl].playerequipment[enhancing_activeitem].AC_pierce = Mathf.Max(num4 + ((players[pl].playerequipment[enhancing_activeitem].AC_pierce * (100 + num)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_pierce + num2);
-                    num4 = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_bludg, num);
-                    players[pl].playerequipment[enhancing_activeitem].AC_bludg = Mathf.Max(num4 + ((players[pl].playerequipment[enhancing_activeitem].AC_bludg * (100 + num)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_bludg + num2);
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_slice, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].AC_slice = Mathf.Max(roundingbonus + ((players[pl].playerequipment[enhancing_activeitem].AC_slice * (100 + fxval1)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_slice + fxval2);
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_pierce, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].AC_pierce = Mathf.Max(roundingbonus + ((players[pl].playerequipment[enhancing_activeitem].AC_pierce * (100 + fxval1)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_pierce + fxval2);
+                    roundingbonus = do_I_give_a_rounding_bonus(players[pl].playerequipment[enhancing_activeitem].AC_bludg, fxval1);
+                    players[pl].playerequipment[enhancing_activeitem].AC_bludg = Mathf.Max(roundingbonus + ((players[pl].playerequipment[enhancing_activeitem].AC_bludg * (100 + fxval1)) / 100), players[pl].playerequipment[enhancing_activeitem].AC_bludg + fxval2);
                 }
             } else if (str_Data [0].Equals ("HP") || str_Data [0].Equals ("hp")) {
-                if (!(int.TryParse (str_Data [1], out num) & int.TryParse (str_Data [2], out num2))) {
+                if (!(int.TryParse (str_Data [1], out fxval1) & int.TryParse (str_Data [2], out fxval2))) {
                     Debug.LogError ("unparseable HP effect in enhancement: " + fx);
                 } else {
-                    players[pl].playerequipment[enhancing_activeitem].hp_boost = players[pl].playerequipment[enhancing_activeitem].hp_boost + num;
-                    players[pl].playerequipment[enhancing_activeitem].hp_regboost = players[pl].playerequipment[enhancing_activeitem].hp_regboost + num2;
+                    players[pl].playerequipment[enhancing_activeitem].hp_boost = players[pl].playerequipment[enhancing_activeitem].hp_boost + fxval1;
+                    players[pl].playerequipment[enhancing_activeitem].hp_regboost = players[pl].playerequipment[enhancing_activeitem].hp_regboost + fxval2;
                 }
             } else {
                 Debug.LogError ("unsupported craft effect: " + fx);
@@ -300,13 +300,13 @@ public partial class InventoryScreenHandler : ManagersThatResizeStuff {
 
     private void show_dim_taker_stock () {
         int amount = DM.GetComponent<SaveLoadScript>().how_many_dimtrader_items_currently();
-        for (int num = 0; num < 8; num++) {
-            shopslot_frames[num].GetComponent<Image>().color = Color.white;
-            if (amount > num) {
-                shopslot_pics[num].SetActive(true);
-                shopslot_pics[num].GetComponent<Image>().sprite = pic_ref.give_item_pic(shopitems[num].item_ID);
+        for (int i = 0; i < 8; i++) {
+            shopslot_frames[i].GetComponent<Image>().color = Color.white;
+            if (amount > i) {
+                shopslot_pics[i].SetActive(true);
+                shopslot_pics[i].GetComponent<Image>().sprite = pic_ref.give_item_pic(shopitems[i].item_ID);
             } else {
-                shopslot_pics[num].SetActive(false);
+                shopslot_pics[i].SetActive(false);
             }
         }
     }
