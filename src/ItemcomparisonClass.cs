@@ -45,20 +45,20 @@ public class ItemcomparisonClass
 			{
 				
 				int searchnum = skill_ref.quick_skillnamelookup.IndexOf (leftitem.item_class);
-				int num1 = pl.what_is_skill_prof (searchnum, true);
+				int leftskill = pl.what_is_skill_prof (searchnum, true);
 				int searchnum2 = skill_ref.quick_skillnamelookup.IndexOf (rightitem.item_class);
-				int num2 = pl.what_is_skill_prof (searchnum2, true);
+				int rightskill = pl.what_is_skill_prof (searchnum2, true);
 
-				leftstats.Add ("WEAPON SKILL: " + num1);
-				rightstats.Add ("WEAPON SKILL: " + num2);
+				leftstats.Add ("WEAPON SKILL: " + leftskill);
+				rightstats.Add ("WEAPON SKILL: " + rightskill);
 
-				if (num1 == num2) 
+				if (leftskill == rightskill) 
 				{
 					results.Add ("equal");
 				}
 				else
 				{
-					if (num1 < num2)
+					if (leftskill < rightskill)
 					{
 						results.Add ("right");
 					}
