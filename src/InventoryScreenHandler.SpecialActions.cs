@@ -409,8 +409,7 @@ SellStashSelectedImage.SetActive(true);
 string oldinvstashvalue = "" + party.invorstashshown;
 party.invorstashshown = "stash";
 int priceyielded = 0,sellablecount=0;
-int num = party.partystashitems.Count;
-for (int iindex = num - 1; iindex > -1; iindex--){
+for (int iindex = party.partystashitems.Count - 1; iindex > -1; iindex--){
 
 //ableto set this value without worry dashes_or_item_cost already managing the tab used
 activeitemID = iindex;
@@ -470,8 +469,7 @@ SellInvSelectedImage.SetActive(true);
 string oldinvstashvalue = "" + party.invorstashshown;
 party.invorstashshown = "inv";
 int priceyielded = 0,sellablecount=0;
-int  num = party.partyinvitems.Count;
-for (int iindex = num-1; iindex > -1; iindex--){
+for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 
 //ableto set this value without worry dashes_or_item_cost already managing the tab used
 activeitemID = iindex;
@@ -530,8 +528,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
  
 party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 
 
 
@@ -550,8 +547,7 @@ party.invorstashshown = "inv";
 
 
 party.invorstashshown = "stash";
-		num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 
 
 
@@ -642,8 +638,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
 
     party.invorstashshown = "inv";
-    int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
      if (party.partyinvitems[iindex].identified == null){
 
         }else if (party.partyinvitems[iindex].curse > -1 ){
@@ -661,8 +656,7 @@ int priceyielded = 0,sellablecount=0;
 	}
 
     party.invorstashshown = "stash";
-    num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
      if (party.partystashitems[iindex].identified == null){
 
         }else if (party.partystashitems[iindex].curse > -1 ){
@@ -723,8 +717,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
  
     party.invorstashshown = "inv";
-    int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 	
 
 	
@@ -740,8 +733,7 @@ int priceyielded = 0,sellablecount=0;
 
 	}
     party.invorstashshown = "stash";
-    num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 	
 
 	
@@ -832,8 +824,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	string oldinvstashvalue = "" + party.invorstashshown;
 	party.invorstashshown = "stash";
 	int priceyielded = 0;
-		int num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 		activeitemID = iindex;
 		if (party.partystashitems[activeitemID].overwritten_name.Equals("") |(!willspareitems)){
 		priceyielded = priceyielded +  relevant_price_to_sell_to_shop();
@@ -865,8 +856,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	string oldinvstashvalue = "" + party.invorstashshown;
 	party.invorstashshown = "inv";
 	int priceyielded = 0;
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 		activeitemID = iindex;
 		if (party.partyinvitems[activeitemID].overwritten_name.Equals("") |(!willspareitems)){
 		priceyielded = priceyielded +  relevant_price_to_sell_to_shop();
@@ -902,8 +892,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	party.invorstashshown = "inv";
 		
 		
-		int num = party.partyinvitems.Count;
-		for (int iindex = num-1; iindex > -1; iindex--){
+		for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 		
 
 
@@ -924,8 +913,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 		party.invorstashshown = "stash";
 		
 		
-		 num = party.partystashitems.Count;
-		for (int iindex = num-1; iindex > -1; iindex--){
+		for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 		
 
 
@@ -983,8 +971,7 @@ for (int h = 0; h < 6; ++h)
 	int priceyielded = 0;
 
      	party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
      if (party.partyinvitems[iindex].identified == null){
 
         }else if (party.partyinvitems[iindex].curse > -1 ){
@@ -1012,8 +999,7 @@ for (int h = 0; h < 6; ++h)
 
 
      party.invorstashshown = "stash";
-		 num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
      if (party.partystashitems[iindex].identified == null){
 
         }else if (party.partystashitems[iindex].curse > -1 ){
@@ -1052,8 +1038,7 @@ for (int h = 0; h < 6; ++h)
 	string oldinvstashvalue = "" + party.invorstashshown;
 	int priceyielded = 0;
 		party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 	
 	
 		if (is_this_item_bland(party.partyinvitems[iindex])){
@@ -1082,8 +1067,7 @@ for (int h = 0; h < 6; ++h)
 
 
      party.invorstashshown = "stash";
-	 num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 	
 	
 		if (is_this_item_bland(party.partystashitems[iindex])){
