@@ -398,8 +398,6 @@ private void show_spellbook_found(){
 
 public void sell_all_stash_special_selected(){
 
-bool willsellunnamedsonly = true;
-
 unselect_all_specials();
 SpecialsChoiceSelected= "sell_all_stash";
 bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_items;
@@ -441,7 +439,7 @@ SpecialDoItBtn.SetActive(true);
 SpecialDoItBtn.SetActive(true);
 }else{
 
-	if ((willspareitems == willsellunnamedsonly) & (party.partystashitems.Count > 0)){
+	if ((willspareitems == true) & (party.partystashitems.Count > 0)){
 	SpecialOutcomeText.GetComponent<Text>().text= "No UNNAMED stash items.";
 	} else {
 	SpecialOutcomeText.GetComponent<Text>().text= "No stash items.";
@@ -456,8 +454,6 @@ SpecialDoItBtn.SetActive(false);
 }
 
 public void sell_all_inv_special_selected(){
-
-bool willsellunnamedsonly = true;
 
 unselect_all_specials();
 SpecialsChoiceSelected= "sell_all_inv";
@@ -501,7 +497,7 @@ SpecialDoItBtn.SetActive(true);
 SpecialDoItBtn.SetActive(true);
 }else{
 
-	if ((willspareitems == willsellunnamedsonly) & (party.partyinvitems.Count > 0)){
+	if ((willspareitems == true) & (party.partyinvitems.Count > 0)){
 	SpecialOutcomeText.GetComponent<Text>().text= "No UNNAMED inventory items.";
 	} else {
 	SpecialOutcomeText.GetComponent<Text>().text= "No inventory items.";
