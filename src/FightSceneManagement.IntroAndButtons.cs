@@ -11,9 +11,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 		moncount_by_monstertypeid_sfi = new Dictionary<int, int>();
 		expcount_sfi = 0;
 
-		for (int pos = calculator.all_monsters.Count, bskip = 0; bskip < pos; bskip++)
+		for (int count = calculator.all_monsters.Count, i = 0; i < count; i++)
 		{
-			montype_sfi = calculator.all_monsters[bskip].monstertype;
+			montype_sfi = calculator.all_monsters[i].monstertype;
 			if (moncount_by_monstertypeid_sfi.ContainsKey(montype_sfi))
 			{
 				moncount_by_monstertypeid_sfi[montype_sfi] = moncount_by_monstertypeid_sfi[montype_sfi] + 1;
@@ -22,9 +22,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 		}
 
 		// preset all montype panels to inactive as not all panels may be used
-		for (int bskip = 0; bskip < 4; bskip++)
+		for (int i = 0; i < 4; i++)
 		{
-			MontypePanels[bskip].SetActive(false);
+			MontypePanels[i].SetActive(false);
 		}
 		AllyPanel.SetActive(false);
 
@@ -66,15 +66,15 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 			weak_text_sfi = "WEAKNESS: ";
 			strcount_sfi = 0;
 			weakcount_sfi = 0;
-			for (int lskip = 0; lskip < mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses.Count; lskip++)
+			for (int i = 0; i < mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses.Count; i++)
 			{
 				newt_sfi = "?? ";
-				if ((kills_sfi + 1) > mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[lskip].threshold)
+				if ((kills_sfi + 1) > mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[i].threshold)
 				{
-					newt_sfi = mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[lskip].detail_text;
+					newt_sfi = mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[i].detail_text;
 				}
 
-				if (mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[lskip].is_it_a_strength)
+				if (mon_ref.monstertypes[mtype_sfi].strengths_and_weaknesses[i].is_it_a_strength)
 				{
 					if (strcount_sfi > 0) { str_text_sfi += ", "; }
 					str_text_sfi += newt_sfi;
@@ -101,30 +101,30 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 			// for starters, level based
 			int party_level_strength = 0;
 			int selfcount = 0;
-			for (int bskip = 0; bskip < 6; bskip++)
+			for (int i = 0; i < 6; i++)
 			{
 				int lv = 0, chance_mod = 0;
-				if (players[bskip].plhp > 0)
+				if (players[i].plhp > 0)
 				{
 					selfcount++;
-					chance_mod = 20 + (80 * players[bskip].plhp / Mathf.Max(1, players[bskip].plhpmax));
+					chance_mod = 20 + (80 * players[i].plhp / Mathf.Max(1, players[i].plhpmax));
 
-					if (players[bskip].plspmax > (0.4f * players[bskip].plhpmax))
+					if (players[i].plspmax > (0.4f * players[i].plhpmax))
 					{
 						// if your SP is high relative to your HP, your chance to escape is upped; e.g. a low hp mage who still has lots of sp and healing spells is safer
-						chance_mod = 20 + (80 * players[bskip].plsp / Mathf.Max(1, players[bskip].plspmax));
-						if (chance_mod < 90 & players[bskip].plsp > (400 + (chance_mod * 12))) { chance_mod = chance_mod + (100 - chance_mod) / 3; }
-						else if (chance_mod < 90 & players[bskip].plsp > (200 + (chance_mod * 10))) { chance_mod = chance_mod + (100 - chance_mod) / 2; }
+						chance_mod = 20 + (80 * players[i].plsp / Mathf.Max(1, players[i].plspmax));
+						if (chance_mod < 90 & players[i].plsp > (400 + (chance_mod * 12))) { chance_mod = chance_mod + (100 - chance_mod) / 3; }
+						else if (chance_mod < 90 & players[i].plsp > (200 + (chance_mod * 10))) { chance_mod = chance_mod + (100 - chance_mod) / 2; }
 					}
 
-					if (chance_mod < 90 & players[bskip].pllevel > 29)
+					if (chance_mod < 90 & players[i].pllevel > 29)
 					{
-						lv = Mathf.Max(15, Mathf.Min(50, 80 - players[bskip].pllevel));
+						lv = Mathf.Max(15, Mathf.Min(50, 80 - players[i].pllevel));
 						chance_mod = chance_mod + 10 * (100 - chance_mod) / lv;
 					}
 				}
 
-				int mullev = players[bskip].pllevel + 1 + players[bskip].pllevelups;
+				int mullev = players[i].pllevel + 1 + players[i].pllevelups;
 				if (mullev > 10)
 				{
 					mullev = mullev * 20 / (10 + mullev);
@@ -193,9 +193,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 			exp_balance_factor = Mathf.Min(exp_balance_factor * 100f, 150 + 25 * selfcount) / 100f;
 
 			no_flee = false;
-			for (int bskip = 0; bskip < encounter_monstergroupIDs.Count; bskip++)
+			for (int i = 0; i < encounter_monstergroupIDs.Count; i++)
 			{
-				mgroupclass mongroup = mon_ref.monstergroups[encounter_monstergroupIDs[bskip]];
+				mgroupclass mongroup = mon_ref.monstergroups[encounter_monstergroupIDs[i]];
 				if (mongroup.no_flee_fight_of_fate) { no_flee = true; }
 			}
 
@@ -269,17 +269,17 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 			allymonid = create_intlist(new int[] { 153, 148, 152, 147, 179, 178, 182, 184, 190, 185, 187, 186 });
 			allyforwardX = create_intlist(new int[] { -1, 1, -1, -1, 1, 0, 2, 2, -2, 1, -1, 0 });
 
-			for (int bskip = allyquests.Count, lskip = 0; lskip < bskip; lskip++)
+			for (int count = allyquests.Count, i = 0; i < count; i++)
 			{
-				if (party.what_is_queststatus(allyquests[lskip]).Equals("fulfilled") || party.what_is_queststatus(allyquests[lskip]).Equals("rewarded"))
+				if (party.what_is_queststatus(allyquests[i]).Equals("fulfilled") || party.what_is_queststatus(allyquests[i]).Equals("rewarded"))
 				{
-					summon_endfight_start_ally(allymonid[lskip], allyforwardX[lskip]);
-					AllyPics[lskip].GetComponent<Image>().sprite = pic_ref.give_npc_pic(allyNPCpic[lskip]); ;
+					summon_endfight_start_ally(allymonid[i], allyforwardX[i]);
+					AllyPics[i].GetComponent<Image>().sprite = pic_ref.give_npc_pic(allyNPCpic[i]); ;
 					allycount_sfi++;
 				}
 				else
 				{
-					AllyPics[lskip].GetComponent<Image>().sprite = pic_ref.questionmark; 
+					AllyPics[i].GetComponent<Image>().sprite = pic_ref.questionmark; 
 				}
 			}
 			AllyPanel.SetActive(true);
@@ -350,9 +350,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 		Music_mgr.play_fight_music();
 
-		for (int bskip = 0; bskip < 6; bskip++)
+		for (int i = 0; i < 6; i++)
 		{
-			update_auto_Btn(bskip);
+			update_auto_Btn(i);
 		}
 
 		fightoutcome = "fight";
@@ -373,9 +373,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 	public void FightIntro_SetAllAuto()
 	{
-		for (int bskip = 0; bskip < 6; bskip++)
+		for (int i = 0; i < 6; i++)
 		{
-			players[bskip].plautoactivated = true;
+			players[i].plautoactivated = true;
 		}
 		fightintroautochoice = "all on";
 		Music_mgr.play_UIbeep_sound();
@@ -384,9 +384,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 	public void FightIntro_SetAllAutoOff()
 	{
-		for (int bskip = 0; bskip < 6; bskip++)
+		for (int i = 0; i < 6; i++)
 		{
-			players[bskip].plautoactivated = false;
+			players[i].plautoactivated = false;
 		}
 		fightintroautochoice = "all off";
 		Music_mgr.play_UIbeep_sound();
@@ -395,9 +395,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 	public void FightIntro_SetAllSameAs()
 	{
-		for (int bskip = 0; bskip < 6; bskip++)
+		for (int i = 0; i < 6; i++)
 		{
-			players[bskip].plautoactivated = start_autochoices[bskip];
+			players[i].plautoactivated = start_autochoices[i];
 		}
 		fightintroautochoice = "same as";
 		Music_mgr.play_UIbeep_sound();
@@ -423,9 +423,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 	{
 		if (DM.GetComponent<SaveLoadScript>().god_invisibilityexpiryoption.ToUpper().Equals("REVEAL"))
 		{
-			for (int bskip = 0; bskip < 6; bskip++)
+			for (int i = 0; i < 6; i++)
 			{
-				players[bskip].god_invisible = false;
+				players[i].god_invisible = false;
 			}
 			newmess_flee = "Per your GOD OPTIONS, all invisible players now turned visible as there was no ally or visible player left.";
 			show_message_short_retainer(newmess_flee);
@@ -433,9 +433,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 		}
 		else if (no_flee)
 		{
-			for (int bskip = 0; bskip < 6; bskip++)
+			for (int i = 0; i < 6; i++)
 			{
-				players[bskip].god_invisible = false;
+				players[i].god_invisible = false;
 			}
 			newmess_flee = "Due to this being a fight of FATE, all invisible players now turned visible (there was no ally or visible player left).";
 			show_message_short_retainer(newmess_flee);
@@ -443,9 +443,9 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 		}
 		else if (this_is_MIN_based_specialarena)
 		{
-			for (int bskip = 0; bskip < 6; bskip++)
+			for (int i = 0; i < 6; i++)
 			{
-				players[bskip].god_invisible = false;
+				players[i].god_invisible = false;
 			}
 			newmess_flee = "Due to this being an arena fight, all invisible players now turned visible (there was no ally or visible player left).";
 			show_message_short_retainer(newmess_flee);
