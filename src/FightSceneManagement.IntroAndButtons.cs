@@ -306,20 +306,19 @@ public partial class FightSceneManagement : ManagersThatResizeStuff
 
 	private void show_fightwarning(string color, string message, int mcount)
 	{
-		bool simple = true;
 		high_sfw = (mcount < 4);
 
 		hide_fightwarnings();
 
-		if (color.Equals("green") & high_sfw == simple)
+		if (color.Equals("green") & high_sfw == true)
 		{
 			FightIntroWarningTextGreen_HIGH.GetComponent<Text>().text = string.Empty + message;
 		}
-		else if (color.Equals("neutral") & high_sfw == simple)
+		else if (color.Equals("neutral") & high_sfw == true)
 		{
 			FightIntroWarningTextNeutral_HIGH.GetComponent<Text>().text = string.Empty + message;
 		}
-		else if (color.Equals("red") & high_sfw == simple)
+		else if (color.Equals("red") & high_sfw == true)
 		{
 			FightIntroWarningTextRed_HIGH.GetComponent<Text>().text = string.Empty + message;
 		}
