@@ -398,8 +398,6 @@ private void show_spellbook_found(){
 
 public void sell_all_stash_special_selected(){
 
-bool willsellunnamedsonly = true;
-
 unselect_all_specials();
 SpecialsChoiceSelected= "sell_all_stash";
 bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_items;
@@ -409,8 +407,7 @@ SellStashSelectedImage.SetActive(true);
 string oldinvstashvalue = "" + party.invorstashshown;
 party.invorstashshown = "stash";
 int priceyielded = 0,sellablecount=0;
-int num = party.partystashitems.Count;
-for (int iindex = num - 1; iindex > -1; iindex--){
+for (int iindex = party.partystashitems.Count - 1; iindex > -1; iindex--){
 
 //ableto set this value without worry dashes_or_item_cost already managing the tab used
 activeitemID = iindex;
@@ -442,7 +439,7 @@ SpecialDoItBtn.SetActive(true);
 SpecialDoItBtn.SetActive(true);
 }else{
 
-	if ((willspareitems == willsellunnamedsonly) & (party.partystashitems.Count > 0)){
+	if ((willspareitems == true) & (party.partystashitems.Count > 0)){
 	SpecialOutcomeText.GetComponent<Text>().text= "No UNNAMED stash items.";
 	} else {
 	SpecialOutcomeText.GetComponent<Text>().text= "No stash items.";
@@ -458,8 +455,6 @@ SpecialDoItBtn.SetActive(false);
 
 public void sell_all_inv_special_selected(){
 
-bool willsellunnamedsonly = true;
-
 unselect_all_specials();
 SpecialsChoiceSelected= "sell_all_inv";
 bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_items;
@@ -470,8 +465,7 @@ SellInvSelectedImage.SetActive(true);
 string oldinvstashvalue = "" + party.invorstashshown;
 party.invorstashshown = "inv";
 int priceyielded = 0,sellablecount=0;
-int  num = party.partyinvitems.Count;
-for (int iindex = num-1; iindex > -1; iindex--){
+for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 
 //ableto set this value without worry dashes_or_item_cost already managing the tab used
 activeitemID = iindex;
@@ -503,7 +497,7 @@ SpecialDoItBtn.SetActive(true);
 SpecialDoItBtn.SetActive(true);
 }else{
 
-	if ((willspareitems == willsellunnamedsonly) & (party.partyinvitems.Count > 0)){
+	if ((willspareitems == true) & (party.partyinvitems.Count > 0)){
 	SpecialOutcomeText.GetComponent<Text>().text= "No UNNAMED inventory items.";
 	} else {
 	SpecialOutcomeText.GetComponent<Text>().text= "No inventory items.";
@@ -530,8 +524,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
  
 party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 
 
 
@@ -550,8 +543,7 @@ party.invorstashshown = "inv";
 
 
 party.invorstashshown = "stash";
-		num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 
 
 
@@ -642,8 +634,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
 
     party.invorstashshown = "inv";
-    int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
      if (party.partyinvitems[iindex].identified == null){
 
         }else if (party.partyinvitems[iindex].curse > -1 ){
@@ -661,8 +652,7 @@ int priceyielded = 0,sellablecount=0;
 	}
 
     party.invorstashshown = "stash";
-    num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
      if (party.partystashitems[iindex].identified == null){
 
         }else if (party.partystashitems[iindex].curse > -1 ){
@@ -723,8 +713,7 @@ string oldinvstashvalue = "" + party.invorstashshown;
 int priceyielded = 0,sellablecount=0;
  
     party.invorstashshown = "inv";
-    int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 	
 
 	
@@ -740,8 +729,7 @@ int priceyielded = 0,sellablecount=0;
 
 	}
     party.invorstashshown = "stash";
-    num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 	
 
 	
@@ -832,8 +820,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	string oldinvstashvalue = "" + party.invorstashshown;
 	party.invorstashshown = "stash";
 	int priceyielded = 0;
-		int num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 		activeitemID = iindex;
 		if (party.partystashitems[activeitemID].overwritten_name.Equals("") |(!willspareitems)){
 		priceyielded = priceyielded +  relevant_price_to_sell_to_shop();
@@ -865,8 +852,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	string oldinvstashvalue = "" + party.invorstashshown;
 	party.invorstashshown = "inv";
 	int priceyielded = 0;
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 		activeitemID = iindex;
 		if (party.partyinvitems[activeitemID].overwritten_name.Equals("") |(!willspareitems)){
 		priceyielded = priceyielded +  relevant_price_to_sell_to_shop();
@@ -902,8 +888,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 	party.invorstashshown = "inv";
 		
 		
-		int num = party.partyinvitems.Count;
-		for (int iindex = num-1; iindex > -1; iindex--){
+		for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 		
 
 
@@ -924,8 +909,7 @@ bool willspareitems = DM.GetComponent<SaveLoadScript>().prevent_selling_named_it
 		party.invorstashshown = "stash";
 		
 		
-		 num = party.partystashitems.Count;
-		for (int iindex = num-1; iindex > -1; iindex--){
+		for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 		
 
 
@@ -983,8 +967,7 @@ for (int h = 0; h < 6; ++h)
 	int priceyielded = 0;
 
      	party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
      if (party.partyinvitems[iindex].identified == null){
 
         }else if (party.partyinvitems[iindex].curse > -1 ){
@@ -1012,8 +995,7 @@ for (int h = 0; h < 6; ++h)
 
 
      party.invorstashshown = "stash";
-		 num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
      if (party.partystashitems[iindex].identified == null){
 
         }else if (party.partystashitems[iindex].curse > -1 ){
@@ -1052,8 +1034,7 @@ for (int h = 0; h < 6; ++h)
 	string oldinvstashvalue = "" + party.invorstashshown;
 	int priceyielded = 0;
 		party.invorstashshown = "inv";
-		int num = party.partyinvitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partyinvitems.Count-1; iindex > -1; iindex--){
 	
 	
 		if (is_this_item_bland(party.partyinvitems[iindex])){
@@ -1082,8 +1063,7 @@ for (int h = 0; h < 6; ++h)
 
 
      party.invorstashshown = "stash";
-	 num = party.partystashitems.Count;
-        for (int iindex = num-1; iindex > -1; iindex--){
+        for (int iindex = party.partystashitems.Count-1; iindex > -1; iindex--){
 	
 	
 		if (is_this_item_bland(party.partystashitems[iindex])){
