@@ -1446,7 +1446,7 @@ public class QuestReferencer : MonoBehaviour {
 		local_quest = new questclass(q,"background tracking: killed the unicorn?",2,0);
 		local_quest.questnarrative = "Kill THE unicorn.";
 		local_quest.needs_monsterkillcount_to_fulfil = true;
-		local_quest.monsterkillcounts.Add( new Int2(134,1) );                                                	
+		local_quest.monsterkillcounts.Add( new Int2(205,1) );                                                	
 		local_quest.displayed_in_partylog = false;
 		quest_data.Add(local_quest);
 	   
