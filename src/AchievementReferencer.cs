@@ -405,148 +405,172 @@ public class AchievementReferencer{
 
 	public bool is_shopdiscount_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'FAMOUS CHAMPION' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_displaced_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'DISPLACED' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_juggernaught_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'JUGGERNAUGHT' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_bloodlust_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'BLOOD LUST' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_featcat_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("BIRTH FEAT CATEGORY SELECTOR")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_goldobsession_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'OBSESSED DWARF' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_bookworm_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'BOOKWORM' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_darklord_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'DARK LORD' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_apothecary_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'APOTHECARY' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_gifted_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'GIFTED' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public bool is_dragonblood_reward_triggered(string specialtag){
 		bool result = true;
+		bool has_done_nameseek = false;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("'DRAGON BLOOD' BIRTH FEAT")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					result = false;
 				}
 			} 
 		}
-		return result;
+		return result & has_done_nameseek;
 	}
 
 	public int is_an_exp_reward_triggered(string specialtag, int xp_fixed_cap){
 		//will return 0 if there is no effective reward triggered...
 		bool has_easystreet = true;
+		bool has_done_nameseek = false;
 		int result = 0;
 		foreach (KeyValuePair<string, Ach_details> beachie in ach_masterdata) {
 			if (beachie.Value.set_name.Equals ("EASY STREET: FIGHT XP+200%")) {
+				has_done_nameseek = true;
 				if (!do_achievements_contain_string (beachie.Key + "_true", specialtag)) {
 					has_easystreet = false;
 				}
 			} 
 		}
-		if (has_easystreet) {
+		if (has_easystreet & has_done_nameseek) {
 			result = 200;
 		} else if (do_achievements_contain_string ("defeat 125 species_true", specialtag)) {
 			result = 50;

@@ -87,4 +87,26 @@ public class DataTests
 		Assert.NotNull(maps[4]);
 		Assert.Equal(10, maps[4].mapwidth);
 	}
+
+	[Fact]
+	public void reward_sets_without_any_achievement_give_no_reward()
+	{
+		SaveLoadScript save = new_game("achievements").Get<SaveLoadScript>();
+		string tag = save.what_is_specialtag(false);
+		Assert.Equal(0, save.AchievementRef.is_an_exp_reward_triggered(tag, -1));
+		Assert.False(save.AchievementRef.is_shopdiscount_reward_triggered(tag));
+		Assert.False(save.AchievementRef.is_dragonblood_reward_triggered(tag));
+	}
+
+	[Fact]
+	public void the_unicorn_tracker_waits_for_the_unicorn()
+	{
+		Partyclass p = party(new_game("quests"));
+		int q = p.quest_ref.quest_data.FindIndex(x => x.questname == "background tracking: killed the unicorn?");
+		p.reset_quest_status_to_open(q);
+		p.record_a_monsterkill(134, 0);   // Chris the crypt keeper
+		Assert.Equal("open", p.what_is_queststatus(q));
+		p.record_a_monsterkill(205, 0);   // the unicorn
+		Assert.Equal("fulfilled", p.what_is_queststatus(q));
+	}
 }
