@@ -1863,7 +1863,7 @@ public class FightQuickActionClass
         for (int i = monsterscount - 1; i > -1; i--)
         {
             int mid = f_scene.calculator.active_monsters_and_their_ID[i];
-            if (Mathf.Abs(f_scene.calculator.fight_playerdata[pl].posx - f_scene.calculator.all_monsters[mid].posx) < 2 || Mathf.Abs(f_scene.calculator.fight_playerdata[pl].posy - f_scene.calculator.all_monsters[mid].posy) < 2)
+            if (Mathf.Abs(f_scene.calculator.fight_playerdata[pl].posx - f_scene.calculator.all_monsters[mid].posx) < 2 && Mathf.Abs(f_scene.calculator.fight_playerdata[pl].posy - f_scene.calculator.all_monsters[mid].posy) < 2)
             {
                 damageparametersClass dams = specify_damageparameters_for_thunderclap(level, pl, mid);
                 bool success = f_scene.calculator.nonweapon_damagetomonster_kill_advised(dams, false);

@@ -482,4 +482,20 @@ public class FightTests
 		Assert.Contains(cleric.playername + " casts TIME SHIFT!", s.Send("1"));
 		Assert.Equal(5, f.calculator.active_fightspells.Last().caster_id);
 	}
+
+	[Fact]
+	public void thunderclap_hurts_only_the_foes_next_to_the_bard()
+	{
+		GameScene s = new_game("fight");
+		commence_manual(s, "few rats");
+		FightSceneManagement f = fight(s);
+		int x = f.calculator.fight_playerdata[0].posx, y = f.calculator.fight_playerdata[0].posy;
+		fightmonsterclass near = monster(s, 0), far = monster(s, 1);
+		near.posx = x + 1; near.posy = y;
+		far.posx = x + 8; far.posy = y;   // the same row, far off
+		int nearhp = near.hp, farhp = far.hp;
+		f.QA_script.execute_thunderclap_song(0, 1, false, 368);   // a drum
+		Assert.True(near.hp < nearhp);
+		Assert.Equal(farhp, far.hp);
+	}
 }
