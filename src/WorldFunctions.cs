@@ -565,8 +565,8 @@ public void node_manipulate_Btn_clicked () {
 								if (players[pl].plhp < 1) {
 									execute_ressurect (caster_index, pl, 16);
 								}
-								execute_mapspell_healingaura (caster_index, 16);
 							}
+							execute_mapspell_healingaura (caster_index, 16);
 							w_scene.Music_mgr.play_spell_sound ("blessing");
 							w_scene.MessageText.GetComponent <Text>().text = "EVERYONE RECEIVED DIVINE HEALING.";
 							break;

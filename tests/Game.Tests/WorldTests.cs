@@ -169,6 +169,19 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void divine_healing_on_the_map_heals_the_party_once()
+	{
+		GameScene s = new_game("world");
+		WorldInput w = world(s);
+		w.players[0].increase_skilllevel(17, 1);
+		w.players[0].add_to_tracker(17, 1);
+		w.players[1].plhpmax = 1000;
+		w.players[1].plhp = 10;
+		send(s, "c", "click WorldInput.MapSpellClicked 0");   // player 1's divine favour
+		Assert.Equal(10 + 300, w.players[1].plhp);   // one aura at level 16, difficulty 3
+	}
+
+	[Fact]
 	public void quest_log_tabs_and_back()
 	{
 		GameScene s = new_game("world");
